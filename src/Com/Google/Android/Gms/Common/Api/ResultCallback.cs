@@ -1,0 +1,10 @@
+namespace Com.Google.Android.Gms.Common.Api
+{
+    /// <summary>
+    /// R is constrained to Result, so onResult can always call getStatus.
+    /// </summary>
+    public interface ResultCallback<R> where R : Result
+    {
+        void onResult(R result);
+    }
+}

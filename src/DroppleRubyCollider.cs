@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// Marker component; holds no data.
+/// </summary>
+public class DroppleRubyCollider : MonoBehaviour
+{
+
+}

@@ -1,0 +1,39 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class LevelBack : MonoBehaviour
+{
+    public Button backButton;
+
+    /// <summary>
+    /// Reset inside the fade callback, so a new press is accepted once the event has fired.
+    /// </summary>
+    bool isPlayPressed;
+
+    private void OnEnable()
+    {
+        backButton.onClick.AddListener(LevelBackButtonAction);
+    }
+
+    private void OnDisable()
+    {
+        // Removes every listener, including any set in the Inspector, and leaves isPlayPressed as
+        // it is.
+        backButton.onClick.RemoveAllListeners();
+    }
+
+    public void LevelBackButtonAction()
+    {
+        if (!isPlayPressed)
+        {
+            isPlayPressed = true;
+            SoundManager.PlayButtonSound();
+
+            Navigation.FadeInOut(() =>
+            {
+                GameEvents.OnLevelBackButtonPressed();
+                isPlayPressed = false;
+            });
+        }
+    }
+}

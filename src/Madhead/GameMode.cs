@@ -1,0 +1,11 @@
+namespace Madhead
+{
+    /// <summary>
+    /// Normal is 0, so an unset GameMode reads as Normal.
+    /// </summary>
+    public enum GameMode
+    {
+        Normal,
+        Bonus
+    }
+}

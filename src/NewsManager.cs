@@ -1,0 +1,23 @@
+using UnityEngine;
+
+public class NewsManager : MonoBehaviour
+{
+    void Start()
+    {
+    }
+
+    void ShowNewsPopup()
+    {
+        // The key includes the bundle version, so the popup shows once per version.
+        string keyPrefix = "key_prefix_news" + CONSTANT.BUNDLE_VERSION;
+        if (!PlayerPrefs.HasKey(keyPrefix))
+        {
+            // The key is set before the popup opens, so it is not shown again even if the popup is
+            // dismissed early.
+            PlayerPrefs.SetInt(keyPrefix, 1);
+            Notification.OpenPopUp(Localize.Instance.GetTextValue(Localize.GetMemberName((System.Linq.Expressions.Expression<System.Func<string>>)(() => Messages.news))),
+                                   Localize.Instance.GetTextValue(Localize.GetMemberName((System.Linq.Expressions.Expression<System.Func<string>>)(() => Messages.new_features_added))),
+                                   NotificationType.News);
+        }
+    }
+}

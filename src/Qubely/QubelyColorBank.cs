@@ -1,0 +1,25 @@
+using System;
+using UnityEngine;
+
+namespace Qubely
+{
+	public class QubelyColorBank : MonoBehaviour
+	{
+		public Combination[] combinations;
+
+		private void Start()
+		{
+			int num = UnityEngine.Random.Range(0, this.combinations.Length);
+			// Picks one combination at random per scene load; combinations must not be empty or
+			// the index throws.
+			QubelyPlatformManager.Instance.touchedMaterial = this.combinations[num].touchedMaterial;
+		}
+	}
+	[Serializable]
+	public class Combination
+	{
+		public Material touchedMaterial;
+
+		public Color bestScoreBgColor;
+	}
+}

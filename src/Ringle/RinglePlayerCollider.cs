@@ -1,0 +1,9 @@
+using UnityEngine;
+
+namespace Ringle
+{
+	public class RinglePlayerCollider : MonoBehaviour
+	{
+		public RinglePlayer player;
+	}
+}
