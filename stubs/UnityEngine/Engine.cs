@@ -37,6 +37,9 @@ namespace UnityEngine
         /// GetKeyDown on the next frame, GetKeyUp the frame after.
         public static void PressKey(KeyCode key) => Input.PressKey(key);
 
+        /// The app going to the background (true) or back: OnApplicationPause on every active behaviour.
+        public static void ApplicationPause(bool paused) => Broadcast("OnApplicationPause", paused);
+
         /// One frame: input -> Start -> FixedUpdate + physics -> Update -> coroutines and invokes
         /// -> LateUpdate -> TweenStep -> end-of-frame destroys.
         public static void Tick(float seconds = FrameTime)

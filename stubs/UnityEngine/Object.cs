@@ -119,7 +119,7 @@ namespace UnityEngine
                 bool engine = type.Assembly == typeof(Object).Assembly;
                 foreach (FieldInfo f in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
-                    if (f.IsNotSerialized) continue;
+                    if (f.IsDefined(typeof(NonSerializedAttribute), false)) continue;
                     object v = f.GetValue(from);
                     if (engine) f.SetValue(to, v is UnityEngine.Events.UnityEventBase e ? e.CloneFor(map) : v != null && map.TryGetValue(v, out object m) ? m : v);
                     else if (Serialized(f)) f.SetValue(to, DeepCopy(v, map));

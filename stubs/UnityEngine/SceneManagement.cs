@@ -19,7 +19,7 @@ namespace UnityEngine.SceneManagement
 
     /// LoadScene runs immediately: it destroys every object not marked DontDestroyOnLoad (over a snapshot, so
     /// it is safe from inside a callback; the caller's own object is destroyed too but its method returns
-    /// normally), calls the builder registered for the index, then raises sceneLoaded.
+    /// normally), calls the builder registered for the index, then raises sceneLoaded (and OnLevelWasLoaded).
     public static class SceneManager
     {
         static readonly Dictionary<int, Action> builders = new Dictionary<int, Action>();
@@ -57,6 +57,7 @@ namespace UnityEngine.SceneManagement
             }
             build();
             sceneLoaded?.Invoke(active, mode);
+            Engine.Broadcast("OnLevelWasLoaded", sceneBuildIndex);
         }
 
         public static AsyncOperation LoadSceneAsync(int sceneBuildIndex) => LoadSceneAsync(sceneBuildIndex, LoadSceneMode.Single);
