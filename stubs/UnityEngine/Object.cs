@@ -97,12 +97,19 @@ namespace UnityEngine
                 t.position = position;
                 t.rotation = rotation;
             }
-            else if (parent != null)
+            else if (parent != null || source.transform.parent != null)
             {
-                Vector3 p = source.transform.position;
-                Quaternion r = source.transform.rotation;
+                Transform st = source.transform;
+                Vector3 p = st.position;
+                Quaternion r = st.rotation;
+                Vector3 s = st.lossyScale;
                 t.SetParent(parent, false);
-                if (worldSpace) { t.position = p; t.rotation = r; }
+                if (worldSpace || parent == null)
+                {
+                    t.position = p;
+                    t.rotation = r;
+                    if (parent == null) t.localScale = s;
+                }
             }
             clone.RegisterTree();
             Engine.ChangeActivation(clone, null, true);

@@ -219,18 +219,18 @@ namespace UnityEngine
         internal static void Step(float dt)
         {
             foreach (Rigidbody rb in Object.FindObjectsOfType<Rigidbody>()) rb.Integrate(dt);
-            Collider[] all = Object.FindObjectsOfType<Collider>().Where(c => c.enabled).ToArray();
+            var all = Object.FindObjectsOfType<Collider>().Where(c => c.enabled).Select(c => (c, bounds: c.bounds, body: c.attachedRigidbody)).ToArray();
             var now = new HashSet<(Collider, Collider)>();
             for (int i = 0; i < all.Length; i++)
                 for (int j = i + 1; j < all.Length; j++)
                 {
-                    Collider a = all[i], b = all[j];
-                    Rigidbody ra = a.attachedRigidbody, rb = b.attachedRigidbody;
+                    var (a, ab, ra) = all[i];
+                    var (b, bb, rb) = all[j];
                     if (ra == null && rb == null || ra != null && ra == rb) continue;
                     if (ignored[a.gameObject.layer, b.gameObject.layer] || ignoredPairs.Contains((a, b)) || ignoredPairs.Contains((b, a))) continue;
                     bool trigger = a.isTrigger || b.isTrigger;
                     if (!trigger && !(ra != null && !ra.isKinematic || rb != null && !rb.isKinematic)) continue;
-                    if (!Overlap(a, b)) continue;
+                    if (!Overlap(a, ab, b, bb)) continue;
                     var key = touching.Contains((b, a)) ? (b, a) : (a, b);
                     now.Add(key);
                     Raise(key.Item1, key.Item2, trigger, touching.Contains(key) ? "Stay" : "Enter");
@@ -242,14 +242,15 @@ namespace UnityEngine
             touching.UnionWith(now);
         }
 
-        static bool Overlap(Collider a, Collider b)
+        /// Spheres by distance, else bounds.
+        static bool Overlap(Collider a, Bounds ab, Collider b, Bounds bb)
         {
-            if (a is SphereCollider sa && b is SphereCollider sb)
+            if (a is SphereCollider && b is SphereCollider)
             {
-                float r = sa.WorldRadius + sb.WorldRadius;
-                return (sa.bounds.center - sb.bounds.center).sqrMagnitude <= r * r;
+                float r = ab.extents.x + bb.extents.x;
+                return (ab.center - bb.center).sqrMagnitude <= r * r;
             }
-            return a.bounds.Intersects(b.bounds);
+            return ab.Intersects(bb);
         }
 
         static void Raise(Collider a, Collider b, bool trigger, string phase)

@@ -195,18 +195,18 @@ namespace UnityEngine
         internal static void Step(float dt)
         {
             foreach (Rigidbody2D rb in Object.FindObjectsOfType<Rigidbody2D>()) rb.Integrate(dt);
-            Collider2D[] all = Object.FindObjectsOfType<Collider2D>();
+            var all = Object.FindObjectsOfType<Collider2D>().Select(c => (c, bounds: c.bounds, body: Body(c))).ToArray();
             var now = new HashSet<(Collider2D, Collider2D)>();
             for (int i = 0; i < all.Length; i++)
                 for (int j = i + 1; j < all.Length; j++)
                 {
-                    Collider2D a = all[i], b = all[j];
-                    Rigidbody2D ra = Body(a), rb = Body(b);
+                    var (a, ab, ra) = all[i];
+                    var (b, bb, rb) = all[j];
                     if (ra == null && rb == null || ra != null && ra == rb) continue;
                     if (ignored[a.gameObject.layer, b.gameObject.layer] || ignoredPairs.Contains((a, b)) || ignoredPairs.Contains((b, a))) continue;
                     bool trigger = a.isTrigger || b.isTrigger;
                     if (!trigger && !(ra != null && ra.bodyType == RigidbodyType2D.Dynamic || rb != null && rb.bodyType == RigidbodyType2D.Dynamic)) continue;
-                    if (!Overlap(a, b)) continue;
+                    if (!Overlap(a, ab, b, bb)) continue;
                     var key = touching.Contains((b, a)) ? (b, a) : (a, b);
                     now.Add(key);
                     Raise(key.Item1, key.Item2, trigger, touching.Contains(key) ? "Stay" : "Enter");
@@ -225,24 +225,25 @@ namespace UnityEngine
             return rb != null && rb.simulated ? rb : null;
         }
 
-        internal static bool Overlap(Collider2D a, Collider2D b)
+        internal static bool Overlap(Collider2D a, Collider2D b) => Overlap(a, a.bounds, b, b.bounds);
+
+        /// Circles by distance, a circle and another shape by the closest point of its bounds, else bounds (x, y).
+        static bool Overlap(Collider2D a, Bounds ab, Collider2D b, Bounds bb)
         {
-            if (a is CircleCollider2D ca && b is CircleCollider2D cb)
+            if (a is CircleCollider2D && b is CircleCollider2D)
             {
-                float r = ca.WorldRadius + cb.WorldRadius;
-                return (ca.WorldCenter - cb.WorldCenter).sqrMagnitude <= r * r;
+                float r = ab.extents.x + bb.extents.x;
+                return ((Vector2)ab.center - (Vector2)bb.center).sqrMagnitude <= r * r;
             }
-            if (a is CircleCollider2D c1) return CircleBox(c1, b.bounds);
-            if (b is CircleCollider2D c2) return CircleBox(c2, a.bounds);
-            Bounds ab = a.bounds, bb = b.bounds;
+            if (a is CircleCollider2D) return CircleBox(ab.center, ab.extents.x, bb);
+            if (b is CircleCollider2D) return CircleBox(bb.center, bb.extents.x, ab);
             return ab.min.x <= bb.max.x && ab.max.x >= bb.min.x && ab.min.y <= bb.max.y && ab.max.y >= bb.min.y;
         }
 
-        static bool CircleBox(CircleCollider2D c, Bounds box)
+        static bool CircleBox(Vector2 p, float radius, Bounds box)
         {
-            Vector2 p = c.WorldCenter;
             Vector2 q = new Vector2(Mathf.Clamp(p.x, box.min.x, box.max.x), Mathf.Clamp(p.y, box.min.y, box.max.y));
-            return (p - q).sqrMagnitude <= c.WorldRadius * c.WorldRadius;
+            return (p - q).sqrMagnitude <= radius * radius;
         }
 
         internal static bool Contains(Collider2D c, Vector2 p)
