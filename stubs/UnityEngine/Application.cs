@@ -9,24 +9,15 @@ namespace UnityEngine
         static readonly string dataPath = Path.Combine(Path.GetTempPath(), "unity-standin-" + Environment.ProcessId);
 
         public static SystemLanguage systemLanguage => SystemLanguage.English;
-        public static RuntimePlatform platform => RuntimePlatform.Android;
-        public static bool isEditor => false;
-        public static bool isMobilePlatform => true;
-        public static bool isPlaying => true;
         public static int targetFrameRate { get; set; } = -1;
         public static string version => "1.0";
         public static string identifier => "com.example.games";
-        public static string productName => "Games";
         /// A temp directory, created on first use.
         public static string persistentDataPath { get { Directory.CreateDirectory(dataPath); return dataPath; } }
-        public static NetworkReachability internetReachability => NetworkReachability.NotReachable;
-        public static bool runInBackground { get; set; }
 
         internal static void Reset() => targetFrameRate = -1;
     }
 
-    public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13 }
-    public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
 
     public enum SystemLanguage
     {
@@ -40,18 +31,13 @@ namespace UnityEngine
     {
         public static int width => 1080;
         public static int height => 1920;
-        public static float dpi => 420f;
         public static int sleepTimeout { get; set; }
-        public static ScreenOrientation orientation { get; set; } = ScreenOrientation.Portrait;
     }
 
     public static class SleepTimeout
     {
         public const int NeverSleep = -1;
-        public const int SystemSetting = -2;
     }
-
-    public enum ScreenOrientation { Portrait = 1, PortraitUpsideDown, LandscapeLeft, LandscapeRight, AutoRotation }
 
     public static class QualitySettings
     {
@@ -75,18 +61,9 @@ namespace UnityEngine
         static readonly bool verbose = Environment.GetEnvironmentVariable("UNITY_STANDIN_LOG") != null;
 
         public static void Log(object message) { if (verbose) Console.Error.WriteLine(message); }
-        public static void Log(object message, Object context) => Log(message);
         public static void LogWarning(object message) => Log(message);
-        public static void LogWarning(object message, Object context) => Log(message);
         public static void LogError(object message) => Log(message);
-        public static void LogError(object message, Object context) => Log(message);
-        public static void LogFormat(string format, params object[] args) => Log(string.Format(format, args));
         public static void LogException(Exception exception) => Console.Error.WriteLine(exception);
-        public static void DrawRay(Vector3 start, Vector3 dir) { }
-        public static void DrawRay(Vector3 start, Vector3 dir, Color color, float duration = 0f) { }
-        public static void DrawLine(Vector3 start, Vector3 end) { }
-        public static void DrawLine(Vector3 start, Vector3 end, Color color, float duration = 0f) { }
-        public static void Assert(bool condition) { }
-        public static bool isDebugBuild => false;
+        public static void DrawRay(Vector3 start, Vector3 dir, Color color, float duration) { }
     }
 }

@@ -12,7 +12,6 @@ namespace UnityEngine
     {
         internal readonly MonoBehaviour owner;
         internal readonly IEnumerator Root;
-        internal string methodName;
         internal bool done;
         readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
         readonly List<Coroutine> waiters = new List<Coroutine>();
@@ -65,7 +64,6 @@ namespace UnityEngine
             switch (y)
             {
                 case WaitForSeconds w: resumeAt = Time.time + w.seconds; stamp = Time.frameCount; break;
-                case WaitForSecondsRealtime r: resumeAt = Time.realtimeSinceStartup + r.waitTime; stamp = Time.frameCount; break;
                 case WaitForFixedUpdate _: stamp = Engine.fixedSteps; break;
                 case WaitForEndOfFrame _: stamp = Engine.endOfFramePasses; break;
                 case Coroutine c: if (c.done) { wait = null; stamp = Time.frameCount; } else c.waiters.Add(this); break;
@@ -87,9 +85,6 @@ namespace UnityEngine
             switch (wait)
             {
                 case WaitForSeconds _: return Time.time >= resumeAt;
-                case WaitForSecondsRealtime _: return Time.realtimeSinceStartup >= resumeAt;
-                case CustomYieldInstruction c: return !c.keepWaiting;
-                case AsyncOperation op: return op.isDone;
                 default: return true;
             }
         }
@@ -134,36 +129,8 @@ namespace UnityEngine
 
     public class WaitForSecondsRealtime : CustomYieldInstruction
     {
-        public float waitTime { get; set; }
         readonly float until;
-        public WaitForSecondsRealtime(float time) { waitTime = time; until = Time.realtimeSinceStartup + time; }
+        public WaitForSecondsRealtime(float time) { until = Time.realtimeSinceStartup + time; }
         public override bool keepWaiting => Time.realtimeSinceStartup < until;
-    }
-
-    public sealed class WaitUntil : CustomYieldInstruction
-    {
-        readonly Func<bool> predicate;
-        public WaitUntil(Func<bool> predicate) { this.predicate = predicate; }
-        public override bool keepWaiting => !predicate();
-    }
-
-    public sealed class WaitWhile : CustomYieldInstruction
-    {
-        readonly Func<bool> predicate;
-        public WaitWhile(Func<bool> predicate) { this.predicate = predicate; }
-        public override bool keepWaiting => predicate();
-    }
-
-    public class AsyncOperation : YieldInstruction
-    {
-        public bool isDone { get; internal set; }
-        public float progress => isDone ? 1f : 0f;
-        public bool allowSceneActivation { get; set; } = true;
-        public event Action<AsyncOperation> completed;
-        internal void Complete()
-        {
-            isDone = true;
-            completed?.Invoke(this);
-        }
     }
 }

@@ -236,9 +236,6 @@ namespace UnityEngine
         internal static void CancelInvoke(MonoBehaviour target, string method) =>
             invokes.RemoveAll(e => e.target == (object)target && (method == null || e.method == method));
 
-        internal static bool IsInvoking(MonoBehaviour target, string method) =>
-            invokes.Any(e => e.target == (object)target && (method == null || e.method == method));
-
         static void RunInvokes()
         {
             foreach (InvokeEntry e in invokes.OrderBy(e => e.due).ToArray())

@@ -8,75 +8,40 @@ namespace UnityEngine
     public class Rigidbody : Component
     {
         Vector3? moveTo;
-        Quaternion? rotateTo;
 
         public Vector3 velocity { get; set; }
         public Vector3 angularVelocity { get; set; }
         public float mass { get; set; } = 1f;
         public float drag { get; set; }
-        public float angularDrag { get; set; } = 0.05f;
         public bool useGravity { get; set; } = true;
         public bool isKinematic { get; set; }
-        public bool detectCollisions { get; set; } = true;
-        public bool freezeRotation { get; set; }
-        public RigidbodyConstraints constraints { get; set; }
-        public RigidbodyInterpolation interpolation { get; set; }
-        public CollisionDetectionMode collisionDetectionMode { get; set; }
-        public Vector3 position { get { return transform.position; } set { transform.position = value; } }
-        public Quaternion rotation { get { return transform.rotation; } set { transform.rotation = value; } }
 
+        /// Applied at the next physics step.
         public void MovePosition(Vector3 p) => moveTo = p;
-        public void MoveRotation(Quaternion r) => rotateTo = r;
         public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force)
         {
-            if (isKinematic) return;
-            float dt = Time.fixedDeltaTime;
-            velocity += mode == ForceMode.Force ? force * dt / mass : mode == ForceMode.Acceleration ? force * dt : mode == ForceMode.Impulse ? force / mass : force;
+            if (!isKinematic) velocity += mode == ForceMode.Impulse ? force / mass : force * Time.fixedDeltaTime / mass;
         }
-        public void AddForce(float x, float y, float z, ForceMode mode = ForceMode.Force) => AddForce(new Vector3(x, y, z), mode);
-        public void AddRelativeForce(Vector3 force, ForceMode mode = ForceMode.Force) => AddForce(transform.TransformDirection(force), mode);
-        public void AddTorque(Vector3 torque, ForceMode mode = ForceMode.Force)
-        {
-            if (isKinematic) return;
-            float dt = Time.fixedDeltaTime;
-            angularVelocity += mode == ForceMode.Force ? torque * dt / mass : mode == ForceMode.Acceleration ? torque * dt : mode == ForceMode.Impulse ? torque / mass : torque;
-        }
-        public void Sleep() { velocity = Vector3.zero; angularVelocity = Vector3.zero; }
-        public void WakeUp() { }
 
+        /// One fixed step: gravity, drag, velocity and angular velocity (rad/s) onto the transform.
         internal void Integrate(float dt)
         {
-            if (moveTo.HasValue) { transform.position = moveTo.Value; moveTo = null; }
-            if (rotateTo.HasValue) { transform.rotation = rotateTo.Value; rotateTo = null; }
+            if (moveTo.HasValue)
+            {
+                transform.position = moveTo.Value;
+                moveTo = null;
+            }
             if (isKinematic) return;
             Vector3 v = velocity;
             if (useGravity) v += Physics.gravity * dt;
-            v *= Mathf.Clamp01(1f - drag * dt);
-            if ((constraints & RigidbodyConstraints.FreezePositionX) != 0) v.x = 0;
-            if ((constraints & RigidbodyConstraints.FreezePositionY) != 0) v.y = 0;
-            if ((constraints & RigidbodyConstraints.FreezePositionZ) != 0) v.z = 0;
-            velocity = v;
-            transform.position += v * dt;
-            Vector3 w = angularVelocity * Mathf.Clamp01(1f - angularDrag * dt);
-            if (freezeRotation) w = Vector3.zero;
-            if ((constraints & RigidbodyConstraints.FreezeRotationX) != 0) w.x = 0;
-            if ((constraints & RigidbodyConstraints.FreezeRotationY) != 0) w.y = 0;
-            if ((constraints & RigidbodyConstraints.FreezeRotationZ) != 0) w.z = 0;
-            angularVelocity = w;
+            velocity = v * Mathf.Clamp01(1f - drag * dt);
+            transform.position += velocity * dt;
+            Vector3 w = angularVelocity;
             if (w.sqrMagnitude > 0) transform.rotation = Quaternion.AngleAxis(w.magnitude * dt * Mathf.Rad2Deg, w) * transform.rotation;
         }
     }
 
-    public enum ForceMode { Force = 0, Acceleration = 5, Impulse = 1, VelocityChange = 2 }
-    public enum RigidbodyInterpolation { None, Interpolate, Extrapolate }
-    public enum CollisionDetectionMode { Discrete, Continuous, ContinuousDynamic, ContinuousSpeculative }
-
-    [Flags]
-    public enum RigidbodyConstraints
-    {
-        None = 0, FreezePositionX = 2, FreezePositionY = 4, FreezePositionZ = 8, FreezeRotationX = 16, FreezeRotationY = 32,
-        FreezeRotationZ = 64, FreezePosition = 14, FreezeRotation = 112, FreezeAll = 126
-    }
+    public enum ForceMode { Force = 0, Impulse = 1 }
 
     public class Collider : Component
     {
@@ -106,57 +71,20 @@ namespace UnityEngine
         public override Bounds bounds => new Bounds(transform.TransformPoint(center), Vector3.one * (2f * WorldRadius));
     }
 
-    public class CapsuleCollider : Collider
-    {
-        public Vector3 center { get; set; }
-        public float radius { get; set; } = 0.5f;
-        public float height { get; set; } = 2f;
-        public int direction { get; set; } = 1;
-        public override Bounds bounds
-        {
-            get
-            {
-                Vector3 size = Vector3.one * (2f * radius);
-                size[direction] = Mathf.Max(height, 2f * radius);
-                return Physics.BoxBounds(transform, center, size);
-            }
-        }
-    }
-
-    public class MeshCollider : Collider
-    {
-        public Mesh sharedMesh { get; set; }
-        public bool convex { get; set; }
-        public override Bounds bounds
-        {
-            get
-            {
-                Mesh m = sharedMesh ?? GetComponent<MeshFilter>()?.sharedMesh;
-                Bounds b = m != null ? m.bounds : new Bounds(Vector3.zero, Vector3.one);
-                return Physics.BoxBounds(transform, b.center, b.size);
-            }
-        }
-    }
-
     public struct ContactPoint
     {
         public Vector3 point { get; internal set; }
         public Vector3 normal { get; internal set; }
-        public Collider thisCollider { get; internal set; }
-        public Collider otherCollider { get; internal set; }
     }
 
     /// What a collision message receives: the other side.
     public class Collision
     {
         public Collider collider { get; internal set; }
-        public Rigidbody rigidbody { get; internal set; }
         public GameObject gameObject => collider.gameObject;
         public Transform transform => collider.transform;
         public Vector3 relativeVelocity { get; internal set; }
         public ContactPoint[] contacts { get; internal set; }
-        public int contactCount => contacts.Length;
-        public ContactPoint GetContact(int index) => contacts[index];
     }
 
     public struct RaycastHit
@@ -166,7 +94,6 @@ namespace UnityEngine
         public float distance { get; set; }
         public Collider collider { get; internal set; }
         public Transform transform => collider?.transform;
-        public Rigidbody rigidbody => collider?.attachedRigidbody;
     }
 
     public struct LayerMask
@@ -174,31 +101,16 @@ namespace UnityEngine
         public int value { get; set; }
         public static implicit operator int(LayerMask mask) => mask.value;
         public static implicit operator LayerMask(int value) => new LayerMask { value = value };
-        public static string LayerToName(int layer) => layer >= 0 && layer < 32 ? names[layer] : "";
-        public static int NameToLayer(string name) => Array.IndexOf(names, name);
-        public static int GetMask(params string[] layerNames) => layerNames.Select(NameToLayer).Where(l => l >= 0).Aggregate(0, (m, l) => m | 1 << l);
-        /// Unity's built-in layer names; others are unnamed.
-        static readonly string[] names = { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "" };
     }
 
     public static class Physics
     {
         public const int DefaultRaycastLayers = -5;
-        public const int IgnoreRaycastLayer = 4;
-        public const int AllLayers = -1;
         public static Vector3 gravity { get; set; } = new Vector3(0, -9.81f, 0);
-        public static bool queriesHitTriggers { get; set; } = true;
         static readonly bool[,] ignored = new bool[32, 32];
         static readonly HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
 
         public static void IgnoreLayerCollision(int layer1, int layer2, bool ignore = true) { ignored[layer1, layer2] = ignore; ignored[layer2, layer1] = ignore; }
-        public static bool GetIgnoreLayerCollision(int layer1, int layer2) => ignored[layer1, layer2];
-        public static void IgnoreCollision(Collider a, Collider b, bool ignore = true)
-        {
-            if (ignore) ignoredPairs.Add((a, b)); else { ignoredPairs.Remove((a, b)); ignoredPairs.Remove((b, a)); }
-        }
-        static readonly HashSet<(Collider, Collider)> ignoredPairs = new HashSet<(Collider, Collider)>();
-
         internal static Bounds BoxBounds(Transform t, Vector3 center, Vector3 size)
         {
             Vector3 e = size * 0.5f;
@@ -211,7 +123,6 @@ namespace UnityEngine
         internal static void Reset()
         {
             touching.Clear();
-            ignoredPairs.Clear();
             Array.Clear(ignored);
             gravity = new Vector3(0, -9.81f, 0);
         }
@@ -227,7 +138,7 @@ namespace UnityEngine
                     var (a, ab, ra) = all[i];
                     var (b, bb, rb) = all[j];
                     if (ra == null && rb == null || ra != null && ra == rb) continue;
-                    if (ignored[a.gameObject.layer, b.gameObject.layer] || ignoredPairs.Contains((a, b)) || ignoredPairs.Contains((b, a))) continue;
+                    if (ignored[a.gameObject.layer, b.gameObject.layer]) continue;
                     bool trigger = a.isTrigger || b.isTrigger;
                     if (!trigger && !(ra != null && !ra.isKinematic || rb != null && !rb.isKinematic)) continue;
                     if (!Overlap(a, ab, b, bb)) continue;
@@ -273,8 +184,8 @@ namespace UnityEngine
             Vector3 vs = self.attachedRigidbody?.velocity ?? Vector3.zero, vo = other.attachedRigidbody?.velocity ?? Vector3.zero;
             return new Collision
             {
-                collider = other, rigidbody = other.attachedRigidbody, relativeVelocity = vo - vs,
-                contacts = new[] { new ContactPoint { point = point, normal = normal, thisCollider = self, otherCollider = other } }
+                collider = other, relativeVelocity = vo - vs,
+                contacts = new[] { new ContactPoint { point = point, normal = normal } }
             };
         }
 
@@ -287,11 +198,8 @@ namespace UnityEngine
             if (rb != null && rb.gameObject != c.gameObject) Engine.Send(rb.gameObject, message, arg);
         }
 
-        public static bool Raycast(Vector3 origin, Vector3 direction) => Raycast(new Ray(origin, direction), out _, float.PositiveInfinity, DefaultRaycastLayers);
-        public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance, int layerMask = DefaultRaycastLayers) => Raycast(new Ray(origin, direction), out _, maxDistance, layerMask);
-        public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers) =>
+        public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance, int layerMask) =>
             Raycast(new Ray(origin, direction), out hitInfo, maxDistance, layerMask);
-        public static bool Raycast(Ray ray, float maxDistance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers) => Raycast(ray, out _, maxDistance, layerMask);
         public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers)
         {
             RaycastHit[] hits = RaycastAll(ray, maxDistance, layerMask);
@@ -300,12 +208,12 @@ namespace UnityEngine
         }
 
         /// Hits on the world bounds of enabled colliders in the mask, nearest first.
-        public static RaycastHit[] RaycastAll(Ray ray, float maxDistance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers)
+        static RaycastHit[] RaycastAll(Ray ray, float maxDistance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers)
         {
             var hits = new List<RaycastHit>();
             foreach (Collider c in Object.FindObjectsOfType<Collider>())
             {
-                if (!c.enabled || (layerMask & 1 << c.gameObject.layer) == 0 || c.isTrigger && !queriesHitTriggers) continue;
+                if (!c.enabled || (layerMask & 1 << c.gameObject.layer) == 0) continue;
                 Bounds b = c.bounds;
                 if (!b.IntersectRay(ray, out float d) || d > maxDistance) continue;
                 Vector3 p = ray.GetPoint(d);
@@ -313,8 +221,6 @@ namespace UnityEngine
             }
             return hits.OrderBy(h => h.distance).ToArray();
         }
-        public static RaycastHit[] RaycastAll(Vector3 origin, Vector3 direction, float maxDistance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers) =>
-            RaycastAll(new Ray(origin, direction), maxDistance, layerMask);
 
         internal static Vector3 FaceNormal(Bounds b, Vector3 p, Vector3 dir)
         {

@@ -14,19 +14,13 @@ namespace UnityEngine
         public static void Register(string path, Object asset) => assets[path] = asset;
 
         public static T Load<T>(string path) where T : Object => Load(path, typeof(T)) as T;
-        public static Object Load(string path) => Load(path, typeof(Object));
-        public static Object Load(string path, Type type)
+        static Object Load(string path, Type type)
         {
             if (assets.TryGetValue(path, out Object asset) && asset && type.IsInstanceOfType(asset)) return asset;
             if (!type.IsAssignableFrom(typeof(TextAsset))) return null;
             string file = FindFile(path);
             return file == null ? null : new TextAsset(File.ReadAllText(file)) { name = Path.GetFileName(path) };
         }
-
-        public static T[] LoadAll<T>(string path) where T : Object =>
-            assets.Where(p => (p.Key == path || p.Key.StartsWith(path.TrimEnd('/') + "/")) && p.Value is T).Select(p => (T)p.Value).ToArray();
-
-        public static void UnloadUnusedAssets() { }
 
         static string FindFile(string path)
         {
@@ -40,9 +34,7 @@ namespace UnityEngine
 
     public class TextAsset : Object
     {
-        public TextAsset() : this("") { }
         public TextAsset(string text) { this.text = text; }
         public string text { get; }
-        public byte[] bytes => System.Text.Encoding.UTF8.GetBytes(text);
     }
 }
