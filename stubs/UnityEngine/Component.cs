@@ -39,11 +39,9 @@ namespace UnityEngine
                 isEnabled = value;
                 if (this is MonoBehaviour mb && mb.awoken && !destroyed && go.activeInHierarchy)
                     Engine.Call(mb, value ? "OnEnable" : "OnDisable");
-                EnabledChanged();
             }
         }
         public bool isActiveAndEnabled => isEnabled && go != null && go.activeInHierarchy;
-        internal virtual void EnabledChanged() { }
     }
 
     public class MonoBehaviour : Behaviour
@@ -88,6 +86,5 @@ namespace UnityEngine
         public void CancelInvoke(string methodName) => Engine.CancelInvoke(this, methodName);
 
         public static void print(object message) => Debug.Log(message);
-
     }
 }

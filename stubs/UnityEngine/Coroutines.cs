@@ -81,12 +81,9 @@ namespace UnityEngine
                 case WaitForEndOfFrame _: return phase == Phase.EndOfFrame && stamp < Engine.endOfFramePasses;
                 case Coroutine _: return false;
             }
+            // null or anything else: the next frame
             if (phase != Phase.Update || stamp >= Time.frameCount) return false;
-            switch (wait)
-            {
-                case WaitForSeconds _: return Time.time >= resumeAt;
-                default: return true;
-            }
+            return !(wait is WaitForSeconds) || Time.time >= resumeAt;
         }
 
         void Finish()

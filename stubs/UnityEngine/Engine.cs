@@ -281,6 +281,11 @@ namespace UnityEngine
                 Debug.LogException(ex.InnerException);
                 return true;
             }
+            catch (ArgumentException ex)
+            {
+                Debug.LogException(ex);
+                return true;
+            }
             if (result is IEnumerator routine && !mb.destroyed && mb.gameObject.activeInHierarchy) mb.StartCoroutine(routine);
             return true;
         }

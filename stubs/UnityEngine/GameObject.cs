@@ -2,7 +2,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 
 namespace UnityEngine
 {
@@ -97,6 +96,7 @@ namespace UnityEngine
             }
             return default;
         }
+
         /// Calls the named method (any visibility, optional argument) on every behaviour of this object.
         public void SendMessage(string methodName) => SendMessage(methodName, null, SendMessageOptions.RequireReceiver);
         public void SendMessage(string methodName, SendMessageOptions options) => SendMessage(methodName, null, options);
@@ -105,6 +105,7 @@ namespace UnityEngine
             if (!Engine.Send(this, methodName, value) && options == SendMessageOptions.RequireReceiver)
                 Debug.LogError("SendMessage " + methodName + " has no receiver!");
         }
+
         /// SendMessage on this object and each of its parents.
         public void SendMessageUpwards(string methodName, object value, SendMessageOptions options = SendMessageOptions.RequireReceiver)
         {
@@ -112,24 +113,9 @@ namespace UnityEngine
             for (Transform t = transform; t != null; t = t.parent) any |= Engine.Send(t.gameObject, methodName, value);
             if (!any && options == SendMessageOptions.RequireReceiver) Debug.LogError("SendMessage " + methodName + " has no receiver!");
         }
-        /// Objects are searched among active objects only; name may be a path "a/b".
-        public static GameObject Find(string name)
-        {
-            string[] parts = name.Split('/');
-            foreach (GameObject go in Engine.Objects.ToArray())
-            {
-                if (!go.activeInHierarchy || go.name != parts[parts.Length - 1]) continue;
-                Transform t = go.transform;
-                bool ok = true;
-                for (int i = parts.Length - 2; i >= 0 && ok; i--)
-                {
-                    t = t.parent;
-                    ok = t != null && (parts[i] == "" ? false : t.name == parts[i]);
-                }
-                if (ok) return go;
-            }
-            return null;
-        }
+        /// The first active object with that name (the host's "click NAME" looks objects up this way).
+        public static GameObject Find(string name) => Engine.Objects.FirstOrDefault(g => g.activeInHierarchy && g.name == name);
+
         /// The object and its descendants, depth first.
         internal static IEnumerable<GameObject> Tree(GameObject root)
         {

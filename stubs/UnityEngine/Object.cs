@@ -120,7 +120,7 @@ namespace UnityEngine
                     if (f.IsDefined(typeof(NonSerializedAttribute), false)) continue;
                     object v = f.GetValue(from);
                     if (engine) f.SetValue(to, v is UnityEngine.Events.UnityEventBase e ? e.CloneFor(map) : v != null && map.TryGetValue(v, out object m) ? m : v);
-                    else if (Serialized(f)) f.SetValue(to, DeepCopy(v, map));
+                    else if (Serialized(f)) f.SetValue(to, DeepCopy(v, map, 0));
                 }
             }
             to.OnCloned(map);
@@ -137,9 +137,10 @@ namespace UnityEngine
             return !t.IsAbstract && !t.IsInterface && !typeof(Delegate).IsAssignableFrom(t) && t.IsDefined(typeof(SerializableAttribute), false);
         }
 
-        static object DeepCopy(object v, Dictionary<object, object> map)
+        /// Serializable classes nest at most 10 deep, as in Unity.
+        static object DeepCopy(object v, Dictionary<object, object> map, int depth)
         {
-            if (v == null) return null;
+            if (v == null || depth > 10) return null;
             if (v is Object) return map.TryGetValue(v, out object m) ? m : v;
             Type t = v.GetType();
             if (t.IsPrimitive || t.IsEnum || v is string) return v;
@@ -148,23 +149,22 @@ namespace UnityEngine
             if (v is Array arr)
             {
                 Array copy = (Array)arr.Clone();
-                for (int i = 0; i < copy.Length; i++) copy.SetValue(DeepCopy(arr.GetValue(i), map), i);
+                for (int i = 0; i < copy.Length; i++) copy.SetValue(DeepCopy(arr.GetValue(i), map, depth), i);
                 return copy;
             }
             if (v is IList list && t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>))
             {
                 IList copy = (IList)Activator.CreateInstance(t);
-                foreach (object item in list) copy.Add(DeepCopy(item, map));
+                foreach (object item in list) copy.Add(DeepCopy(item, map, depth));
                 return copy;
             }
             object clone = memberwiseClone.Invoke(v, null);
             for (Type type = t; type != null && type != typeof(object); type = type.BaseType)
                 foreach (FieldInfo f in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                    if (Serialized(f)) f.SetValue(clone, DeepCopy(f.GetValue(v), map));
+                    if (Serialized(f)) f.SetValue(clone, DeepCopy(f.GetValue(v), map, depth + 1));
             return clone;
         }
 
         static readonly MethodInfo memberwiseClone = typeof(object).GetMethod("MemberwiseClone", BindingFlags.Instance | BindingFlags.NonPublic);
     }
-
 }

@@ -53,7 +53,6 @@ namespace UnityEngine
         /// World axis-aligned bounds of the shape.
         public virtual Bounds bounds => Physics.BoxBounds(transform, Vector3.zero, Vector3.one);
         internal bool Live => isEnabled && !destroyed && gameObject.activeInHierarchy;
-        public Vector3 ClosestPoint(Vector3 p) => bounds.ClosestPoint(p);
     }
 
     public class BoxCollider : Collider
