@@ -1,0 +1,2 @@
+// Stand-in for the CC package: only imported, nothing used.
+namespace CC { internal static class Placeholder { } }

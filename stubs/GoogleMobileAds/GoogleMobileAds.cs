@@ -1,0 +1,17 @@
+// Stand-in for AdMob's GoogleMobileAds.Api types that the project's GoogleMobileAds/ files name but do not hold.
+using System;
+
+namespace GoogleMobileAds.Api
+{
+    public class AdRequest
+    {
+    }
+
+    public class AdFailedToLoadEventArgs : EventArgs
+    {
+    }
+
+    public class CustomNativeEventArgs : EventArgs
+    {
+    }
+}
