@@ -60,10 +60,8 @@ namespace Firebase.Database
         public Task<DataSnapshot> RunTransaction(Func<MutableData, TransactionResult> transaction)
         {
             MutableData data = new MutableData();
-            if (transaction(data).IsSuccess)
-            {
-                FirebaseDatabase.Sent.Add((path, data.Value));
-            }
+            transaction(data);
+            FirebaseDatabase.Sent.Add((path, data.Value));
             return Task.FromResult<DataSnapshot>(null);
         }
     }
@@ -75,16 +73,9 @@ namespace Firebase.Database
 
     public class TransactionResult
     {
-        private TransactionResult(bool isSuccess)
-        {
-            IsSuccess = isSuccess;
-        }
-
-        internal bool IsSuccess { get; }
-
         public static TransactionResult Success(MutableData resultData)
         {
-            return new TransactionResult(true);
+            return new TransactionResult();
         }
     }
 
