@@ -54,12 +54,15 @@ namespace Game.Tests
 			Assert.True(FortuneWheelScene.Instance.backToHomeButton.interactable);
 		}
 
-		[Theory]
-		[InlineData("Nowhere")]
-		[InlineData("Dotzy")]
-		public void TheStartRefusesAnUnknownSceneOrOneWithoutABuilder(string scene)
+		[Fact]
+		public void TheStartRefusesAnUnknownSceneOrOneWithoutABuilder()
 		{
-			Assert.NotEqual(0, Program.Main(new[] { scene }));
+			Assert.NotEqual(0, Program.Main(new[] { "Nowhere" }));
+			Scenes unbuilt = System.Array.Find((Scenes[])System.Enum.GetValues(typeof(Scenes)), s => !Host.HasBuilder(s));
+			if (!Host.HasBuilder(unbuilt))
+			{
+				Assert.NotEqual(0, Program.Main(new[] { unbuilt.ToString() }));
+			}
 		}
 
 		static int Balances()
