@@ -208,7 +208,7 @@ public class AdExpert : MonoBehaviour
             {
                 Debug.Log(gameName + "First Ad Served");
 
-                if (GameManager.GamePlayType == GamePlayType.INFINITE)
+                if (GameManager.GamePlayType == GAMEPLAY_TYPE.INFINITE)
                 {
                     Debug.Log(gameName + "GamePlay Type INFINITE. Try REVIVAL.");
                 }
@@ -222,7 +222,7 @@ public class AdExpert : MonoBehaviour
 
             // In endless mode an available revival offer takes precedence and returns early. When
             // no video is ready, the code falls through to the interstitial checks.
-            if (GameManager.GamePlayType == GamePlayType.INFINITE) // Revival is available on Infinite mode only
+            if (GameManager.GamePlayType == GAMEPLAY_TYPE.INFINITE) // Revival is available on Infinite mode only
             {
                 if (IsToOfferRevival())
                 {

@@ -50,7 +50,7 @@ public class FortuneWheel : MonoBehaviour
         if (DailyFreeSpin.Instance.IsToOfferFreeSpin()) //show the player if the free spin is available
         {
             FortuneWheelScene.Instance.freeSpinButton.gameObject.SetActive(true);
-            FortuneWheelScene.Instance.countDownText.text = Localize.Instance.GetTextValue(Localize.GetMemberName(() => Messages.your_daily_free_spin_come_back_everyday_for_your_free_spin));
+            FortuneWheelScene.Instance.countDownText.text = Localize.Instance.GetTextValue(Localize.GetMemberName(() => Messages.get_your_daily_free_spin_come_back_everyday_for_your_free_spin));
         }
         else if (CurrencyManager.IsCurrencyAvailable(VirtualCurrencyType.SpinToken, TOKEN_AMOUNT_TO_START_SPIN)) //show the player if enough token is available to spin
         {

@@ -5,6 +5,7 @@ using UnityEngine;
 /// </summary>
 public enum GameMode
 {
+    NONE = -1,
     DOTZY,
     DROPPLE,
     DEGREE360,

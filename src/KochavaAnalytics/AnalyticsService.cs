@@ -537,13 +537,12 @@ namespace KochavaAnalytics
         }
 
         /// <summary>
-        /// Scene is always set. Mode and level are added only outside the loading scene.
+        /// Scene, mode and level are always set: Scenes has no loading scene to leave them out for.
         /// </summary>
         void OnRateDone(RateType rateType)
         {
             CustomEvent customEvent = new CustomEvent(CustomEventType.UsedRate);
             customEvent.Scene = Navigation.GetCurrentScene();
-            if(Navigation.GetCurrentScene() != Scene.LoadingScene)
             {
                 customEvent.Mode = GameModeManager.CURRENT_GAME_MODE;
                 customEvent.LevelType = GetLevelType();
