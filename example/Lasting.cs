@@ -29,7 +29,6 @@ namespace Example
 
 			Navigation navigation = Make.Object<Navigation>("Navigation", root);
 			Canvas fadeCanvas = Make.Canvas("LoadingCanvas", navigation.transform);
-			fadeCanvas.sortingOrder = 100;
 			Image loadingPanel = Make.Image("LoadingPanel", fadeCanvas.transform, new Color(0f, 0f, 0f, 0f));
 			Make.Set(navigation, "loadingPanel", loadingPanel);
 
