@@ -74,12 +74,22 @@ public class InternalViewManager : MonoBehaviour
         {
             GameManager.IsToLoadGamePlayAfterTutorial = false;
             ShowMenuUI();
-            menuView.playButtonRect.GetComponent<Play>().DoAutoPlay();
+            // Invoked after this frame's Start calls, so every game object is set up when play
+            // starts.
+            Invoke("AutoPlay", 0f);
         }
         else
         {
             ShowMenuUI();
         }
+    }
+
+    /// <summary>
+    /// Invoked by name; renaming it breaks the Invoke in Start silently.
+    /// </summary>
+    private void AutoPlay()
+    {
+        menuView.playButtonRect.GetComponent<Play>().DoAutoPlay();
     }
 
     public void ShowMenuUI()
