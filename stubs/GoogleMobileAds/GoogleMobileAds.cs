@@ -5,6 +5,10 @@ namespace GoogleMobileAds.Api
 {
     public class AdRequest
     {
+        public class Builder
+        {
+            public AdRequest Build() { return new AdRequest(); }
+        }
     }
 
     public class AdFailedToLoadEventArgs : EventArgs
