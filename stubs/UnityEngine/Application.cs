@@ -1,5 +1,6 @@
-// Part of the stand-in for the Unity engine: Application, Screen, QualitySettings and Debug.
+// Part of the stand-in for the Unity engine: Application, Handheld, Screen, QualitySettings and Debug.
 using System;
+using System.Collections.Generic;
 using System.IO;
 
 namespace UnityEngine
@@ -22,7 +23,28 @@ namespace UnityEngine
         public static NetworkReachability internetReachability => NetworkReachability.NotReachable;
         public static bool runInBackground { get; set; }
 
-        internal static void Reset() => targetFrameRate = -1;
+        /// The URLs OpenURL was asked to open, in order; nothing is opened.
+        public static readonly List<string> OpenedURLs = new List<string>();
+        public static void OpenURL(string url) => OpenedURLs.Add(url);
+
+        /// Set by Quit; the process keeps running.
+        public static bool HasQuit { get; private set; }
+        public static void Quit() => HasQuit = true;
+
+        internal static void Reset()
+        {
+            targetFrameRate = -1;
+            OpenedURLs.Clear();
+            HasQuit = false;
+            Handheld.VibrateCount = 0;
+        }
+    }
+
+    /// The device vibration: counts the calls.
+    public static class Handheld
+    {
+        public static int VibrateCount;
+        public static void Vibrate() => VibrateCount++;
     }
 
     public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13 }
