@@ -94,6 +94,10 @@ namespace Example
 		static void Result(Transform canvas)
 		{
 			FortuneWheelResult result = Make.Rect("FortuneWheelResult", canvas, typeof(FortuneWheelResult)).GetComponent<FortuneWheelResult>();
+			result.resultPanel = Make.Rect("ResultPanel", result.transform).gameObject;
+			Make.Text("ResultTitle", result.resultPanel.transform, Messages.congratulation);
+			result.prizeAmountText = Make.Text("PrizeAmount", result.resultPanel.transform);
+			Make.Button("ResultOkButton", result.resultPanel.transform, result.CloseResultPanel);
 		}
 	}
 }

@@ -94,6 +94,8 @@ namespace Example
 
 			view.overlay = Make.Image("Overlay", canvas.transform, new Color(0f, 0f, 0f, 0f));
 			view.settingsViewAnimation = canvas.gameObject.AddComponent<SettingsViewAnimation>();
+			view.settingsViewAnimation.buttonIcons = new[] { view.languageIcon, view.fxIcon, view.musicIcon, view.vibrationIcon, view.leaderboardIcon, view.achivementIcon, view.removeadsIcon, view.restoreIcon, view.likeIcon, view.rateusIcon };
+			view.settingsViewAnimation.buttonBackgrounds = new[] { view.languageBackground, view.fxBackground, view.musicBackground, view.vibrationBackground, view.leaderboardBackground, view.achivementBackground, view.removeadsBackground, view.restoreBackground, view.likeBackground, view.rateusBackground };
 			return view;
 		}
 
@@ -117,7 +119,7 @@ namespace Example
 			for (int i = 0; i < 4; i++)
 			{
 				SoundManager.BACKGROUND_TRACK track = (SoundManager.BACKGROUND_TRACK)i;
-				Button button = Make.Button("Track" + (i + 1) + "Button", panel.transform, () => SoundManager.Instance.SelectTrack(track));
+				Button button = Make.Button("Track" + (i + 1) + "Button", panel.transform, () => SoundManager.ChangeBackgroundTrack(track));
 				rects[i] = button.GetComponent<RectTransform>();
 				rects[i].localPosition = new Vector3(0f, 140f - 170f * (i - 1), 0f);
 				backgrounds[i] = button.GetComponent<Image>();
