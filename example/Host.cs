@@ -194,7 +194,12 @@ namespace Example
 
 		static string OpenPopup()
 		{
-			return Notification.isNotificationOpened ? "open" : "none";
+			// The pop-ups are Notification's fields; the open one is the active one.
+			Notification notification = Notification.Instance;
+			string open = notification == null ? null : typeof(Notification).GetFields(BindingFlags.Instance | BindingFlags.Public)
+				.Select(f => f.GetValue(notification)).Select(v => v is Component c ? c.gameObject : v as GameObject)
+				.Where(go => go != null && go.activeInHierarchy).Select(go => go.name).FirstOrDefault();
+			return open ?? (Notification.isNotificationOpened ? "open" : "none");
 		}
 
 		static string Where(Exception e)

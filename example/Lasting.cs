@@ -56,6 +56,7 @@ namespace Example
 
 			Popups.Build(root);
 
+			Make.Object("CrossPromotion", root, typeof(CrossPromotion));
 			Make.Object("IAPStoreEvents", root, typeof(IAPStoreEvents));
 
 			// AppLovin calls back by this object's name.
