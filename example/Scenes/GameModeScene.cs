@@ -34,7 +34,10 @@ namespace Example
 
 			foreach (GameMode mode in Enum.GetValues(typeof(GameMode)))
 			{
-				Row(view, content, mode);
+				if (mode != GameMode.NONE)
+				{
+					Row(view, content, mode);
+				}
 			}
 			content.sizeDelta = new Vector2(1080f, content.childCount * (RowHeight + 20f));
 		}
