@@ -40,7 +40,7 @@ namespace Example
 					}
 					Action build = (Action)Delegate.CreateDelegate(typeof(Action), method);
 					builders[attribute.Scene] = build;
-					SceneManager.RegisterBuilder((int)attribute.Scene, () =>
+					SceneManager.RegisterBuilder((int)attribute.Scene, attribute.Scene.ToString(), () =>
 					{
 						build();
 						Make.Activate();

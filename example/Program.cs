@@ -20,13 +20,21 @@ namespace Example
 			}
 			Scenes scene = Enum.Parse<Scenes>(match);
 
-			Host.Boot();
-			if (!Host.HasBuilder(scene))
+			try
 			{
-				Console.WriteLine("the " + scene + " scene has no builder yet");
-				return 3;
+				Host.Boot();
+				if (!Host.HasBuilder(scene))
+				{
+					Console.WriteLine("the " + scene + " scene has no builder yet");
+					return 3;
+				}
+				Host.Load(scene);
 			}
-			Host.Load(scene);
+			catch (Exception e)
+			{
+				Console.WriteLine("could not start the " + scene + " scene: " + e.GetType().Name + ": " + e.Message);
+				return 1;
+			}
 			Host.Run(Console.In, Console.Out);
 			return 0;
 		}
