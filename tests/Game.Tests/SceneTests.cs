@@ -46,7 +46,7 @@ namespace Game.Tests
 
 			Assert.True(Host.Click("FreeSpinButton"));
 			Assert.False(FortuneWheelScene.Instance.backToHomeButton.interactable);
-			Engine.Run(20f);
+			Engine.Run(12f);
 
 			Assert.False(FortuneWheel.Instance.isStartedRotating);
 			Assert.True(Balances() > before);
