@@ -53,12 +53,20 @@ namespace DG.Tweening
 			{
 				return 1f;
 			}
-			loop = (int)(at / duration);
-			float local = at / duration - loop;
-			if (loop > 0 && local <= 0f)
+			float local = 1f;
+			if (at >= Full)
 			{
-				loop--;
-				local = 1f;
+				loop = loops - 1;
+			}
+			else
+			{
+				loop = (int)(at / duration);
+				local = at / duration - loop;
+				if (loop > 0 && local <= 0f)
+				{
+					loop--;
+					local = 1f;
+				}
 			}
 			return loopType == LoopType.Yoyo && loop % 2 == 1 ? 1f - local : local;
 		}
