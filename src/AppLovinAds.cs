@@ -169,7 +169,7 @@ public class AppLovinAds : MonoBehaviour
             }
         }
 
-        else if (events.Contains("USERCLOSEDEARLY "))
+        else if (events.Contains("USERCLOSEDEARLY"))
         {
             if (AdManager.isAvailableRewardedVideoCallback)
             {

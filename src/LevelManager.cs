@@ -193,7 +193,7 @@ public static class LevelManager {
 
         // After the final hard level, GetNextLevelInfo returns that same level, so this branch
         // goes to level select instead of replaying it.
-        if (IsLastLevel(nextLevelInfo) && IsLevelUnlocked(nextLevelInfo))
+        if (IsLastLevel(currentLevelInfo) && IsLevelUnlocked(nextLevelInfo))
         {
             Navigation.FadeInOut(() =>
             {
