@@ -46,6 +46,11 @@ public class Notification : MonoBehaviour
         if (Instance == null)
         {
             Instance = this;
+
+            // A new holder starts with nothing open, whatever a destroyed one had open.
+            isNotificationOpened = false;
+            isProgressbarOpened = false;
+            currentType = NotificationType.None;
         }
     }
 
