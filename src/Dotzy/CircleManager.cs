@@ -329,7 +329,7 @@ namespace Dotzy
                                 ClearCollectables();
                                 if (!GlobalData.isInTutorial)
                                 {
-                                    LevelManager.LevelOver(true, 0);
+                                    DotzyLevelManager.Instance.LevelComplete();
                                 }
                             }
                             else
@@ -341,7 +341,7 @@ namespace Dotzy
                                     // fill component clamps at 1, so a nearly full bar gains less
                                     // than that.
                                     DOTween.To(() => (timer.fillAmount), 
-                                            x => (timer.fillAmount = x), 
+                                            x => timer.fillAmount = x, 
                                             timer.fillAmount + 0.2f, 0.2f).SetDelay(0.1f).OnComplete(() => { timerParticle.SetActive(true);});
                                     timerParticleRev.SetActive(false);
                                     timerParticleRev.SetActive(true);
@@ -686,7 +686,7 @@ namespace Dotzy
                 timerParticle.SetActive(false);
                 // A clock adds 0.3 to the fill, clamped at 1, and its fly-out speed divisor is 70.
                 DOTween.To(() => (timer.fillAmount), 
-                                x => (timer.fillAmount = x), 
+                                x => timer.fillAmount = x, 
                                 timer.fillAmount + 0.3f, 0.3f).SetDelay(0.1f).OnComplete(() =>
                                 {
                                     timerParticle.SetActive(true);
