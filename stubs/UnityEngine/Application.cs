@@ -1,5 +1,6 @@
-// Part of the stand-in for the Unity engine: Application, Screen, QualitySettings and Debug.
+// Part of the stand-in for the Unity engine: Application, Handheld, Screen, QualitySettings and Debug.
 using System;
+using System.Collections.Generic;
 using System.IO;
 
 namespace UnityEngine
@@ -15,7 +16,28 @@ namespace UnityEngine
         /// A temp directory, created on first use.
         public static string persistentDataPath { get { Directory.CreateDirectory(dataPath); return dataPath; } }
 
-        internal static void Reset() => targetFrameRate = -1;
+        /// The URLs OpenURL was asked to open, in order; nothing is opened.
+        public static readonly List<string> OpenedURLs = new List<string>();
+        public static void OpenURL(string url) => OpenedURLs.Add(url);
+
+        /// Set by Quit; the process keeps running.
+        public static bool HasQuit { get; private set; }
+        public static void Quit() => HasQuit = true;
+
+        internal static void Reset()
+        {
+            targetFrameRate = -1;
+            OpenedURLs.Clear();
+            HasQuit = false;
+            Handheld.VibrateCount = 0;
+        }
+    }
+
+    /// The device vibration: counts the calls.
+    public static class Handheld
+    {
+        public static int VibrateCount;
+        public static void Vibrate() => VibrateCount++;
     }
 
 
