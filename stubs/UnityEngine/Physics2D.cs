@@ -15,6 +15,7 @@ namespace UnityEngine
         public float angularVelocity { get; set; }
         public float mass { get; set; } = 1f;
         public float drag { get; set; }
+        public float angularDrag { get; set; } = 0.05f;
         public float gravityScale { get; set; } = 1f;
         public RigidbodyType2D bodyType
         {
@@ -52,7 +53,11 @@ namespace UnityEngine
                 moveTo = null;
             }
             if (type == RigidbodyType2D.Static) return;
-            if (type == RigidbodyType2D.Dynamic) velocity = (velocity + Physics2D.gravity * gravityScale * dt) * Mathf.Clamp01(1f - drag * dt);
+            if (type == RigidbodyType2D.Dynamic)
+            {
+                velocity = (velocity + Physics2D.gravity * gravityScale * dt) * Mathf.Clamp01(1f - drag * dt);
+                angularVelocity *= Mathf.Clamp01(1f - angularDrag * dt);
+            }
             transform.position += (Vector3)(velocity * dt);
             if (angularVelocity != 0) transform.Rotate(0, 0, angularVelocity * dt, Space.World);
         }

@@ -31,7 +31,6 @@ namespace UnityEngine
 
     public class Sprite : Object
     {
-        Sprite() { }
         public Texture2D texture { get; private set; }
         public Rect rect { get; private set; }
         public Rect textureRect => rect;

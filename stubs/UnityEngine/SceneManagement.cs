@@ -7,8 +7,9 @@ namespace UnityEngine.SceneManagement
 {
     public struct Scene
     {
-        internal Scene(int index) { buildIndex = index; }
+        internal Scene(int index, string name) { buildIndex = index; this.name = name; }
         public int buildIndex { get; }
+        public string name { get; }
     }
 
     public enum LoadSceneMode { Single, Additive }
@@ -19,12 +20,19 @@ namespace UnityEngine.SceneManagement
     public static class SceneManager
     {
         static readonly Dictionary<int, Action> builders = new Dictionary<int, Action>();
-        static Scene active = new Scene(-1);
+        static readonly Dictionary<int, string> names = new Dictionary<int, string>();
+        static Scene active = new Scene(-1, "");
 
         public static event UnityAction<Scene, LoadSceneMode> sceneLoaded;
 
         /// The host's builder for a build index: creates that scene's objects.
         public static void RegisterBuilder(int buildIndex, Action build) => builders[buildIndex] = build;
+        /// The same, with the scene's name (Scene.name).
+        public static void RegisterBuilder(int buildIndex, string name, Action build)
+        {
+            builders[buildIndex] = build;
+            names[buildIndex] = name;
+        }
 
         public static Scene GetActiveScene() => active;
 
@@ -34,12 +42,12 @@ namespace UnityEngine.SceneManagement
                 throw new InvalidOperationException("No scene builder registered for build index " + sceneBuildIndex + " (SceneManager.RegisterBuilder).");
             foreach (GameObject go in Engine.Objects.ToArray())
                 if (go.transform.parent == null && !go.dontDestroyOnLoad && !go.destroyed) Engine.DestroyNow(go);
-            active = new Scene(sceneBuildIndex);
+            active = new Scene(sceneBuildIndex, names.TryGetValue(sceneBuildIndex, out string name) ? name : sceneBuildIndex.ToString());
             build();
             sceneLoaded?.Invoke(active, LoadSceneMode.Single);
             Engine.Broadcast("OnLevelWasLoaded", sceneBuildIndex);
         }
 
-        internal static void Reset() => active = new Scene(-1);
+        internal static void Reset() => active = new Scene(-1, "");
     }
 }

@@ -7,6 +7,7 @@ namespace UnityEngine.UI
     public abstract class Graphic : UIBehaviour
     {
         public virtual Color color { get; set; } = Color.white;
+        public RectTransform rectTransform => transform as RectTransform;
     }
 
     public abstract class MaskableGraphic : Graphic { }
@@ -65,6 +66,11 @@ namespace UnityEngine.UI
     }
 
     public class GraphicRaycaster : BaseRaycaster { }
+
+    public class CanvasScaler : UIBehaviour
+    {
+        public float matchWidthOrHeight { get; set; }
+    }
 
     public class VerticalLayoutGroup : UIBehaviour
     {
