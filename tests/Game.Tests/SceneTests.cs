@@ -55,6 +55,21 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void TypedCommandsRunTheMenuAndEndWithItsState()
+		{
+			Host.Load(Scenes.Menu);
+			System.IO.StringWriter output = new System.IO.StringWriter();
+
+			Host.Run(new System.IO.StringReader("frames 120\nclick GiftButton\nseconds 1\nnope\n"), output);
+
+			string text = output.ToString();
+			Assert.Contains("clicked GiftButton", text);
+			Assert.Contains("unknown command: nope", text);
+			Assert.Contains("scene: Menu", text);
+			Assert.Contains("pop-up: GiftPopup", text);
+		}
+
+		[Fact]
 		public void TheStartRefusesAnUnknownSceneOrOneWithoutABuilder()
 		{
 			Assert.NotEqual(0, Program.Main(new[] { "Nowhere" }));
