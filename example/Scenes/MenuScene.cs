@@ -60,6 +60,8 @@ namespace Example
 			view.background = Make.Image("Background", canvas.transform, new Color(0.16f, 0.16f, 0.16f)).gameObject;
 			view.holder = Make.Rect("Holder", canvas.transform).gameObject;
 
+			// The title's GameObject name is its language key.
+			Make.Text("settings", view.holder.transform, Messages.settings).gameObject.AddComponent<UILocalization>();
 			view.buttonHolder = Make.Rect("ButtonHolder", view.holder.transform);
 			view.languageIcon = SettingsButton(view, "LanguageButton", out view.languageBackground, language.OpenLanguagePanel);
 			view.fxIcon = SettingsButton(view, "FxButton", out view.fxBackground, SoundManager.ToggleFX);
