@@ -95,6 +95,22 @@ namespace Example
 		}
 
 		/// <summary>
+		/// A button with the project's BackButton (back and home icons): Back and Home load the Menu,
+		/// Custom loads the given scene.
+		/// </summary>
+		public static Button BackButton(string name, Transform parent, BACK_BUTTON_TYPE type, Scenes sceneToLoad = Scenes.Menu)
+		{
+			Button button = Button(name, parent);
+			BackButton back = button.gameObject.AddComponent<BackButton>();
+			back.backButton = button;
+			back.backButtonType = type;
+			back.customSceneToLoad = sceneToLoad;
+			back.backImage = Image("BackImage", button.transform).gameObject;
+			back.homeImage = Image("HomeImage", button.transform).gameObject;
+			return button;
+		}
+
+		/// <summary>
 		/// Blank art: a named placeholder sprite.
 		/// </summary>
 		public static Sprite Sprite(string name)

@@ -33,12 +33,7 @@ namespace Example
 			global::FortuneWheelScene scene = Make.Object<global::FortuneWheelScene>("FortuneWheelScene");
 			Canvas canvas = Make.Canvas("FortuneWheelCanvas", scene.transform);
 
-			scene.backToHomeButton = Make.Button("BackToHomeButton", canvas.transform);
-			BackButton back = scene.backToHomeButton.gameObject.AddComponent<BackButton>();
-			back.backButton = scene.backToHomeButton;
-			back.backButtonType = BACK_BUTTON_TYPE.Home;
-			back.backImage = Make.Image("BackImage", back.transform).gameObject;
-			back.homeImage = Make.Image("HomeImage", back.transform).gameObject;
+			scene.backToHomeButton = Make.BackButton("BackToHomeButton", canvas.transform, BACK_BUTTON_TYPE.Home);
 
 			scene.insufficientRubyMessage = Make.Rect("InsufficientRubyMessage", canvas.transform);
 			scene.insufficientRubyMessage.localPosition = new Vector3(1400f, 600f, 0f);

@@ -19,12 +19,7 @@ namespace Example
 			view.scrollTime = 1.5f;
 			Canvas canvas = Make.Canvas("GameModeCanvas", view.transform);
 
-			Button back = Make.Button("BackButton", canvas.transform);
-			BackButton backButton = back.gameObject.AddComponent<BackButton>();
-			backButton.backButton = back;
-			backButton.backButtonType = BACK_BUTTON_TYPE.Back;
-			backButton.backImage = Make.Image("BackImage", back.transform).gameObject;
-			backButton.homeImage = Make.Image("HomeImage", back.transform).gameObject;
+			Make.BackButton("BackButton", canvas.transform, BACK_BUTTON_TYPE.Back);
 
 			view.myScrollRect = Make.Rect("ScrollView", canvas.transform, typeof(ScrollRect)).GetComponent<ScrollRect>();
 			view.myScrollRect.GetComponent<RectTransform>().sizeDelta = new Vector2(1080f, 1600f);

@@ -26,8 +26,8 @@ namespace Example
 			Logo logo = Make.Rect("Logo", canvas.transform, typeof(Text), typeof(Logo)).GetComponent<Logo>();
 			logo.logo = logo.GetComponent<Text>();
 
-			SceneButton("GameModeButton", canvas.transform, Scenes.GameMode);
-			SceneButton("FortuneWheelButton", canvas.transform, Scenes.FortuneWheel);
+			Make.BackButton("GameModeButton", canvas.transform, BACK_BUTTON_TYPE.Custom, Scenes.GameMode);
+			Make.BackButton("FortuneWheelButton", canvas.transform, BACK_BUTTON_TYPE.Custom, Scenes.FortuneWheel);
 			Make.Button("SettingsButton", canvas.transform, settings.OpenSettingsPanel);
 
 			Button giftButton = Make.Button("GiftButton", canvas.transform);
@@ -36,20 +36,6 @@ namespace Example
 			gift.activeState = Make.Rect("Active", giftButton.transform).gameObject;
 			gift.inactiveState = Make.Rect("Inactive", giftButton.transform).gameObject;
 			gift.countDownText = Make.Text("CountDown", gift.inactiveState.transform);
-		}
-
-		/// <summary>
-		/// A menu button that loads a scene (BackButton of type Custom).
-		/// </summary>
-		static void SceneButton(string name, Transform parent, Scenes scene)
-		{
-			Button button = Make.Button(name, parent);
-			BackButton back = button.gameObject.AddComponent<BackButton>();
-			back.backButton = button;
-			back.backButtonType = BACK_BUTTON_TYPE.Custom;
-			back.customSceneToLoad = scene;
-			back.backImage = Make.Image("BackImage", button.transform).gameObject;
-			back.homeImage = Make.Image("HomeImage", button.transform).gameObject;
 		}
 
 		static SettingsView Settings(LanguageView language)
