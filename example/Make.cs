@@ -15,6 +15,7 @@ namespace Example
 	public static class Make
 	{
 		static readonly List<GameObject> pending = new List<GameObject>();
+		static GameObject prefabs;
 
 		/// <summary>
 		/// A GameObject with the given components under parent; a root object stays inactive until
@@ -38,6 +39,20 @@ namespace Example
 				go.SetActive(true);
 			}
 			return go;
+		}
+
+		/// <summary>
+		/// A prefab: an active object under the scene's inactive "Prefabs" holder, so it never runs
+		/// itself while Instantiate gives active clones (with their Awake and OnEnable).
+		/// </summary>
+		public static GameObject Prefab(string name, params Type[] components)
+		{
+			if (prefabs == null)
+			{
+				prefabs = new GameObject("Prefabs");
+				prefabs.SetActive(false);
+			}
+			return Object(name, prefabs.transform, components);
 		}
 
 		/// <summary>
