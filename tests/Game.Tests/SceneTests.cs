@@ -1,6 +1,5 @@
 using Example;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using Xunit;
 
 namespace Game.Tests
@@ -23,7 +22,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void ModeListMarksTheCurrentModeAndBackReturnsToTheMenu()
+		public void ModeListMarksTheCurrentModeAndTheFirstModePressedIsSaved()
 		{
 			GameModeManager.SaveGameMode(GameMode.QUBELY);
 			Host.Load(Scenes.GameMode);
@@ -31,10 +30,11 @@ namespace Game.Tests
 			Assert.True(GameModeView.Instance.selectedQubely.activeSelf);
 			Assert.False(GameModeView.Instance.selectedDuckling.activeSelf);
 
-			Assert.True(Host.Click("BackButton"));
-			Engine.Run(1.5f);
+			Assert.True(Host.Click("RINGLE"));
+			Assert.True(Host.Click("DOTZY"));
 
-			Assert.Equal((int)Scenes.Menu, SceneManager.GetActiveScene().buildIndex);
+			Assert.Equal(GameMode.RINGLE, GameModeManager.CURRENT_GAME_MODE);
+			Assert.True(Navigation.isInLoading);
 		}
 
 		[Fact]
