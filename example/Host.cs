@@ -149,11 +149,11 @@ namespace Example
 
 		/// <summary>
 		/// Invokes onClick of the active, interactable Button on the active GameObject with that
-		/// name; false when there is none.
+		/// name (an instantiated one's name ends in "(Clone)"); false when there is none.
 		/// </summary>
 		public static bool Click(string name)
 		{
-			Button button = UnityEngine.Object.FindObjectsOfType<Button>().FirstOrDefault(b => b.gameObject.name == name && b.gameObject.activeInHierarchy && b.enabled && b.interactable);
+			Button button = UnityEngine.Object.FindObjectsOfType<Button>().FirstOrDefault(b => (b.gameObject.name == name || b.gameObject.name == name + "(Clone)") && b.gameObject.activeInHierarchy && b.enabled && b.interactable);
 			if (button == null)
 			{
 				return false;

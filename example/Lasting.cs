@@ -55,6 +55,7 @@ namespace Example
 			Make.Object("GiftManager", root, typeof(GiftManager));
 
 			Popups.Build(root);
+			Characters.Build(root);
 
 			Make.Object("CrossPromotion", root, typeof(CrossPromotion));
 			Make.Object("IAPStoreEvents", root, typeof(IAPStoreEvents));
