@@ -36,8 +36,7 @@ public class BackToLevelSelect : MonoBehaviour
         // covered.
         Navigation.FadeInOut(() =>
         {
-            InternalViewManager.Instance.levelView.levelFinishCanvas.gameObject.SetActive(false);
-            InternalViewManager.Instance.levelView.levelSelectCanvas.gameObject.SetActive(true);
+            InternalViewManager.Instance.ShowLevelSelectUI();
         });
     }
 }

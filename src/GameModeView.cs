@@ -108,9 +108,8 @@ public class GameModeView : MonoBehaviour {
         // Example: spacing 20, row height 200, selectedIndex 5 gives start y + 220 * 2 = start y +
         // 440.
         var posY = content.anchoredPosition.y + space * (selectedIndex - 3);
-        // The clamp range runs from the start y to its negation, which is only a valid range while
-        // the start y is zero or negative; Mathf.Clamp with min above max gives unusable results.
-        posY = Mathf.Clamp(posY, content.anchoredPosition.y, content.anchoredPosition.y * -1);
+        // The list scrolls from the start y to the content height less the visible height.
+        posY = Mathf.Clamp(posY, content.anchoredPosition.y, content.rect.height - myScrollRect.GetComponent<RectTransform>().rect.height);
 
         content.anchoredPosition = new Vector3(0, posY, 0); 
     }

@@ -1,3 +1,4 @@
+using System.Runtime.CompilerServices;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -39,6 +40,11 @@ public class InternalViewManager : MonoBehaviour
         {
             Instance = this;
         }
+
+        // Both subscribe to level and game-over events in their static constructors, which would
+        // otherwise first run after this scene's first level has already raised them.
+        RuntimeHelpers.RunClassConstructor(typeof(LevelManager).TypeHandle);
+        RuntimeHelpers.RunClassConstructor(typeof(LevelFailCounter).TypeHandle);
     }
 
     void OnEnable()

@@ -99,8 +99,9 @@ public class LevelButton : MonoBehaviour
 			levelLockImage.gameObject.SetActive(true);
 		}
 
-		// A completed level 12 skips the highlight check and keeps its done look.
-		if (Stats.GetSucceededCountInLevel(levelInfo) > 0 && levelInfo.levelNumber == 12)
+		// A completed last level of its type (the next level starts the next type, or is itself
+		// for the last hard level) skips the highlight check and keeps its done look.
+		if (Stats.GetSucceededCountInLevel(levelInfo) > 0 && LevelManager.GetNextLevelInfo(levelInfo).levelNumber <= levelInfo.levelNumber)
 		{
 			return;
 		}

@@ -19,6 +19,7 @@ public class LevelTypeSelector : MonoBehaviour
 	private bool          isPlayPressed;
 	private float         movePosition;
 	public  Color         color;
+	private Color         borderColor;
 
 	public static event Action OnButtonPressed = delegate { };
 
@@ -27,6 +28,7 @@ public class LevelTypeSelector : MonoBehaviour
 		// Every selector reads the saved choice in Awake, so the static value is set before any
 		// Start uses it.
 		currentFocusedSelectorType = GetCurrentEasyMediumHardSelectorType();
+		borderColor = borderImage.color;
 
 		switch (levelSelectorType)
 		{
@@ -81,7 +83,8 @@ public class LevelTypeSelector : MonoBehaviour
 			                   .OnComplete(delegate { isPlayPressed = false; });
 
 			this.SaveCurrentEasyMediumHardSelector();
-			// Tells every enabled selector to tint its border if it is the focused one.
+			// Tells every enabled selector to tint its border if it is the focused one and to clear
+			// it otherwise.
 			OnButtonPressed();
 		}
 	}
@@ -91,6 +94,10 @@ public class LevelTypeSelector : MonoBehaviour
 		if (currentFocusedSelectorType == levelSelectorType)
 		{
 			borderImage.DOColor(color, 0.2f);
+		}
+		else
+		{
+			borderImage.DOColor(borderColor, 0.2f);
 		}
 	}
 
