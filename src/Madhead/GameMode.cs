@@ -6,6 +6,10 @@ namespace Madhead
     public enum GameMode
     {
         Normal,
-        Bonus
+        Bonus,
+        /// <summary>
+        /// Items names the normal mode Arcade.
+        /// </summary>
+        Arcade = Normal
     }
 }

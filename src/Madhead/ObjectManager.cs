@@ -107,12 +107,14 @@ namespace Madhead
         }
         private void OnLevelStart(LevelInfo levelinfo)
         {
-            // Quotas are always read from the easy table for the current level number.
-            levelScore = MadHeadLevelManager.Instance.GetLevelScore(MadHeadLevelManager.Instance.EASY_LEVEL, LevelManager.CurrentLevelNumber);
-            levelBoom = MadHeadLevelManager.Instance.GetLevelBoom(MadHeadLevelManager.Instance.EASY_LEVEL, LevelManager.CurrentLevelNumber);
-            levelBlink = MadHeadLevelManager.Instance.GetLevelBlink(MadHeadLevelManager.Instance.EASY_LEVEL, LevelManager.CurrentLevelNumber);
-            levelSlow = MadHeadLevelManager.Instance.GetLevelslow(MadHeadLevelManager.Instance.EASY_LEVEL, LevelManager.CurrentLevelNumber);
-            levelShiled = MadHeadLevelManager.Instance.GetLevelShield(MadHeadLevelManager.Instance.EASY_LEVEL, LevelManager.CurrentLevelNumber);
+            // Quotas are read from the current level type's table for the current level number.
+            string levelType = LevelManager.CurrentLevelType == LevelType.Medium ? MadHeadLevelManager.Instance.MEDIUM_LEVEL
+                : LevelManager.CurrentLevelType == LevelType.Hard ? MadHeadLevelManager.Instance.HARD_LEVEL : MadHeadLevelManager.Instance.EASY_LEVEL;
+            levelScore = MadHeadLevelManager.Instance.GetLevelScore(levelType, LevelManager.CurrentLevelNumber);
+            levelBoom = MadHeadLevelManager.Instance.GetLevelBoom(levelType, LevelManager.CurrentLevelNumber);
+            levelBlink = MadHeadLevelManager.Instance.GetLevelBlink(levelType, LevelManager.CurrentLevelNumber);
+            levelSlow = MadHeadLevelManager.Instance.GetLevelslow(levelType, LevelManager.CurrentLevelNumber);
+            levelShiled = MadHeadLevelManager.Instance.GetLevelShield(levelType, LevelManager.CurrentLevelNumber);
 
             // These per-level counters are consumed by CalculateSpawnType as specials spawn.
             totalComponents = levelBoom + levelSlow + levelBlink + levelShiled;
@@ -514,7 +516,13 @@ namespace Madhead
                 {
                     if (!GlobalData.isInTutorial && !temp.GetComponent<Items>().isBomb)
                     {
-                        if (UnityEngine.Random.Range(0, 10) < 5)
+                        if (LevelManager.IsInLevel && SpawnType == SHIELD)
+                        {
+                            helmetIcon.SetActive(true);
+                            helmetIcon.transform.localPosition = new Vector3(
+                                UnityEngine.Random.Range(0f, 6f), UnityEngine.Random.Range(4f, 7f), 1);
+                        }
+                        else if (UnityEngine.Random.Range(0, 10) < 5)
                         {
                             if (!PlayerController.Instance.isHelmetOn && UnityEngine.Random.Range(0, 100) <= 20)
                             {
