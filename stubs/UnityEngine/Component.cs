@@ -21,6 +21,7 @@ namespace UnityEngine
         public T GetComponentInParent<T>() => go.GetComponentInParent<T>();
         public void SendMessage(string methodName) => go.SendMessage(methodName);
         public void SendMessage(string methodName, SendMessageOptions options) => go.SendMessage(methodName, options);
+        public void SendMessage(string methodName, object value) => go.SendMessage(methodName, value);
         public void SendMessageUpwards(string methodName, object value) => go.SendMessageUpwards(methodName, value);
 
         /// Fix-ups after Instantiate copied this component's fields (fresh runtime state).

@@ -110,6 +110,7 @@ namespace UnityEngine
         static readonly HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
 
         public static void IgnoreLayerCollision(int layer1, int layer2, bool ignore = true) { ignored[layer1, layer2] = ignore; ignored[layer2, layer1] = ignore; }
+        public static bool GetIgnoreLayerCollision(int layer1, int layer2) => ignored[layer1, layer2];
         internal static Bounds BoxBounds(Transform t, Vector3 center, Vector3 size)
         {
             Vector3 e = size * 0.5f;

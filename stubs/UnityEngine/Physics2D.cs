@@ -114,6 +114,7 @@ namespace UnityEngine
         static readonly HashSet<(Collider2D, Collider2D)> touching = new HashSet<(Collider2D, Collider2D)>();
 
         public static void IgnoreLayerCollision(int layer1, int layer2, bool ignore = true) { ignored[layer1, layer2] = ignore; ignored[layer2, layer1] = ignore; }
+        public static bool GetIgnoreLayerCollision(int layer1, int layer2) => ignored[layer1, layer2];
         internal static Bounds PointBounds(Transform t, Vector2 offset, Vector2[] pts)
         {
             if (pts.Length == 0) return new Bounds(t.TransformPoint(offset), Vector3.zero);
