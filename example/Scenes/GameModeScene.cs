@@ -43,16 +43,19 @@ namespace Example
 		}
 
 		/// <summary>
-		/// One mode row: a button with name and best-score texts and the hidden selected overlay.
-		/// GameModeSelect (the row's click handler) joins when its Dotzy dependency compiles.
+		/// One mode row: a button with GameModeSelect (its click handler), name and best-score texts
+		/// and the hidden selected overlay.
 		/// </summary>
 		static void Row(GameModeView view, RectTransform content, GameMode mode)
 		{
 			Button button = Make.Button(mode.ToString(), content);
 			RectTransform rect = button.GetComponent<RectTransform>();
 			rect.sizeDelta = new Vector2(1000f, RowHeight);
-			Make.Text("GameName", button.transform, GameModeManager.GetGameModeName(mode));
-			Make.Text("BestScore", button.transform, "0");
+			GameModeSelect select = button.gameObject.AddComponent<GameModeSelect>();
+			select.gameMode = mode;
+			select.button = button;
+			select.gameNameText = Make.Text("GameName", button.transform);
+			select.bestScoreText = Make.Text("BestScore", button.transform);
 			GameObject selected = Make.Image("Selected", button.transform).gameObject;
 			selected.SetActive(false);
 

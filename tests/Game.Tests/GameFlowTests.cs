@@ -21,13 +21,18 @@ namespace Game.Tests
 		internal static void LoadGame(GameMode mode = GameMode.DUCKLING)
 		{
 			GameModeManager.SaveGameMode(mode);
+			RegisterGame();
+			SceneManager.LoadScene((int)Game);
+			Engine.Run(1f);
+		}
+
+		static void RegisterGame()
+		{
 			SceneManager.RegisterBuilder((int)Game, () =>
 			{
 				GameSceneCommon.Build();
 				Make.Activate();
 			});
-			SceneManager.LoadScene((int)Game);
-			Engine.Run(1f);
 		}
 
 		internal static void Click(string name, float seconds = 1.2f)
@@ -60,6 +65,21 @@ namespace Game.Tests
 			Host.Load(Scenes.GameMode);
 			Engine.Run(0.5f);
 			Assert.Equal(y, GameModeView.Instance.myScrollRect.content.anchoredPosition.y, 1);
+		}
+
+		[Fact]
+		public void J1_ChoosingAModeSavesItAndLoadsItsScene()
+		{
+			PlayerPrefs.SetInt(CONSTANT.KEY_HS_DUCKLING, 9);
+			RegisterGame();
+			GameModeManager.SaveGameMode(GameMode.QUBELY);
+			Host.Load(Scenes.GameMode);
+			Engine.Run(0.5f);
+			Assert.Equal("9", Object.FindObjectsOfType<GameModeSelect>().Single(m => m.gameMode == GameMode.DUCKLING).bestScoreText.text);
+
+			Click("DUCKLING", 1.5f);
+			Assert.Equal((int)GameMode.DUCKLING, PlayerPrefs.GetInt("key_current_game_mode"));
+			Assert.Equal(Game, Navigation.GetCurrentScene());
 		}
 
 		[Fact]
