@@ -1,12 +1,13 @@
 using System;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 
 namespace Example
 {
 	/// <summary>
-	/// The part every game scene holds, built once for all game builders: the game camera (Camera.main,
-	/// put back at its start place, with CameraShake), InternalViewPrefabs, and InternalViewManager with
+	/// The part every game scene holds, built once for all game builders: the game camera (Camera.main
+	/// there, with CameraShake), InternalViewPrefabs, and InternalViewManager with
 	/// its views: the in-game menu with the character carousel, level select, level finish, the HUD
 	/// and the tutorial overlay. A game builder calls Build() first. Buttons are named after their
 	/// script (Play, LevelSelect, TutorialStart, Back, BuyWithRuby, BuyWithCharUnlockToken,
@@ -16,20 +17,45 @@ namespace Example
 	/// </summary>
 	public static class GameSceneCommon
 	{
+		/// <summary>
+		/// The game scene's own camera (Camera.main there), destroyed with the scene; game camera
+		/// scripts go on it.
+		/// </summary>
 		public static Camera Camera { get; private set; }
+
+		/// <summary>
+		/// The camera that lives across scenes: off while a game scene has its own.
+		/// </summary>
+		static Camera lasting;
 
 		static Transform prefabs;
 
+		static GameSceneCommon()
+		{
+			SceneManager.sceneLoaded += (scene, mode) =>
+			{
+				if (lasting != null)
+				{
+					lasting.enabled = Camera == null;
+				}
+			};
+		}
+
 		public static InternalViewManager Build()
 		{
-			Camera = Camera.main;
-			Camera.transform.position = new Vector3(0f, 0f, -10f);
-			Camera.transform.rotation = Quaternion.identity;
-			Camera.orthographicSize = 5f;
-			if (Camera.GetComponent<CameraShake>() == null)
+			if (lasting == null)
 			{
-				Camera.gameObject.AddComponent<CameraShake>();
+				lasting = Camera.main;
 			}
+			if (lasting != null)
+			{
+				lasting.enabled = false;
+			}
+			Camera = Make.Object<Camera>("Main Camera");
+			Camera.tag = "MainCamera";
+			Camera.orthographic = true;
+			Camera.transform.position = new Vector3(0f, 0f, -10f);
+			Camera.gameObject.AddComponent<CameraShake>();
 
 			InternalViewPrefabs registry = Make.Object<InternalViewPrefabs>("InternalViewPrefabs");
 			prefabs = Make.Object("Prefabs", registry.transform).transform;

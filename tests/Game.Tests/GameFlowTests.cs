@@ -456,13 +456,18 @@ namespace Game.Tests
 		public void J20_CameraShakeReturnsTheCameraToItsPlace()
 		{
 			LoadGame();
-			CameraShake shake = GameSceneCommon.Camera.GetComponent<CameraShake>();
+			Assert.Same(GameSceneCommon.Camera, Camera.main);
+			CameraShake shake = Camera.main.GetComponent<CameraShake>();
 			Vector3 place = GameSceneCommon.Camera.transform.localPosition;
 			shake.ShakeCamera(0.5f, 0.2f, 0.01f);
 			Engine.Tick();
 			Assert.NotEqual(place, GameSceneCommon.Camera.transform.localPosition);
 			Engine.Run(0.5f);
 			Assert.Equal(place, GameSceneCommon.Camera.transform.localPosition);
+
+			Navigation.LoadScene(Scenes.Menu);
+			Engine.Run(1.2f);
+			Assert.NotNull(Camera.main);
 		}
 	}
 }
