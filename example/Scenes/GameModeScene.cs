@@ -6,7 +6,8 @@ namespace Example
 {
 	/// <summary>
 	/// The mode list: GameModeView over a scroll list with one row per game mode (named by the
-	/// GameMode value, e.g. DOTZY), each with its selected overlay, and a back button to the Menu.
+	/// GameMode value, e.g. DOTZY; GameModeSelect saves the mode and loads its scene), each with its
+	/// selected overlay, and a back button to the Menu.
 	/// </summary>
 	public static class GameModeScene
 	{
@@ -19,12 +20,7 @@ namespace Example
 			view.scrollTime = 1.5f;
 			Canvas canvas = Make.Canvas("GameModeCanvas", view.transform);
 
-			Button back = Make.Button("BackButton", canvas.transform);
-			BackButton backButton = back.gameObject.AddComponent<BackButton>();
-			backButton.backButton = back;
-			backButton.backButtonType = BACK_BUTTON_TYPE.Back;
-			backButton.backImage = Make.Image("BackImage", back.transform).gameObject;
-			backButton.homeImage = Make.Image("HomeImage", back.transform).gameObject;
+			Make.BackButton("BackButton", canvas.transform, BACK_BUTTON_TYPE.Back);
 
 			view.myScrollRect = Make.Rect("ScrollView", canvas.transform, typeof(ScrollRect)).GetComponent<ScrollRect>();
 			view.myScrollRect.GetComponent<RectTransform>().sizeDelta = new Vector2(1080f, 1600f);
@@ -43,8 +39,8 @@ namespace Example
 		}
 
 		/// <summary>
-		/// One mode row: a button with GameModeSelect (its click handler), name and best-score texts
-		/// and the hidden selected overlay.
+		/// One mode row: a button with GameModeSelect, its name and best-score texts and the hidden
+		/// selected overlay.
 		/// </summary>
 		static void Row(GameModeView view, RectTransform content, GameMode mode)
 		{

@@ -26,8 +26,8 @@ namespace Example
 			Logo logo = Make.Rect("Logo", canvas.transform, typeof(Text), typeof(Logo)).GetComponent<Logo>();
 			logo.logo = logo.GetComponent<Text>();
 
-			SceneButton("GameModeButton", canvas.transform, Scenes.GameMode);
-			SceneButton("FortuneWheelButton", canvas.transform, Scenes.FortuneWheel);
+			Make.BackButton("GameModeButton", canvas.transform, BACK_BUTTON_TYPE.Custom, Scenes.GameMode);
+			Make.BackButton("FortuneWheelButton", canvas.transform, BACK_BUTTON_TYPE.Custom, Scenes.FortuneWheel);
 			Make.Button("SettingsButton", canvas.transform, settings.OpenSettingsPanel);
 
 			Button giftButton = Make.Button("GiftButton", canvas.transform);
@@ -38,20 +38,6 @@ namespace Example
 			gift.countDownText = Make.Text("CountDown", gift.inactiveState.transform);
 		}
 
-		/// <summary>
-		/// A menu button that loads a scene (BackButton of type Custom).
-		/// </summary>
-		static void SceneButton(string name, Transform parent, Scenes scene)
-		{
-			Button button = Make.Button(name, parent);
-			BackButton back = button.gameObject.AddComponent<BackButton>();
-			back.backButton = button;
-			back.backButtonType = BACK_BUTTON_TYPE.Custom;
-			back.customSceneToLoad = scene;
-			back.backImage = Make.Image("BackImage", button.transform).gameObject;
-			back.homeImage = Make.Image("HomeImage", button.transform).gameObject;
-		}
-
 		static SettingsView Settings(LanguageView language)
 		{
 			SettingsView view = Make.Object<SettingsView>("SettingsView");
@@ -60,6 +46,8 @@ namespace Example
 			view.background = Make.Image("Background", canvas.transform, new Color(0.16f, 0.16f, 0.16f)).gameObject;
 			view.holder = Make.Rect("Holder", canvas.transform).gameObject;
 
+			// The title's GameObject name is its language key.
+			Make.Text("settings", view.holder.transform, Messages.settings).gameObject.AddComponent<UILocalization>();
 			view.buttonHolder = Make.Rect("ButtonHolder", view.holder.transform);
 			view.languageIcon = SettingsButton(view, "LanguageButton", out view.languageBackground, language.OpenLanguagePanel);
 			view.fxIcon = SettingsButton(view, "FxButton", out view.fxBackground, SoundManager.ToggleFX);
