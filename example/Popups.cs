@@ -21,6 +21,8 @@ namespace Example
 			notification.exitPopup = Texts<ExitPopup>("ExitPopup", canvas, Pressed("YesButton", NotificationButtonType.Positive), Pressed("NoButton", NotificationButtonType.Negetive));
 			notification.currencyPopup = Texts<CurrencyPopup>("CurrencyPopup", canvas, Pressed("OkButton", NotificationButtonType.Positive));
 			notification.newsPopup = Texts<NewsPopup>("NewsPopup", canvas, Pressed("CloseButton", NotificationButtonType.Negetive));
+			News(notification.newsPopup.transform, "NewModeButton", NewsPlayButton.ButtonType.Mode, GameMode.SWING_DWING);
+			News(notification.newsPopup.transform, "NewLevelButton", NewsPlayButton.ButtonType.Level, GameMode.DOTZY).levelType = LevelType.Hard;
 			notification.levelLockPopup = Texts<LevelLockPopup>("LevelLockPopup", canvas, Pressed("OkButton", NotificationButtonType.Positive));
 			notification.ratePopup = Hidden(Popup("RatePopup", canvas, Pressed("RateButton", NotificationButtonType.Positive), Pressed("LaterButton", NotificationButtonType.Negetive)));
 			notification.revivalOfferPopup = Hidden(Popup("RevivalOfferPopup", canvas, Pressed("YesButton", NotificationButtonType.Positive), Pressed("NoButton", NotificationButtonType.Negetive)));
@@ -46,6 +48,20 @@ namespace Example
 			notification.crossPromotionPopup = promotion;
 
 			notification.giftPopup = Gift(canvas);
+		}
+
+		/// <summary>
+		/// A news pop-up button that plays a new mode, or opens the level select of a mode with new levels.
+		/// </summary>
+		static NewsPlayButton News(Transform popup, string name, NewsPlayButton.ButtonType type, GameMode mode)
+		{
+			NewsPlayButton news = Make.Button(name, popup).gameObject.AddComponent<NewsPlayButton>();
+			news.buttonType = type;
+			news.gameMode = mode;
+			news.buttonBackground = news.GetComponent<Image>();
+			news.buttonText = Make.Text("ModeName", news.transform);
+			news.newModeLevelText = Make.Text("NewText", news.transform);
+			return news;
 		}
 
 		static GiftPopup Gift(Transform canvas)

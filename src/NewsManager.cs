@@ -4,6 +4,8 @@ public class NewsManager : MonoBehaviour
 {
     void Start()
     {
+        // As Test.Start does: ShowNewsPopup is private and reached by name.
+        Invoke("ShowNewsPopup", 3f);
     }
 
     void ShowNewsPopup()

@@ -5,8 +5,8 @@ namespace Example
 {
 	/// <summary>
 	/// The fortune wheel: a wheel body (Rigidbody2D, layer 31 parts round its rim) under a hook
-	/// trigger (layer 30), the spin and back buttons, the messages, the daily free spin and the
-	/// result panel.
+	/// trigger (layer 30), the spin and back buttons, the ruby and spin-token counters, the
+	/// messages, the daily free spin and the result panel.
 	/// </summary>
 	public static class FortuneWheelScene
 	{
@@ -49,6 +49,9 @@ namespace Example
 			FortuneWheel wheel = Wheel();
 			scene.freeSpinButton = Make.Button("FreeSpinButton", canvas.transform, wheel.FreeSpin);
 			scene.tokenSpinButton = Make.Button("TokenSpinButton", canvas.transform, wheel.RubySpin);
+
+			MenuScene.Currency("RubyInfo", canvas.transform, VirtualCurrencyType.Ruby, new Vector3(325f, 800f, 0f));
+			MenuScene.Currency("SpinTokenInfo", canvas.transform, VirtualCurrencyType.SpinToken, new Vector3(-325f, 800f, 0f));
 
 			Make.Object("DailyFreeSpin", null, typeof(DailyFreeSpin));
 			Result(canvas.transform);

@@ -5,8 +5,9 @@ using UnityEngine.UI;
 namespace Example
 {
 	/// <summary>
-	/// The Menu scene: the menu canvas (logo, mode list, fortune wheel, gift and settings buttons),
-	/// the settings panel with its music-track panel, and the language panel, held by ViewManager.
+	/// The Menu scene: the menu canvas (logo, mode list, fortune wheel, gift and settings buttons,
+	/// ruby and spin-token counters), the settings panel with its music-track panel, and the
+	/// language panel, held by ViewManager; NewsManager opens the news pop-up once per version.
 	/// </summary>
 	public static class MenuScene
 	{
@@ -36,6 +37,29 @@ namespace Example
 			gift.activeState = Make.Rect("Active", giftButton.transform).gameObject;
 			gift.inactiveState = Make.Rect("Inactive", giftButton.transform).gameObject;
 			gift.countDownText = Make.Text("CountDown", gift.inactiveState.transform);
+
+			Currency("RubyInfo", canvas.transform, VirtualCurrencyType.Ruby, new Vector3(325f, 800f, 0f));
+			Currency("SpinTokenInfo", canvas.transform, VirtualCurrencyType.SpinToken, new Vector3(-325f, 800f, 0f));
+
+			Make.Object("NewsManager", null, typeof(NewsManager));
+		}
+
+		/// <summary>
+		/// A currency counter (the MenuCurrencyInfo prefab of the game scenes) for one currency.
+		/// </summary>
+		public static MenuCurrencyInfo Currency(string name, Transform parent, VirtualCurrencyType type, Vector3 position)
+		{
+			MenuCurrencyInfo info = Make.Rect(name, parent, typeof(MenuCurrencyInfo)).GetComponent<MenuCurrencyInfo>();
+			info.virtualCurrencyType = type;
+			info.rectTransform = info.GetComponent<RectTransform>();
+			info.rectTransform.anchoredPosition3D = position;
+			info.currencyImage = Make.Image("CurrencyImage", info.transform);
+			info.count = Make.Text("Count", info.transform, "0");
+			info.rubySprite = Make.Sprite("ruby");
+			info.spinTokenSprite = Make.Sprite("spin_token");
+			info.charUnlockTokenSprite = Make.Sprite("char_unlock_token");
+			info.levelUnlockTokenSprite = Make.Sprite("level_unlock_token");
+			return info;
 		}
 
 		/// <summary>
@@ -68,7 +92,7 @@ namespace Example
 			view.leaderboardIcon = SettingsButton(view, "LeaderboardButton", out view.leaderboardBackground);
 			view.achivementIcon = SettingsButton(view, "AchievementButton", out view.achivementBackground);
 			view.removeadsIcon = SettingsButton(view, "RemoveAdButton", out view.removeadsBackground);
-			view.restoreIcon = SettingsButton(view, "RestoreButton", out view.restoreBackground);
+			view.restoreIcon = SettingsButton(view, "RestoreButton", out view.restoreBackground, IAPStore.Restore);
 			view.likeIcon = SettingsButton(view, "LikeButton", out view.likeBackground);
 			view.rateusIcon = SettingsButton(view, "RateButton", out view.rateusBackground);
 			Make.Button("CloseButton", view.holder.transform, view.CloseSettingsPanel);
