@@ -4,8 +4,6 @@ public class NewsManager : MonoBehaviour
 {
     void Start()
     {
-        // As Test.Start does: ShowNewsPopup is private and reached by name.
-        Invoke("ShowNewsPopup", 3f);
     }
 
     void ShowNewsPopup()

@@ -7,7 +7,7 @@ namespace Example
 	/// <summary>
 	/// The Menu scene: the menu canvas (logo, mode list, fortune wheel, gift and settings buttons,
 	/// ruby and spin-token counters), the settings panel with its music-track panel, and the
-	/// language panel, held by ViewManager; NewsManager opens the news pop-up once per version.
+	/// language panel, held by ViewManager; NewsManager (whose empty Start opens nothing).
 	/// </summary>
 	public static class MenuScene
 	{
