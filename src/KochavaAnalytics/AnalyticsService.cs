@@ -57,6 +57,7 @@ namespace KochavaAnalytics
             GameEvents.OnButtonPressed += OnButtonPressed;
 
             GameEvents.OnItemPurchased += OnItemPurchased;
+            GameEvents.OnCharacterPurchasedWithVideo += OnCharacterPurchasedWithVideo;
             GameEvents.OnTutorial += OnTutorial;
             GameEvents.OnRevivalOffered += OnRevivalOffered;
             GameEvents.OnRevivalAccepted += OnRevivalAccepted;
@@ -91,6 +92,7 @@ namespace KochavaAnalytics
             GameEvents.OnButtonPressed -= OnButtonPressed;
 
             GameEvents.OnItemPurchased -= OnItemPurchased;
+            GameEvents.OnCharacterPurchasedWithVideo -= OnCharacterPurchasedWithVideo;
             GameEvents.OnTutorial -= OnTutorial;
             GameEvents.OnRevivalOffered -= OnRevivalOffered;
             GameEvents.OnRevivalAccepted -= OnRevivalAccepted;

@@ -438,7 +438,7 @@ namespace Game.Tests
 			Menu();
 			News();
 			Assert.Same(Notification.Instance.newsPopup.gameObject, Popup());
-			Assert.Equal(Messages.new_mode, Text("NewModeButton/NewText"));
+			Assert.Equal(Messages.new_mode, GameObject.Find("NewModeButton").transform.Find("NewText").GetComponent<Text>().text);
 
 			Click("NewModeButton");
 			Engine.Run(1.5f);
