@@ -1,0 +1,160 @@
+using Example;
+using Firebase.Analytics;
+using Soomla.Store;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Game.Tests
+{
+	/// <summary>
+	/// Characters (jobs J7-J12): the store's start-up gifts, the in-game carousel and buying the
+	/// focused character with rubies, a token or a video, then playing with it.
+	/// </summary>
+	public class CharacterTests : GameTest
+	{
+		static InternalMenuView MenuView => InternalViewManager.Instance.menuView;
+
+		/// <summary>
+		/// The Duckling scene with the carousel moved to the given character.
+		/// </summary>
+		static void Focus(int index)
+		{
+			GameFlowTests.LoadGame();
+			ScrollRectSnap snap = Object.FindObjectOfType<ScrollRectSnap>();
+			snap.scrollPanel.anchoredPosition = new Vector2(-snap.paddingX * index, 0f);
+			Engine.Run(1f);
+			Assert.Equal("duckling_char" + index, PurchaseView.currentFocusedItemInfo.storeId);
+		}
+
+		static int Balance(VirtualCurrencyType type)
+		{
+			return CurrencyManager.GetCurrencyBalance(type);
+		}
+
+		// J7: the store starts with every mode's default character owned and selected.
+		[Fact]
+		public void StoreStartGivesAndSelectsEachModesDefaultCharacter()
+		{
+			PlayerPrefs.SetInt(PurchaseManager.KEY_SELECTED_ITEM_INDEX(GameMode.QUBELY), 3);
+			Host.Load(Scenes.Menu);
+			Engine.Run(0.5f);
+
+			foreach (GameMode mode in new[] { GameMode.DOTZY, GameMode.QUBELY, GameMode.SWING_DWING })
+			{
+				Assert.True(IAPStore.IsPurchased(GameModeManager.GetGameModeName(mode) + "_char0"));
+				Assert.False(IAPStore.IsPurchased(GameModeManager.GetGameModeName(mode) + "_char1"));
+			}
+			Assert.Equal(0, PlayerPrefs.GetInt(PurchaseManager.KEY_SELECTED_ITEM_INDEX(GameMode.QUBELY)));
+		}
+
+		// J8: the carousel opens on the saved character; an owned one becomes the selection when
+		// focused, an unowned one is only focused and keeps its lock.
+		[Fact]
+		public void CarouselSelectsOwnedCharactersOnly()
+		{
+			Host.Load(Scenes.Menu);
+			Engine.Run(0.5f);
+			IAPStore.Give("duckling_char2", 1);
+			Focus(2);
+			Assert.Equal(2, PurchaseManager.GetSelectedItemIndex());
+
+			GameFlowTests.LoadGame();
+			Assert.Equal("duckling_char2", PurchaseView.currentFocusedItemInfo.storeId);
+			ScrollRectSnap snap = Object.FindObjectOfType<ScrollRectSnap>();
+			snap.scrollPanel.anchoredPosition = new Vector2(-snap.paddingX * 3, 0f);
+			Engine.Run(1f);
+
+			Assert.Equal("duckling_char3", PurchaseView.currentFocusedItemInfo.storeId);
+			Assert.True(PurchaseView.currentFocusedItemInfo.locker.activeSelf);
+			Assert.False(snap.itemObjectsInfo[2].locker.activeSelf);
+			Assert.Equal(2, PurchaseManager.GetSelectedItemIndex());
+		}
+
+		// J9, J12: 100 rubies buy the focused character, which is then selected and used in play.
+		[Fact]
+		public void RubiesBuyTheFocusedCharacterForPlay()
+		{
+			Focus(1);
+			CurrencyManager.GiveVirtualCurrency(VirtualCurrencyType.Ruby, 130);
+
+			GameFlowTests.Click("BuyWithRuby");
+
+			Assert.Equal(30, Balance(VirtualCurrencyType.Ruby));
+			Assert.Equal("30", MenuView.menuRubyInfoRect.GetComponent<MenuCurrencyInfo>().count.text);
+			Assert.True(IAPStore.IsPurchased("duckling_char1"));
+			Assert.False(PurchaseView.currentFocusedItemInfo.locker.activeSelf);
+			Assert.Equal(0f, MenuView.playButtonRect.localPosition.x, 1);
+			Assert.Contains("Redeemed Character", FirebaseAnalytics.LoggedEvents);
+
+			Characters.Items(GameMode.DUCKLING)[1].item.name = "Duck1";
+			GameObject duck = PurchaseManager.GetSelectedItem();
+			Assert.Equal("Duck1(Clone)", duck.name);
+			Assert.False(duck.activeSelf);
+			Assert.Equal("duckling_char1", PurchaseManager.GetSelectedItemStoreId());
+		}
+
+		// J9 short: no purchase; the ruby counter shakes.
+		[Fact]
+		public void TooFewRubiesShakeTheCounter()
+		{
+			Focus(1);
+			CurrencyManager.GiveVirtualCurrency(VirtualCurrencyType.Ruby, 99);
+			RectTransform counter = MenuView.menuRubyInfoRect;
+
+			Assert.True(Host.Click("BuyWithRuby"));
+			Engine.Run(0.05f);
+
+			Assert.True(counter.localScale.x > 1.1f);
+			Assert.Equal(99, Balance(VirtualCurrencyType.Ruby));
+			Assert.False(IAPStore.IsPurchased("duckling_char1"));
+			Engine.Run(1f);
+			Assert.Equal(1f, counter.localScale.x, 3);
+		}
+
+		// J10: a character-unlock token buys the focused character.
+		[Fact]
+		public void ATokenUnlocksTheFocusedCharacter()
+		{
+			Focus(4);
+			CurrencyManager.GiveVirtualCurrency(VirtualCurrencyType.CharacterUnlockToken, 1);
+
+			GameFlowTests.Click("BuyWithCharUnlockToken");
+
+			Assert.Equal(0, Balance(VirtualCurrencyType.CharacterUnlockToken));
+			Assert.True(IAPStore.IsPurchased("duckling_char4"));
+			Assert.Equal(4, PurchaseManager.GetSelectedItemIndex());
+		}
+
+		// J11: a watched video unlocks the focused character.
+		[Fact]
+		public void AVideoUnlocksTheFocusedCharacter()
+		{
+			Focus(5);
+
+			GameFlowTests.Click("BuyWithVideo");
+
+			Assert.True(IAPStore.IsPurchased("duckling_char5"));
+			Assert.Equal(5, PurchaseManager.GetSelectedItemIndex());
+			Assert.Contains("Character Purchased With Video", FirebaseAnalytics.LoggedEvents);
+			Assert.Equal(0, Balance(VirtualCurrencyType.Ruby));
+		}
+
+		// Store rules: a character is owned once however often it is given; balances stop at zero.
+		[Fact]
+		public void LifetimeGoodsStayAtOneAndBalancesAtZero()
+		{
+			Host.Load(Scenes.Menu);
+			Engine.Run(0.5f);
+			IAPStore.Give("dotzy_char1", 1);
+			IAPStore.Give("dotzy_char1", 1);
+			Assert.Equal(1, IAPStore.GetBalance("dotzy_char1"));
+			Assert.True(IAPStore.IsPurchased("dotzy_char1"));
+
+			CurrencyManager.GiveVirtualCurrency(VirtualCurrencyType.Ruby, 5);
+			CurrencyManager.TakeVirtualCurrency(VirtualCurrencyType.Ruby, 8);
+			Assert.Equal(0, Balance(VirtualCurrencyType.Ruby));
+			Assert.Equal("0", GameObject.Find("RubyInfo").GetComponentInChildren<Text>().text);
+		}
+	}
+}
