@@ -15,6 +15,7 @@ namespace Example
 	public static class Make
 	{
 		static readonly List<GameObject> pending = new List<GameObject>();
+		static GameObject prefabs;
 
 		/// <summary>
 		/// A GameObject with the given components under parent; a root object stays inactive until
@@ -38,6 +39,20 @@ namespace Example
 				go.SetActive(true);
 			}
 			return go;
+		}
+
+		/// <summary>
+		/// A prefab: an active object under the scene's inactive "Prefabs" holder, so it never runs
+		/// itself while Instantiate gives active clones (with their Awake and OnEnable).
+		/// </summary>
+		public static GameObject Prefab(string name, params Type[] components)
+		{
+			if (prefabs == null)
+			{
+				prefabs = new GameObject("Prefabs");
+				prefabs.SetActive(false);
+			}
+			return Object(name, prefabs.transform, components);
 		}
 
 		/// <summary>
@@ -91,6 +106,22 @@ namespace Example
 			{
 				button.onClick.AddListener(action);
 			}
+			return button;
+		}
+
+		/// <summary>
+		/// A button with the project's BackButton (back and home icons): Back and Home load the Menu,
+		/// Custom loads the given scene.
+		/// </summary>
+		public static Button BackButton(string name, Transform parent, BACK_BUTTON_TYPE type, Scenes sceneToLoad = Scenes.Menu)
+		{
+			Button button = Button(name, parent);
+			BackButton back = button.gameObject.AddComponent<BackButton>();
+			back.backButton = button;
+			back.backButtonType = type;
+			back.customSceneToLoad = sceneToLoad;
+			back.backImage = Image("BackImage", button.transform).gameObject;
+			back.homeImage = Image("HomeImage", button.transform).gameObject;
 			return button;
 		}
 

@@ -5,8 +5,9 @@ using UnityEngine.UI;
 namespace Example
 {
 	/// <summary>
-	/// The Menu scene: the menu canvas (logo, mode list, fortune wheel, gift and settings buttons),
-	/// the settings panel with its music-track panel, and the language panel, held by ViewManager.
+	/// The Menu scene: the menu canvas (logo, mode list, fortune wheel, gift and settings buttons,
+	/// ruby and spin-token counters), the settings panel with its music-track panel, and the
+	/// language panel, held by ViewManager; NewsManager (whose empty Start opens nothing).
 	/// </summary>
 	public static class MenuScene
 	{
@@ -26,8 +27,8 @@ namespace Example
 			Logo logo = Make.Rect("Logo", canvas.transform, typeof(Text), typeof(Logo)).GetComponent<Logo>();
 			logo.logo = logo.GetComponent<Text>();
 
-			SceneButton("GameModeButton", canvas.transform, Scenes.GameMode);
-			SceneButton("FortuneWheelButton", canvas.transform, Scenes.FortuneWheel);
+			Make.BackButton("GameModeButton", canvas.transform, BACK_BUTTON_TYPE.Custom, Scenes.GameMode);
+			Make.BackButton("FortuneWheelButton", canvas.transform, BACK_BUTTON_TYPE.Custom, Scenes.FortuneWheel);
 			Make.Button("SettingsButton", canvas.transform, settings.OpenSettingsPanel);
 
 			Button giftButton = Make.Button("GiftButton", canvas.transform);
@@ -36,20 +37,29 @@ namespace Example
 			gift.activeState = Make.Rect("Active", giftButton.transform).gameObject;
 			gift.inactiveState = Make.Rect("Inactive", giftButton.transform).gameObject;
 			gift.countDownText = Make.Text("CountDown", gift.inactiveState.transform);
+
+			Currency("RubyInfo", canvas.transform, VirtualCurrencyType.Ruby, new Vector3(325f, 800f, 0f));
+			Currency("SpinTokenInfo", canvas.transform, VirtualCurrencyType.SpinToken, new Vector3(-325f, 800f, 0f));
+
+			Make.Object("NewsManager", null, typeof(NewsManager));
 		}
 
 		/// <summary>
-		/// A menu button that loads a scene (BackButton of type Custom).
+		/// A currency counter (the MenuCurrencyInfo prefab of the game scenes) for one currency.
 		/// </summary>
-		static void SceneButton(string name, Transform parent, Scenes scene)
+		public static MenuCurrencyInfo Currency(string name, Transform parent, VirtualCurrencyType type, Vector3 position)
 		{
-			Button button = Make.Button(name, parent);
-			BackButton back = button.gameObject.AddComponent<BackButton>();
-			back.backButton = button;
-			back.backButtonType = BACK_BUTTON_TYPE.Custom;
-			back.customSceneToLoad = scene;
-			back.backImage = Make.Image("BackImage", button.transform).gameObject;
-			back.homeImage = Make.Image("HomeImage", button.transform).gameObject;
+			MenuCurrencyInfo info = Make.Rect(name, parent, typeof(MenuCurrencyInfo)).GetComponent<MenuCurrencyInfo>();
+			info.virtualCurrencyType = type;
+			info.rectTransform = info.GetComponent<RectTransform>();
+			info.rectTransform.anchoredPosition3D = position;
+			info.currencyImage = Make.Image("CurrencyImage", info.transform);
+			info.count = Make.Text("Count", info.transform, "0");
+			info.rubySprite = Make.Sprite("ruby");
+			info.spinTokenSprite = Make.Sprite("spin_token");
+			info.charUnlockTokenSprite = Make.Sprite("char_unlock_token");
+			info.levelUnlockTokenSprite = Make.Sprite("level_unlock_token");
+			return info;
 		}
 
 		static SettingsView Settings(LanguageView language)
@@ -60,6 +70,8 @@ namespace Example
 			view.background = Make.Image("Background", canvas.transform, new Color(0.16f, 0.16f, 0.16f)).gameObject;
 			view.holder = Make.Rect("Holder", canvas.transform).gameObject;
 
+			// The title's GameObject name is its language key.
+			Make.Text("settings", view.holder.transform, Messages.settings).gameObject.AddComponent<UILocalization>();
 			view.buttonHolder = Make.Rect("ButtonHolder", view.holder.transform);
 			view.languageIcon = SettingsButton(view, "LanguageButton", out view.languageBackground, language.OpenLanguagePanel);
 			view.fxIcon = SettingsButton(view, "FxButton", out view.fxBackground, SoundManager.ToggleFX);
@@ -68,7 +80,7 @@ namespace Example
 			view.leaderboardIcon = SettingsButton(view, "LeaderboardButton", out view.leaderboardBackground);
 			view.achivementIcon = SettingsButton(view, "AchievementButton", out view.achivementBackground);
 			view.removeadsIcon = SettingsButton(view, "RemoveAdButton", out view.removeadsBackground);
-			view.restoreIcon = SettingsButton(view, "RestoreButton", out view.restoreBackground);
+			view.restoreIcon = SettingsButton(view, "RestoreButton", out view.restoreBackground, IAPStore.Restore);
 			view.likeIcon = SettingsButton(view, "LikeButton", out view.likeBackground);
 			view.rateusIcon = SettingsButton(view, "RateButton", out view.rateusBackground);
 			Make.Button("CloseButton", view.holder.transform, view.CloseSettingsPanel);
