@@ -91,7 +91,7 @@ namespace Dotzy
 
         /// <summary>
         /// All targets collected: unlocks the next level. Level play ends the level; endless play
-        /// goes on with the next level's board after a second.
+        /// ends the run, and the next play starts at the next level.
         /// </summary>
         public void LevelComplete()
         {
@@ -107,21 +107,9 @@ namespace Dotzy
             }
             else
             {
-                LevelNumber = next;
-                PlayerPrefs.SetInt(CurrentLevelNumber, LevelNumber);
-                Invoke("NextLevel", 1f);
+                PlayerPrefs.SetInt(CurrentLevelNumber, next);
+                ManagerDotzy.GameOverEvent();
             }
-        }
-
-        void NextLevel()
-        {
-            if (!GlobalData.isInGamePlay)
-            {
-                return;
-            }
-            ShowLevel();
-            levelCompleted = false;
-            CircleManager.Instance.ResetDestination(0);
         }
     }
 }
