@@ -128,15 +128,18 @@ namespace Example
 		}
 
 		/// <summary>
-		/// The rig (CircleManager's child 0) holds circle-1, which Start places at (0, -3) in it and
-		/// hides until play; circle-2 sits BallDistance above it. Each ball has a shield follower.
+		/// The rig (CircleManager's child 0, at half scale, so the spike CircleManager puts 2.5 to
+		/// 3.5 from it never lands on the pivot) holds circle-1, which Start places at (0, -3) in
+		/// it and hides until play; circle-2 sits BallDistance above it. Each ball has a shield
+		/// follower.
 		/// </summary>
 		static void Balls(CircleManager circles)
 		{
 			Transform rig = Make.Object("Rig", circles.transform).transform;
+			rig.localScale = new Vector3(0.5f, 0.5f, 1f);
 			circles.circle1 = Ball("circle-1", rig, new Vector3(0f, -3f, 0f), Ball1Layer);
 			Make.Object("Glow", circles.circle1, typeof(SpriteRenderer));
-			circles.circle2 = Ball("circle-2", rig, new Vector3(0f, -3f + BallDistance, 0f), Ball2Layer);
+			circles.circle2 = Ball("circle-2", rig, new Vector3(0f, -3f + 2f * BallDistance, 0f), Ball2Layer);
 			circles.shield1 = Make.Object("Shield1", circles.transform, typeof(SpriteRenderer));
 			circles.shield2 = Make.Object("Shield2", circles.transform, typeof(SpriteRenderer));
 			circles.shield1.SetActive(false);
@@ -150,6 +153,7 @@ namespace Example
 			GameObject ball = Make.Object(name, rig, typeof(SpriteRenderer), typeof(CircleCollider2D));
 			ball.layer = layer;
 			ball.transform.localPosition = position;
+			ball.transform.localScale = new Vector3(2f, 2f, 1f);
 			ball.GetComponent<CircleCollider2D>().radius = 0.3f;
 			ball.GetComponent<CircleCollider2D>().isTrigger = true;
 			return ball.transform;
@@ -166,7 +170,7 @@ namespace Example
 			Transform targets = Make.Object("Targets").transform;
 			GameObject prefab = Make.Object("twocircleshadow", targets, typeof(ShadowCircle));
 			Transform pair = Make.Object("Pair", prefab.transform, typeof(SpriteRenderer)).transform;
-			pair.localPosition = new Vector3(-BallDistance / 2f, -2.5f, 0f);
+			pair.localPosition = new Vector3(-BallDistance / 2f, -1f, 0f);
 			ShadowCircle shadow = prefab.GetComponent<ShadowCircle>();
 			shadow.circle1 = Shadow("Shadow1", pair, BallDistance / 2f, Dotzy.Tags.Circle_1_Shadow, Shadow1Layer);
 			shadow.circle2 = Shadow("Shadow2", pair, -BallDistance / 2f, Dotzy.Tags.Circle_2_Shadow, Shadow2Layer);
@@ -189,7 +193,7 @@ namespace Example
 			// Tutorial: markers tut-1..tut-5 (children 0 to 4), hints for tut-4 and tut-5 (5, 6).
 			// tut-1 stops circle-2 on its shadow.
 			circles.tutorialObj = Make.Object("Tutorial");
-			Vector3[] marks = { new Vector3(-BallDistance, -2.5f, 0f), new Vector3(0f, -4f, 0f), new Vector3(BallDistance, -2.5f, 0f), new Vector3(-1f, 1f, 0f), new Vector3(1f, 1f, 0f) };
+			Vector3[] marks = { new Vector3(-BallDistance, -1f, 0f), new Vector3(0f, -2.5f, 0f), new Vector3(BallDistance, -1f, 0f), new Vector3(-1f, 2.5f, 0f), new Vector3(1f, 2.5f, 0f) };
 			for (int i = 0; i < marks.Length; i++)
 			{
 				GameObject mark = Make.Object("tut-" + (i + 1), circles.tutorialObj.transform, typeof(CircleCollider2D), typeof(DotzyTagManager));
@@ -224,15 +228,16 @@ namespace Example
 		}
 
 		/// <summary>
-		/// A board layout: the rig starts at (0, 0.5); target spots within the ball's reach, gem
-		/// spots above; the second layout has a shield spot and a saw moving across the top.
+		/// A board layout: the rig starts at (0, 0.5), so circle-1 at (0, -1); target spots within
+		/// the balls' reach, gem spots above it; the second layout has a shield spot and a saw
+		/// moving across the top.
 		/// </summary>
 		static DotzyLevel Layout(string name, bool extras)
 		{
 			DotzyLevel level = Make.Object<DotzyLevel>(name);
 			level.startPoint = Point("Start", level.transform, new Vector3(0f, 0.5f, 0f));
-			level.targetPoints = new[] { Point("Target1", level.transform, new Vector3(-1f, -1.5f, 0f)), Point("Target2", level.transform, new Vector3(1f, -1f, 0f)), Point("Target3", level.transform, new Vector3(0f, 0.5f, 0f)) };
-			level.starPoints = new[] { Point("Star1", level.transform, new Vector3(-1.5f, 2f, 0f)), Point("Star2", level.transform, new Vector3(1.5f, 2.5f, 0f)) };
+			level.targetPoints = new[] { Point("Target1", level.transform, new Vector3(-1f, -2f, 0f)), Point("Target2", level.transform, new Vector3(1f, -0.5f, 0f)), Point("Target3", level.transform, new Vector3(0f, 1.5f, 0f)) };
+			level.starPoints = new[] { Point("Star1", level.transform, new Vector3(-1.5f, 3f, 0f)), Point("Star2", level.transform, new Vector3(1.5f, 3.5f, 0f)) };
 			level.shieldPoints = extras ? new[] { Point("Shield", level.transform, new Vector3(0f, 3f, 0f)) } : new Transform[0];
 			level.movingSpikes = new MovingSpike[0];
 			if (extras)

@@ -28,12 +28,13 @@ namespace Dotzy
 
         /// <summary>
         /// CircleManager.Start hides circle1 until play; the board is built for the level set up
-        /// here.
+        /// here. The tutorial markers stop the swing, so they are shown in the tutorial only.
         /// </summary>
         void OnGamePlay()
         {
             isGameOver = false;
             DotzyLevelManager.Instance.SetUpLevel();
+            CircleManager.Instance.tutorialObj.SetActive(GlobalData.isInTutorial);
             CircleManager.Instance.circle1.gameObject.SetActive(true);
             CircleManager.Instance.ResetDestination(0);
         }
