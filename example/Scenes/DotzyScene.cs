@@ -19,13 +19,9 @@ namespace Example
 		[SceneBuilder(Scenes.Dotzy)]
 		public static void Build()
 		{
-			Common();
+			InternalViewManager views = Common();
 			Physics2D.IgnoreLayerCollision(Ball1Layer, Shadow2Layer);
 			Physics2D.IgnoreLayerCollision(Ball2Layer, Shadow1Layer);
-			if (Camera.main.GetComponent<CameraShake>() == null)
-			{
-				Camera.main.gameObject.AddComponent<CameraShake>();
-			}
 
 			DotzySoundClips clips = Make.Object<DotzySoundClips>("DotzySoundClips");
 			clips.clockTick = Make.Clip("clock_tick");
@@ -43,12 +39,12 @@ namespace Example
 			Make.Object<ManagerDotzy>("ManagerDotzy");
 			Make.Object<ButtonsDotzy>("ButtonsDotzy");
 
-			Canvas canvas = Make.Canvas("DotzyCanvas");
 			DotzyLevelManager levels = Make.Object<DotzyLevelManager>("DotzyLevelManager");
 			CircleManager circles = Make.Object("CircleManager", null, typeof(Rigidbody2D), typeof(CircleManager)).GetComponent<CircleManager>();
 			circles.GetComponent<Rigidbody2D>().bodyType = RigidbodyType2D.Kinematic;
 
-			Hud(circles, levels, canvas.transform);
+			Hud(circles, levels, views.gameView.canvas.transform);
+			circles.tapHand = views.tutorialView.tutorialHandRect.gameObject;
 			Balls(circles);
 			Board(circles);
 			levels.levels = new[] { Layout("Layout1", false), Layout("Layout2", true) };
@@ -65,46 +61,26 @@ namespace Example
 		}
 
 		/// <summary>
-		/// Until the shared in-game part lands: the Dotzy shop items and the in-game Play button.
+		/// The mode list saves the mode before it loads this scene; started here directly, the
+		/// builder does. Each Dotzy character item shows its ball image, the skin both balls wear.
 		/// </summary>
-		static void Common()
+		static InternalViewManager Common()
 		{
 			if (GameModeManager.CURRENT_GAME_MODE != GameMode.DOTZY)
 			{
 				GameModeManager.SaveGameMode(GameMode.DOTZY);
 			}
-			GameObject shop = Make.Object("PurchaseManager", null, typeof(InventoryManager), typeof(PurchaseManager));
-			Inventory inventory = Make.Object<Inventory>("DotzyInventory", shop.transform);
-			inventory.gameMode = GameMode.DOTZY;
-			inventory.purchaseableItemInfo = Items(inventory.transform);
-			inventory.defaultItemInfo = inventory.purchaseableItemInfo[0];
-			shop.GetComponent<InventoryManager>().inventory = new[] { inventory };
-			Canvas canvas = Make.Canvas("MenuCanvas");
-			Button button = Make.Button("PlayButton", canvas.transform);
-			button.gameObject.AddComponent<Play>().play = button;
-		}
-
-		/// <summary>
-		/// The shop's Dotzy balls (dotzy_char0..9): each item's prefab holds ItemInfoDotzy with its
-		/// ball image.
-		/// </summary>
-		public static ItemInfo[] Items(Transform parent)
-		{
-			ItemInfo[] items = new ItemInfo[10];
-			for (int i = 0; i < items.Length; i++)
+			InternalViewManager views = GameSceneCommon.Build();
+			foreach (ItemInfo item in Characters.Items(GameMode.DOTZY))
 			{
-				items[i] = Make.Object<ItemInfo>("DotzyItem" + i, parent);
-				items[i].storeId = "dotzy_char" + i;
-				items[i].index = i;
-				items[i].gameMode = GameMode.DOTZY;
-				items[i].locker = Make.Object("Locker", items[i].transform);
-				ItemInfoDotzy ball = Make.Object<ItemInfoDotzy>("Ball" + i, items[i].transform);
-				ball.ballImage = Make.Image("BallImage", ball.transform);
-				ball.ballImage.sprite = Make.Sprite("dotzy_ball_" + i);
-				ball.gameObject.SetActive(false);
-				items[i].item = ball.gameObject;
+				if (item.item.GetComponent<ItemInfoDotzy>() == null)
+				{
+					ItemInfoDotzy ball = item.item.AddComponent<ItemInfoDotzy>();
+					ball.ballImage = item.item.GetComponent<Image>();
+					ball.ballImage.sprite = Make.Sprite("dotzy_ball_" + item.index);
+				}
 			}
-			return items;
+			return views;
 		}
 
 		static void Hud(CircleManager circles, DotzyLevelManager levels, Transform canvas)
@@ -116,8 +92,6 @@ namespace Example
 			circles.timerParticle = Make.Rect("TimerParticle", circles.timer.transform, typeof(ParticleSystem)).gameObject;
 			circles.timerParticleRev = Make.Rect("TimerParticleRev", circles.timer.transform, typeof(ParticleSystem)).gameObject;
 			circles.timerParticleRev.SetActive(false);
-			circles.tapHand = Make.Image("TapHand", canvas).gameObject;
-			circles.tapHand.SetActive(false);
 
 			levels.starUI = Make.Rect("StarUI", canvas).gameObject;
 			Make.Image("StarIcon", levels.starUI.transform);

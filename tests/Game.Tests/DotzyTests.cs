@@ -24,7 +24,7 @@ namespace Game.Tests
 			{
 				Stats.IsToShowTutorial();
 			}
-			Assert.True(Host.Click("PlayButton"));
+			Assert.True(Host.Click("Play"));
 			Start();
 		}
 
@@ -211,7 +211,7 @@ namespace Game.Tests
 			wall.transform.position = new Vector3(-9f, 0f, 0f);
 			Engine.Run(0.5f);
 
-			Assert.True(Mathf.DeltaAngle(before, c.circle1.eulerAngles.z) < 0f);
+			Assert.True((c.circle1.eulerAngles.z - before + 540f) % 360f - 180f < 0f);
 			Assert.Same(DotzySoundClips.Instance.wallHit, SoundManager.Instance.fxSource.lastOneShot);
 		}
 
@@ -268,7 +268,7 @@ namespace Game.Tests
 			GameManager.TutorialEnd(Scenes.Dotzy);
 			Engine.Run(1.5f);
 			Stats.IsToShowTutorial();
-			Host.Click("PlayButton");
+			Host.Click("Play");
 			Engine.Run(0.6f);
 			Assert.Equal(7, PlayerPrefs.GetInt("CurrentLevelNumber"));
 			Assert.Equal(1 + 2, c.dotzys.Count);
