@@ -4,5 +4,6 @@
 public enum GAMEPLAY_TYPE
 {
     INFINITE,
-    LEVEL
+    LEVEL,
+    DAILY
 }

@@ -46,9 +46,12 @@ namespace Ringle
             {
                 int currentLevel = RingleLevelManger.instance.CalculateRunningLevel();
 
-                // Once the target is reached, the level finish is scheduled 2 seconds later.
-                if (ScoreManager.Score >= RingleLevel.targetScore[currentLevel] )
+                // Once the target is reached, scoring stops and the level finish is scheduled once,
+                // 2 seconds later.
+                if (ScoreManager.Score >= RingleLevel.targetScore[currentLevel] && !RingleGameManager.Instance.isCheckedFinishLevel)
                 {
+                    RingleGameManager.Instance.isCheckedFinishLevel = true;
+                    RingleGameManager.Instance.isLevelTargetFulfill = true;
                     Invoke("SuccessfullyFinishLevel", 2f);
                 }
                 

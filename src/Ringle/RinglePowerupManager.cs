@@ -76,8 +76,8 @@ namespace Ringle
         }
 
         /// <summary>
-        /// Turns type and number into a zero-based row, with 10 levels per type. Medium 3 gives 10
-        /// + 3 - 1 = 12. An unknown type gives 0.
+        /// Turns type and number into a zero-based row, with 12 levels per type. Medium 3 gives 12
+        /// + 3 - 1 = 14. An unknown type gives 0.
         /// </summary>
         public int CalculateRunningLevel()
         {
@@ -89,11 +89,11 @@ namespace Ringle
             }
             else if (LevelManager.CurrentLevelType == LevelType.Medium)
             {
-                level = 10 + LevelManager.CurrentLevelNumber;
+                level = 12 + LevelManager.CurrentLevelNumber;
             }
             else if (LevelManager.CurrentLevelType == LevelType.Hard)
             {
-                level = 20 + LevelManager.CurrentLevelNumber;
+                level = 24 + LevelManager.CurrentLevelNumber;
             }
 
             level--;

@@ -107,7 +107,7 @@ namespace Ringle
 
         public void RotateAndFall()
         {
-            isToRotateAndFall = false;
+            isToRotateAndFall = true;
 
             // Drops the slice 3 units from its current local y over 0.9 seconds.
             fall = components.DOLocalMoveY(components.localPosition.y - 3f, 0.9f).SetEase(Ease.InCubic);

@@ -11,10 +11,20 @@ namespace Ringle
         int index;
         public int numberOfSliceAppear;
 
-        void Start()
+        void OnEnable()
         {
-            // The slice budget for this pillar is read from the level table at Start, indexed by
-            // the running level.
+            GameEvents.OnLevelStart += OnLevelStart;
+        }
+
+        void OnDisable()
+        {
+            GameEvents.OnLevelStart -= OnLevelStart;
+        }
+
+        void OnLevelStart(LevelInfo levelInfo)
+        {
+            // The slice budget for this pillar is read from the level table when a level starts,
+            // indexed by the running level.
             int runningLevel = RingleLevelManger.instance.CalculateRunningLevel();
             numberOfSliceAppear = RingleLevel.numberofSlicePerLevel[runningLevel];
         }
