@@ -58,6 +58,14 @@ public static class Stats
     }
 
     /// <summary>
+    /// The last run's score, which ScoreManager saves at game over for the revival.
+    /// </summary>
+    public static int GetLastGamePlayScore()
+    {
+        return ScoreManager.GetLastScore();
+    }
+
+    /// <summary>
     /// True once per mode: both callers start the tutorial on a true answer, so the answer is
     /// saved as given and the next play of the mode goes straight to the game.
     /// </summary>
