@@ -4,10 +4,8 @@ using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using KochavaAnalytics;
 using Soomla.Store;
 using UnityEngine;
-using UnityEngine.EventSystems;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 
@@ -40,7 +38,7 @@ namespace Example
 					}
 					Action build = (Action)Delegate.CreateDelegate(typeof(Action), method);
 					builders[attribute.Scene] = build;
-					SceneManager.RegisterBuilder((int)attribute.Scene, () =>
+					SceneManager.RegisterBuilder((int)attribute.Scene, attribute.Scene.ToString(), () =>
 					{
 						build();
 						Make.Activate();
