@@ -14,7 +14,7 @@ namespace Example
 	/// </summary>
 	public static class RingleScene
 	{
-		public const int SlicesPerPillar = 26;
+		public const int SlicesPerPillar = 24;
 		public const float LowestSliceY = -10f;
 		public static readonly float[] PillarX = { -2f, 0.4f, 2.3f };
 		static readonly float[] PillarWidth = { 1.8f, 1.6f, 1.6f };
@@ -73,7 +73,7 @@ namespace Example
 			follow.cameraDown = Make.Object("CameraDown", camComponents).transform;
 			follow.cameraDown.localPosition = new Vector3(0f, -2f, 0f);
 			Transform cameraUp = Make.Object("CameraUp", camComponents).transform;
-			cameraUp.localPosition = new Vector3(0f, 14f, 0f);
+			cameraUp.localPosition = new Vector3(0f, 12f, 0f);
 
 			Trigger(Make.Object("Faller", camComponents, typeof(RingleFaller)), RingleLayers.FALLER, new Vector3(0f, -8f, 0f), 9f);
 			RingleSliceRecyclerManager recyclerManager = managers.GetComponent<RingleSliceRecyclerManager>();

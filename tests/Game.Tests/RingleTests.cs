@@ -49,15 +49,16 @@ namespace Game.Tests
 			.OrderByDescending(s => s._transform.position.y).FirstOrDefault();
 
 		/// <summary>
-		/// Plays as a player would: whenever the falling ball has no slice out below it, taps a lit one.
+		/// Plays as a player would: while the ball falls, taps the highest lit slice below it when
+		/// that is above every slice already out below it.
 		/// </summary>
 		static void AutoPlay(float seconds)
 		{
 			for (float t = 0; t < seconds && GlobalData.isInGamePlay; t += Engine.FrameTime * 2)
 			{
 				RingleSlice lit = Ball.isJumpingUp ? null : Lit(Ball);
-				bool outBelow = PillerOf(Ball).sliceScripts.Any(s => s.isOutSide && s._transform.position.y < Ball._transform.position.y);
-				if (lit != null && !outBelow)
+				float y = Ball._transform.position.y;
+				if (lit != null && !PillerOf(Ball).sliceScripts.Any(s => s.isOutSide && s._transform.position.y < y && s._transform.position.y >= lit._transform.position.y))
 				{
 					Tap(lit);
 				}
@@ -70,21 +71,181 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void PlayBringsTheCameraDownLightsSlicesAndClimbsByTaps()
+		public void PlayBringsTheCameraDownAndTapsMakeTheBallClimb()
 		{
 			Play();
 			float rigY = Rig.position.y;
-			Assert.True(GlobalData.isInGamePlay);
 			Assert.True(RingleInputManager.instance.taptap.activeSelf);
 			Assert.Equal(3, RinglePillerManager.Instance.leftPiller.sliceScripts.Count(s => s.isHighlighted));
 
-			AutoPlay(20f);
+			AutoPlay(12f);
 
 			Assert.True(GlobalData.isInGamePlay);
 			Assert.False(RingleInputManager.instance.taptap.activeSelf);
 			Assert.Equal(new Vector3(0f, 4f, 0f), RingleCameraFollow.instance.camHolder.localPosition);
-			Assert.True(ScoreManager.Score > 5, "score " + ScoreManager.Score);
+			Assert.InRange(ScoreManager.Score, 10, (int)Rig.position.y - 4);
 			Assert.True(Rig.position.y > rigY + 5);
+			// slices below the rig fell and were stacked again on top
+			Assert.True(RinglePillerManager.Instance.leftPiller.lastSliceY > RingleScene.LowestSliceY + RingleScene.SlicesPerPillar);
+		}
+
+		[Fact]
+		public void ATapSlidesOnlyALitSliceOutAndTheBallBouncesOnIt()
+		{
+			Play();
+			RingleSlice unlit = RinglePillerManager.Instance.leftPiller.sliceScripts.First(s => !s.isHighlighted && s._transform.position.y > 0f);
+			Tap(unlit);
+			Assert.False(unlit.isOutSide);
+
+			RingleSlice lit = Lit(Ball);
+			Tap(lit);
+			Engine.Run(0.3f);
+			Assert.True(lit.isOutSide);
+			Assert.Equal(-1.8f, lit.components.localPosition.z, 2);
+			Assert.Same(RingleSliceManager.instance.GetSliceMeshLight(), lit.meshFilter.sharedMesh);
+
+			for (int i = 0; i < 120 && !Ball.isBallJumped; i++)
+			{
+				Engine.Tick();
+			}
+			Assert.True(Ball.isToJump);
+			Engine.Run(0.9f);
+			Assert.True(Ball._transform.position.y > lit._transform.position.y + 4f);
+			// past the top of the jump the three slices 4 to 6 below it in the ball's new pillar are lit
+			float y = lit._transform.position.y;
+			Assert.Equal(3, PillerOf(Ball).sliceScripts.Count(s => s.isHighlighted && s._transform.position.y > y && s._transform.position.y < y + 4f));
+		}
+
+		[Fact]
+		public void FallingOutEndsTheRunSavesTheScoreAndPaysTheRubies()
+		{
+			Play();
+			AutoPlay(5f);
+			int score = ScoreManager.Score;
+			CurrencyManager.UpdateCurrency(2);
+			int rubies = CurrencyManager.GetCurrencyBalance(VirtualCurrencyType.Ruby);
+
+			// without taps the ball soon leaves its slice for another lane and falls
+			for (int i = 0; i < 1200 && !GlobalData.isInGameOver; i++)
+			{
+				Engine.Tick();
+			}
+
+			Assert.True(GlobalData.isInGameOver);
+			Assert.InRange(ScoreManager.Score, score, score + 10);
+			Assert.Equal(ScoreManager.Score, ScoreManager.GetHighScore());
+			Assert.Equal(rubies + 2, CurrencyManager.GetCurrencyBalance(VirtualCurrencyType.Ruby));
+			Engine.Run(1.5f);
+			Assert.False(GlobalData.isInGameOver);
+			Assert.NotNull(Object.FindObjectOfType<RinglePlayerManager>());
+		}
+
+		[Fact]
+		public void RubyDropsFromAboveAndIsPickedUpByASlidOutSlice()
+		{
+			Play();
+			AutoPlay(2f);
+			ScoreManager.SetScore(30);
+			Engine.Tick();
+			GameObject ruby = RingleRubyManager.instance.ruby;
+			Assert.True(ruby.activeSelf);
+			Assert.Equal(RingleRubyManager.instance.cameraUp.position.y, ruby.transform.position.y, 0.3);
+
+			UnderPickup(ruby.transform);
+			AutoPlay(3f);
+
+			Assert.False(ruby.activeSelf);
+			Assert.Equal(1, CurrencyManager.Ruby);
+			Assert.True(RingleRubyManager.instance.rubyParticle.activeSelf);
+		}
+
+		[Fact]
+		public void BoostDropsAndItsPickupFliesTheBallsUp()
+		{
+			Play();
+			AutoPlay(2f);
+			ScoreManager.SetScore(70);
+			Engine.Tick();
+			GameObject boost = RingleBoostManager.instance.boost;
+			Assert.True(boost.activeSelf);
+
+			UnderPickup(boost.transform);
+			for (int i = 0; i < 150 && !RinglePlayerManager.instance.isBoosting; i++)
+			{
+				AutoPlay(Engine.FrameTime * 2);
+			}
+			float y = Ball._transform.position.y;
+			Assert.True(RinglePlayerManager.instance.isBoosting);
+			Assert.True(RingleBoostManager.instance.boostParticle.activeSelf);
+			Engine.Run(2.1f);
+
+			Assert.False(RinglePlayerManager.instance.isBoosting);
+			Assert.True(Ball.isToFreeFallAfterBoost);
+			Assert.True(Ball._transform.position.y > y + 15f);
+		}
+
+		/// <summary>
+		/// Lights and slides out the slice of the pickup's pillar a little below it.
+		/// </summary>
+		static void UnderPickup(Transform pickup)
+		{
+			RingleSlice slice = RinglePillerManager.Instance.leftPiller.sliceScripts.Concat(RinglePillerManager.Instance.midPiller.sliceScripts)
+				.Concat(RinglePillerManager.Instance.rightPiller.sliceScripts)
+				.Where(s => Mathf.Abs(s._transform.position.x - pickup.position.x) < 0.9f && s._transform.position.y < pickup.position.y - 3f)
+				.OrderByDescending(s => s._transform.position.y).First();
+			slice.HighLight();
+			slice.SlideOut();
+		}
+
+		[Fact]
+		public void SecondAndThirdBallsJoinOnLaterJumps()
+		{
+			Play();
+			RingleDifficulty.secondPlayerSpawnScore = -1;
+			RingleDifficulty.thirdPlayerSpawnScore = -1;
+			AutoPlay(6f);
+
+			Assert.True(RinglePlayerManager.instance.playerObjects[1].activeSelf);
+			Assert.True(RinglePlayerManager.instance.playerObjects[2].activeSelf);
+			Assert.Equal(3, RingleDifficulty.instance.numberOfActivePlayers);
+			Assert.True(RinglePlayerManager.instance.playerScripts[1].isBallJumped);
+		}
+
+		[Fact]
+		public void TutorialFreezesTheBallUntilTheLitSliceIsTapped()
+		{
+			Play(tutorial: true);
+			Engine.Run(1f);
+			Assert.True(GlobalData.isInTutorial);
+			Assert.True(Ball.isBallFrozen);
+			Assert.True(RingleTutorial.instance.hand.activeSelf);
+			Assert.True(RingleTutorial.isShowingHand);
+
+			RingleSlice lit = Lit(Ball);
+			Tap(lit);
+
+			Assert.True(lit.isOutSide);
+			Assert.False(Ball.isBallFrozen);
+			Assert.False(RingleTutorial.instance.hand.activeSelf);
+		}
+
+		[Fact]
+		public void EachBallWearsTheSelectedShopCharacter()
+		{
+			PlayerPrefs.SetInt("ringle_key_tutorial_shown", 1);
+			Host.Load(Scenes.Ringle);
+			Engine.Run(0.1f);
+			ItemInfo item = Object.FindObjectOfType<InventoryManager>().inventory[(int)GameMode.RINGLE].purchaseableItemInfo[1];
+			item.SelectPlayer();
+			item.item.GetComponent<RingleItemInfo>().firstCharacter.GetComponent<RinglePlayerParts>().body.squashScale = new Vector3(2f, 2f, 2f);
+
+			Assert.True(Host.Click("PlayButton"));
+			Engine.Run(0.6f);
+
+			Assert.Equal("Character", Ball.character.name);
+			Assert.Same(Ball._transform, Ball.character.transform.parent);
+			Assert.Equal(new Vector3(2f, 2f, 2f), Ball.character.body.squashScale);
+			Assert.Single(Ball._transform.GetComponentsInChildren<RinglePlayerParts>());
 		}
 	}
 }
