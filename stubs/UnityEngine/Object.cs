@@ -15,8 +15,6 @@ namespace UnityEngine
         internal bool destroyed;
 
         public virtual string name { get { return objName; } set { objName = value; } }
-        public HideFlags hideFlags { get; set; }
-        public int GetInstanceID() => id;
         public override string ToString() => (objName ?? "") + " (" + GetType().Name + ")";
         public override bool Equals(object other) => other is Object o ? this == o : other == null && !IsAlive(this);
         public override int GetHashCode() => id;
@@ -66,13 +64,7 @@ namespace UnityEngine
 
         public static T Instantiate<T>(T original) where T : Object => (T)Clone(original, null, false, default, default, false);
         public static T Instantiate<T>(T original, Transform parent) where T : Object => (T)Clone(original, parent, false, default, default, false);
-        public static T Instantiate<T>(T original, Transform parent, bool instantiateInWorldSpace) where T : Object => (T)Clone(original, parent, false, default, default, instantiateInWorldSpace);
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object => (T)Clone(original, null, true, position, rotation, true);
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object => (T)Clone(original, parent, true, position, rotation, true);
-        public static Object Instantiate(Object original) => Clone(original, null, false, default, default, false);
-        public static Object Instantiate(Object original, Transform parent) => Clone(original, parent, false, default, default, false);
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) => Clone(original, null, true, position, rotation, true);
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation, Transform parent) => Clone(original, parent, true, position, rotation, true);
 
         static Object Clone(Object original, Transform parent, bool placed, Vector3 position, Quaternion rotation, bool worldSpace)
         {
@@ -129,7 +121,7 @@ namespace UnityEngine
                     if (f.IsDefined(typeof(NonSerializedAttribute), false)) continue;
                     object v = f.GetValue(from);
                     if (engine) f.SetValue(to, v is UnityEngine.Events.UnityEventBase e ? e.CloneFor(map) : v != null && map.TryGetValue(v, out object m) ? m : v);
-                    else if (Serialized(f)) f.SetValue(to, DeepCopy(v, map));
+                    else if (Serialized(f)) f.SetValue(to, DeepCopy(v, map, 0));
                 }
             }
             to.OnCloned(map);
@@ -146,9 +138,10 @@ namespace UnityEngine
             return !t.IsAbstract && !t.IsInterface && !typeof(Delegate).IsAssignableFrom(t) && t.IsDefined(typeof(SerializableAttribute), false);
         }
 
-        static object DeepCopy(object v, Dictionary<object, object> map)
+        /// Serializable classes nest at most 10 deep, as in Unity.
+        static object DeepCopy(object v, Dictionary<object, object> map, int depth)
         {
-            if (v == null) return null;
+            if (v == null || depth > 10) return null;
             if (v is Object) return map.TryGetValue(v, out object m) ? m : v;
             Type t = v.GetType();
             if (t.IsPrimitive || t.IsEnum || v is string) return v;
@@ -157,24 +150,22 @@ namespace UnityEngine
             if (v is Array arr)
             {
                 Array copy = (Array)arr.Clone();
-                for (int i = 0; i < copy.Length; i++) copy.SetValue(DeepCopy(arr.GetValue(i), map), i);
+                for (int i = 0; i < copy.Length; i++) copy.SetValue(DeepCopy(arr.GetValue(i), map, depth), i);
                 return copy;
             }
             if (v is IList list && t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>))
             {
                 IList copy = (IList)Activator.CreateInstance(t);
-                foreach (object item in list) copy.Add(DeepCopy(item, map));
+                foreach (object item in list) copy.Add(DeepCopy(item, map, depth));
                 return copy;
             }
             object clone = memberwiseClone.Invoke(v, null);
             for (Type type = t; type != null && type != typeof(object); type = type.BaseType)
                 foreach (FieldInfo f in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                    if (Serialized(f)) f.SetValue(clone, DeepCopy(f.GetValue(v), map));
+                    if (Serialized(f)) f.SetValue(clone, DeepCopy(f.GetValue(v), map, depth + 1));
             return clone;
         }
 
         static readonly MethodInfo memberwiseClone = typeof(object).GetMethod("MemberwiseClone", BindingFlags.Instance | BindingFlags.NonPublic);
     }
-
-    public enum HideFlags { None = 0, HideInHierarchy = 1, DontSave = 52, HideAndDontSave = 61 }
 }
