@@ -1,4 +1,3 @@
-using System;
 using Ringle;
 using UnityEngine;
 using UnityEngine.UI;
@@ -22,9 +21,9 @@ namespace Example
 		[SceneBuilder(Scenes.Ringle)]
 		public static void Build()
 		{
+			// The scene belongs to the Ringle mode (loading it directly picks that mode).
 			GameModeManager.SaveGameMode(GameMode.RINGLE);
-			Transform prefabs = new GameObject("Prefabs").transform;
-			prefabs.gameObject.SetActive(false);
+			GameSceneCommon.Build();
 
 			GameObject managers = Make.Object("RingleManagers", null, typeof(RingleSetLayerMatrix), typeof(RingleThemeManager), typeof(RingleSliceManager),
 				typeof(RingleGameManager), typeof(RingleLevelManger), typeof(RingleDifficulty), typeof(RingleSoundClips), typeof(RinglePowerupManager),
@@ -55,7 +54,7 @@ namespace Example
 			pillerManager.midPiller = pillers[1];
 			pillerManager.rightPiller = pillers[2];
 
-			Players(prefabs);
+			Players();
 
 			// Camera rig: camComponents follows the highest ball; the camera comes down from 6 to 4
 			// above it when play starts.
@@ -132,8 +131,6 @@ namespace Example
 			tutorial.hand = Make.Object("Hand", tutorial.transform);
 			tutorial.handTransform = tutorial.hand.transform;
 			tutorial.hand.SetActive(false);
-
-			PlayView();
 		}
 
 		/// <summary>
@@ -174,7 +171,7 @@ namespace Example
 		/// The player manager and three balls at the top left; each ball carries its character and
 		/// a player-layer collider. The selected shop item's characters replace the ball's own.
 		/// </summary>
-		static void Players(Transform prefabs)
+		static void Players()
 		{
 			RinglePlayerManager manager = Make.Object<RinglePlayerManager>("PlayerManager");
 			manager.playerScripts = new RinglePlayer[3];
@@ -202,64 +199,30 @@ namespace Example
 				player.gameObject.SetActive(b == 0);
 			}
 
-			RingleItemInfo[] items = ShopItems();
+			// Each Ringle shop item holds the three characters the balls wear.
+			ItemInfo[] items = Characters.Items(GameMode.RINGLE);
 			for (int i = 0; i < items.Length; i++)
 			{
-				items[i].firstCharacter = Character("Character" + i + "_1", prefabs).gameObject;
-				items[i].secondCharacter = Character("Character" + i + "_2", prefabs).gameObject;
-				items[i].thirdCharacter = Character("Character" + i + "_3", prefabs).gameObject;
+				RingleItemInfo info = items[i].item.GetComponent<RingleItemInfo>() ?? items[i].item.AddComponent<RingleItemInfo>();
+				info.firstCharacter = Character("Character" + i + "_1", null).gameObject;
+				info.secondCharacter = Character("Character" + i + "_2", null).gameObject;
+				info.thirdCharacter = Character("Character" + i + "_3", null).gameObject;
 			}
 		}
 
 		/// <summary>
-		/// A character: body, two hands that swing opposite ways, and the boost particle.
+		/// A character (a prefab without parent): body, two hands that swing opposite ways, and the
+		/// boost particle.
 		/// </summary>
 		static RinglePlayerParts Character(string name, Transform parent)
 		{
-			RinglePlayerParts parts = Make.Object<RinglePlayerParts>(name, parent);
+			RinglePlayerParts parts = parent == null ? Make.Prefab(name, typeof(RinglePlayerParts)).GetComponent<RinglePlayerParts>() : Make.Object<RinglePlayerParts>(name, parent);
 			parts.body = Make.Object<RinglePlayerBody>("Body", parts.transform);
 			parts.leftHand = Make.Object<RinglePlayerHand>("LeftHand", parts.transform);
 			parts.rightHand = Make.Object<RinglePlayerHand>("RightHand", parts.transform);
 			parts.rightHand.raisedAngle = -parts.leftHand.raisedAngle;
 			parts.powerupParticle = Make.Object<ParticleSystem>("PowerupParticle", parts.transform);
 			return parts;
-		}
-
-		/// <summary>
-		/// The RingleItemInfo of each Ringle shop item. Until the shop lives across scenes, the scene
-		/// holds a PurchaseManager whose inventory (indexed by game mode) has the Ringle items.
-		/// </summary>
-		static RingleItemInfo[] ShopItems()
-		{
-			InventoryManager inventoryManager = UnityEngine.Object.FindObjectOfType<InventoryManager>();
-			if (inventoryManager == null)
-			{
-				GameObject shop = Make.Object("PurchaseManager", null, typeof(InventoryManager), typeof(PurchaseManager));
-				Inventory ringle = Make.Object<Inventory>("RingleInventory", shop.transform);
-				ringle.gameMode = GameMode.RINGLE;
-				ringle.purchaseableItemInfo = new ItemInfo[3];
-				for (int i = 0; i < ringle.purchaseableItemInfo.Length; i++)
-				{
-					ItemInfo info = Make.Object<ItemInfo>("RingleItem" + i, ringle.transform);
-					info.storeId = "ringle_char" + i;
-					info.index = i;
-					info.gameMode = GameMode.RINGLE;
-					info.locker = Make.Object("Locker", info.transform);
-					info.item = Make.Object("RingleCharacter" + i, info.transform);
-					ringle.purchaseableItemInfo[i] = info;
-				}
-				ringle.defaultItemInfo = ringle.purchaseableItemInfo[0];
-				inventoryManager = shop.GetComponent<InventoryManager>();
-				inventoryManager.inventory = new Inventory[(int)GameMode.RINGLE + 1];
-				Array.Fill(inventoryManager.inventory, ringle);
-			}
-			ItemInfo[] infos = inventoryManager.inventory[(int)GameMode.RINGLE].purchaseableItemInfo;
-			RingleItemInfo[] items = new RingleItemInfo[infos.Length];
-			for (int i = 0; i < infos.Length; i++)
-			{
-				items[i] = infos[i].item.GetComponent<RingleItemInfo>() ?? infos[i].item.AddComponent<RingleItemInfo>();
-			}
-			return items;
 		}
 
 		/// <summary>
@@ -287,16 +250,6 @@ namespace Example
 			pickup.gameObject.AddComponent<BoxCollider>().size = new Vector3(0.4f, 0.4f, 0.4f);
 			pickup.gameObject.AddComponent<Rigidbody>().drag = 2f;
 			return pickup;
-		}
-
-		/// <summary>
-		/// The in-game Play button (Play starts the tutorial on the mode's first play, else the run).
-		/// </summary>
-		static void PlayView()
-		{
-			Canvas canvas = Make.Canvas("GameCanvas");
-			Button button = Make.Button("PlayButton", canvas.transform);
-			button.gameObject.AddComponent<Play>().play = button;
 		}
 	}
 }

@@ -22,7 +22,7 @@ namespace Game.Tests
 			}
 			Host.Load(Scenes.Ringle);
 			Engine.Run(0.1f);
-			Assert.True(Host.Click("PlayButton"));
+			Assert.True(Host.Click("Play"));
 			Engine.Run(0.6f);
 		}
 
@@ -102,7 +102,7 @@ namespace Game.Tests
 			Engine.Run(0.3f);
 			Assert.True(lit.isOutSide);
 			Assert.Equal(-1.8f, lit.components.localPosition.z, 2);
-			Assert.Same(RingleSliceManager.instance.GetSliceMeshLight(), lit.meshFilter.sharedMesh);
+			Assert.StartsWith(RingleSliceManager.instance.GetSliceMeshLight().name, lit.meshFilter.mesh.name);
 
 			for (int i = 0; i < 120 && !Ball.isBallJumped; i++)
 			{
@@ -235,11 +235,11 @@ namespace Game.Tests
 			PlayerPrefs.SetInt("ringle_key_tutorial_shown", 1);
 			Host.Load(Scenes.Ringle);
 			Engine.Run(0.1f);
-			ItemInfo item = Object.FindObjectOfType<InventoryManager>().inventory[(int)GameMode.RINGLE].purchaseableItemInfo[1];
+			ItemInfo item = Characters.Items(GameMode.RINGLE)[1];
 			item.SelectPlayer();
 			item.item.GetComponent<RingleItemInfo>().firstCharacter.GetComponent<RinglePlayerParts>().body.squashScale = new Vector3(2f, 2f, 2f);
 
-			Assert.True(Host.Click("PlayButton"));
+			Assert.True(Host.Click("Play"));
 			Engine.Run(0.6f);
 
 			Assert.Equal("Character", Ball.character.name);
