@@ -2,6 +2,7 @@ using System.Linq;
 using Example;
 using Ringle;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 namespace Game.Tests
@@ -246,6 +247,84 @@ namespace Game.Tests
 			Assert.Same(Ball._transform, Ball.character.transform.parent);
 			Assert.Equal(new Vector3(2f, 2f, 2f), Ball.character.body.squashScale);
 			Assert.Single(Ball._transform.GetComponentsInChildren<RinglePlayerParts>());
+		}
+
+		static LevelInfo Level(LevelType type, int number)
+		{
+			PlayerPrefs.SetInt("ringle_key_tutorial_shown", 1);
+			Host.Load(Scenes.Ringle);
+			Engine.Run(0.1f);
+			LevelInfo level = new LevelInfo { levelType = type, levelNumber = number };
+			LevelManager.LevelPlay(level);
+			Engine.Run(0.6f);
+			return level;
+		}
+
+		[Fact]
+		public void ReachingTheLevelTargetFinishesTheLevelOnce()
+		{
+			RingleLevel.targetScore = Enumerable.Repeat(4, 36).ToArray();
+			LevelInfo level = Level(LevelType.Easy, 1);
+			Text remaining = InternalViewManager.Instance.gameView.gameScoreInfoRect.GetChild(0).GetComponent<Text>();
+
+			AutoPlay(15f);
+
+			Assert.True(LevelManager.IsLevelComplete);
+			Assert.True(LevelManager.IsLevelUnlocked(new LevelInfo { levelType = LevelType.Easy, levelNumber = 2 }));
+			Assert.Equal("0", remaining.text);
+			Assert.True(RingleGameManager.Instance.isLevelTargetFulfill);
+			Engine.Run(3f);
+			Assert.Equal(1, Stats.GetLevelPlayCount(level));
+		}
+
+		[Fact]
+		public void AfterTheLevelsSlicesTheFinishPlatformTakesTheirPlace()
+		{
+			Level(LevelType.Easy, 2);
+			foreach (RingleSliceRecycler recycler in RingleSliceRecyclerManager.instance.ringleSliceRecycler)
+			{
+				Assert.Equal(RingleLevel.numberofSlicePerLevel[1], recycler.numberOfSliceAppear);
+				recycler.numberOfSliceAppear = 0;
+			}
+
+			AutoPlay(6f);
+
+			GameObject platform = RingleSliceRecyclerManager.instance.FinishLevelPlatform;
+			Assert.True(platform.activeSelf);
+			Assert.Equal(RingleLevel.yPositionofLastPlatform[1], platform.transform.position.y);
+			Assert.True(RingleLevelManger.instance.isLevelFinishLevelPlatformEnable);
+		}
+
+		[Theory]
+		[InlineData(LevelType.Easy, 1, 0, false, false)]
+		[InlineData(LevelType.Easy, 5, 4, true, false)]
+		[InlineData(LevelType.Medium, 1, 12, true, false)]
+		[InlineData(LevelType.Hard, 12, 35, true, true)]
+		public void ALevelStartsWithItsRowsSlicesBoostsAndExtraBalls(LevelType type, int number, int row, bool second, bool third)
+		{
+			Level(type, number);
+
+			Assert.Equal(row, RingleLevelManger.instance.CalculateRunningLevel());
+			Assert.Equal(RingleLevel.numberofSlicePerLevel[row], RingleSliceRecyclerManager.instance.ringleSliceRecycler[2].numberOfSliceAppear);
+			Assert.Equal(second, RingleLevel.isSecondCharacterEnabled);
+			Assert.Equal(third, RingleLevel.isThirdCharcterIsEnabled);
+			Assert.InRange(RingleDifficulty.secondPlayerSpawnScore, RingleLevel.secondCharacterAppearanceStartScoreArrray[row], RingleLevel.secondCharacterAppearanceEndScoreArray[row] - 1);
+			Assert.InRange(RingleDifficulty.thirdPlayerSpawnScore, RingleLevel.thirdCharacterAppearanceStartScoreArrray[row], RingleLevel.thirdCharacterAppearanceEndScoreArray[row] - 1);
+		}
+
+		[Fact]
+		public void TheBallFallsThroughASliceThatIsFallingAway()
+		{
+			Play();
+			RingleSlice lit = Lit(Ball);
+			Tap(lit);
+			lit.RotateAndFall();
+
+			Engine.Run(1.5f);
+
+			Assert.True(lit.isToRotateAndFall);
+			Assert.False(Ball.isBallJumped);
+			Assert.True(Ball._transform.position.y < lit._transform.position.y);
 		}
 	}
 }
