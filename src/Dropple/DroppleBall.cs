@@ -113,7 +113,7 @@ namespace Dropple
     
         public void Squeze()
         {
-            // Squash to 1.75 height in 0.05 s, then scale back to 1 over 0.3 s after a 0.2 s
+            // Squash to 0.75 height in 0.05 s, then scale back to 1 over 0.3 s after a 0.2 s
             // delay.
             if (gameObject.activeSelf && ballMesh.transform != null)
             {
@@ -146,7 +146,6 @@ namespace Dropple
                     effect.SetActive(true);
                     effect.transform.position = ruby.transform.position;
                     effect.GetComponent<ParticleSystem>().Play();
-                    SoundManager.PlaySound(SoundManager.Instance.sound_CurrencyGet);
                 }
             }
     

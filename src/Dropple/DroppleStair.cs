@@ -542,7 +542,7 @@ namespace Dropple
                     // A near miss shifts the next node by 0.25 toward the tilt; a full miss shifts
                     // it by 0.4 and drops the ball.
                     temp.z = 0.25f;
-                    if (nextNode != isRoot)
+                    if (nextNode != null && !isRoot)
                     {
                         nextNode.transform.localPosition = temp;
                     }
@@ -552,16 +552,16 @@ namespace Dropple
                 {
                     match = true;
                     temp.z = -0.25f;
-                    if (nextNode != isRoot)
+                    if (nextNode != null && !isRoot)
                     {
-                        nextNode.nextNode.transform.localPosition = temp;
+                        nextNode.transform.localPosition = temp;
                     }
                 }
                 else if ((int)rot >= 26 && (int)rot <= 90)
                 {
                     match = false;
                     temp.z = 0.4f;
-                    if (nextNode != isRoot)
+                    if (nextNode != null && !isRoot)
                     {
                         nextNode.transform.localPosition = temp;
                     }
@@ -571,7 +571,7 @@ namespace Dropple
                 {
                     match = false;
                     temp.z = -0.4f;
-                    if (nextNode != isRoot)
+                    if (nextNode != null && !isRoot)
                     {
                         nextNode.transform.localPosition = temp;
                     }

@@ -229,14 +229,14 @@ namespace Dropple
                 levelComplete.gameObject.SetActive(true);
                 return;
             }
-            if (lastActiveStair.node.nextNode == null)
-            {
-                SpawnStairBox();
-            }
-
             DroppleStair stair = lastActiveStair.node.nextNode.stair;
             lastActiveStair = stair;
             movedStairCount++;
+            // The chain always holds a node past the moving stair (WAVE shifts it on a stop).
+            if (stair.node.nextNode == null)
+            {
+                SpawnStairBox();
+            }
 
             if (DroppleGameModeManager.DROPPLE_GAME_MODE == DroppleGameMode.SLASH)
             {
