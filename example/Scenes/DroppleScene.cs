@@ -5,7 +5,7 @@ using UnityEngine.UI;
 namespace Example
 {
 	/// <summary>
-	/// Dropple: three balls (one shown outside MULTIPLE), a first stair box holding the root stair,
+	/// Dropple: three balls (the middle one alone outside MULTIPLE), a first stair box holding the root stair,
 	/// an inactive stair box prefab the stair manager clones down the chain, the camera rig, the
 	/// managers, the bonus popups and the mode buttons.
 	/// </summary>
@@ -21,16 +21,18 @@ namespace Example
 		/// </summary>
 		static readonly Vector3 FirstBoxPosition = new Vector3(-0.311f, 1.55f, 0.855f);
 		const float NodeHeight = 0.35f;
+		static Material Blank;
 
 		[SceneBuilder(Scenes.Dropple)]
 		public static void Build()
 		{
-			GameSceneCommon.Build();
+			// GameSceneCommon.Build();
+			Blank = new Material(Shader.Find("Standard"));
 
 			DroppleBall[] balls =
 			{
-				Ball("BallLeft", BALL_POSITION.LEFT),
 				Ball("BallMiddle", BALL_POSITION.MIDDLE),
+				Ball("BallLeft", BALL_POSITION.LEFT),
 				Ball("BallRight", BALL_POSITION.RIGHT),
 			};
 
@@ -186,6 +188,7 @@ namespace Example
 			stair.boxCollider = stair.Body.GetComponent<BoxCollider>();
 			stair.boxCollider.size = new Vector3(0.8f, 0.2f, 1f);
 			stair.meshRenderer = stair.Body.GetComponent<MeshRenderer>();
+			stair.meshRenderer.sharedMaterial = Blank;
 			stair.meshFilter = stair.Body.GetComponent<MeshFilter>();
 			DroppleStairCollider stairCollider = stair.Body.GetComponent<DroppleStairCollider>();
 			stairCollider.stair = stair;
@@ -207,6 +210,7 @@ namespace Example
 			stair.rubble.rb = stair.rubble.GetComponent<Rigidbody>();
 			stair.rubble.rb.useGravity = false;
 			stair.rubble.meshRenderer = stair.rubble.GetComponent<MeshRenderer>();
+			stair.rubble.meshRenderer.sharedMaterial = Blank;
 			stair.rubble.meshFilter = stair.rubble.GetComponent<MeshFilter>();
 			stair.rubble.gameObject.SetActive(false);
 
