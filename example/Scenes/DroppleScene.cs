@@ -124,6 +124,7 @@ namespace Example
 		/// </summary>
 		static void Common()
 		{
+			GameModeManager.SaveGameMode(GameMode.DROPPLE);
 			GameObject shop = Make.Object("PurchaseManager", null, typeof(InventoryManager));
 			InventoryManager inventory = shop.GetComponent<InventoryManager>();
 			inventory.inventory = new Inventory[GameModeManager.TotalGameModes - 1];

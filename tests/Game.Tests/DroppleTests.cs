@@ -14,7 +14,6 @@ namespace Game.Tests
 		static void Load(DroppleGameMode mode = DroppleGameMode.CLASSIC, bool tutorialShown = true)
 		{
 			DroppleGameModeManager.SetGameMode(mode);
-			GameModeManager.SaveGameMode(GameMode.DROPPLE);
 			if (tutorialShown)
 			{
 				PlayerPrefs.SetInt("dropple_key_tutorial_shown", 1);
@@ -65,6 +64,18 @@ namespace Game.Tests
 			}
 			Assert.True(Physics.GetIgnoreLayerCollision(DroppleLayers.BALL, DroppleLayers.LAND));
 			Assert.True(Physics.GetIgnoreLayerCollision(DroppleLayers.STAIR_COLLIDER, DroppleLayers.RUBY));
+		}
+
+		[Fact]
+		public void PlayDressesTheBallsInTheSelectedCharacter()
+		{
+			Load();
+			GameObject mesh = Ball.ballMesh;
+			Play();
+			Assert.False(mesh);
+			Assert.Same(Ball.boxCollider.transform, Ball.ballMesh.transform.parent);
+			Assert.Equal("dropple_char0_jump", DroppleSoundClips.Instance.jumpSound.name);
+			Assert.Equal("DestroyEffect(Clone)", DroppleEffectManager.Instance.destroyEffect.name);
 		}
 
 		[Fact]
