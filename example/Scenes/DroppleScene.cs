@@ -237,7 +237,8 @@ namespace Example
 			stair.node.stair = stair;
 			stair.node.transform.localPosition = new Vector3(0f, NodeHeight, 0f);
 
-			stair.ruby = Make.Object<DroppleRuby>("Ruby", stair.Body.transform);
+			stair.ruby = Make.Object("Ruby", stair.Body.transform, typeof(Rigidbody), typeof(DroppleRuby)).GetComponent<DroppleRuby>();
+			stair.ruby.GetComponent<Rigidbody>().isKinematic = true;
 			stair.ruby.transform.localPosition = new Vector3(0f, NodeHeight, 0f);
 			GameObject rubyCollider = Make.Object("RubyCollider", stair.ruby.transform, typeof(BoxCollider), typeof(DroppleRubyCollider));
 			rubyCollider.layer = DroppleLayers.RUBY;

@@ -147,6 +147,8 @@ namespace Game.Tests
 			Play();
 			Tap();
 			DroppleStair moving = Stairs.lastActiveStair;
+			DroppleRuby ruby = Stairs.firstStairBox.stairInfos[0].ruby;
+			ruby.gameObject.SetActive(true);
 			for (int i = 0; i < 300 && !GlobalData.isInGameOver; i++)
 			{
 				moving.Body.transform.localPosition = Vector3.zero;
@@ -155,6 +157,7 @@ namespace Game.Tests
 			Assert.True(GlobalData.isInGameOver);
 			Assert.True(moving.rb.useGravity && !moving.rb.isKinematic);
 			Assert.True(Stairs.firstStairBox.stairInfos[0].rb.useGravity);
+			Assert.True(ruby.GetComponent<Rigidbody>().useGravity);
 		}
 
 		[Fact]
@@ -203,6 +206,29 @@ namespace Game.Tests
 			Engine.Run(3f);
 			Assert.True(LevelManager.IsLevelComplete);
 			Assert.True(GlobalData.isToShowLevelFinishView);
+		}
+
+		[Fact(Skip = "waits for the shared in-game part (InternalViewManager)")]
+		public void TheTutorialOpensATapWindowAndHopsOnlyAfterATap()
+		{
+			Load(DroppleGameMode.CLASSIC, false);
+			Play();
+			Assert.True(GlobalData.isInTutorial);
+			GameObject hand = InternalViewManager.Instance.tutorialView.tutorialHandRect.gameObject;
+			DroppleStair stair = Stairs.lastActiveStair;
+			stair.Body.transform.localPosition = new Vector3(0f, 0f, 0.5f);
+			Engine.Run(1.5f);
+			Assert.Same(Stairs.firstStairBox.stairInfos[0].node, DroppleGamePlay.Instance.currentNode);
+
+			stair.Body.transform.localPosition = new Vector3(0f, 0f, 0.05f);
+			Engine.Tick();
+			Assert.True(hand.activeSelf && DroppleGamePlay.Instance.isAvailableToTap);
+			Tap(0.05f);
+			Assert.Same(stair.node, DroppleGamePlay.Instance.tutorialNode);
+			Engine.Run(2.5f);
+			Assert.Same(stair._transform, DroppleCameraFollow.Instance.target);
+			Assert.True(Stairs.lastActiveStair.isToMove && Stairs.lastActiveStair != stair);
+			Assert.Equal(0, ScoreManager.Score);
 		}
 
 		[Theory]
