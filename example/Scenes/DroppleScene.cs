@@ -73,11 +73,9 @@ namespace Example
 			stairs.stairBoxPrefab = StairBox("StairBoxPrefab", stairs.transform, false).gameObject;
 			stairs.stairBoxPrefab.SetActive(false);
 			stairs.levelComplete = LevelComplete(stairs.transform);
-			stairs.droppleLevels = new DroppleLevel[12];
-			for (int i = 0; i < stairs.droppleLevels.Length; i++)
-			{
-				stairs.droppleLevels[i] = new DroppleLevel { targetScore = (TargetScore)(10 * (i + 1)) };
-			}
+			stairs.droppleEasyLevels = Levels(0);
+			stairs.droppleMediumLevels = Levels(2);
+			stairs.droppleHardLevels = Levels(4);
 			DroppleStair root = stairs.firstStairBox.stairInfos[0];
 			gamePlay.currentNode = root.node;
 			gamePlay.tutorialNode = root.node;
@@ -274,6 +272,19 @@ namespace Example
 				stair.obstacles.colliders[i] = spikeCollider;
 			}
 			return stair;
+		}
+
+		/// <summary>
+		/// Twelve levels whose targets rise by 10 from the given step (0: 10 to 120).
+		/// </summary>
+		static DroppleLevel[] Levels(int firstStep)
+		{
+			DroppleLevel[] levels = new DroppleLevel[12];
+			for (int i = 0; i < levels.Length; i++)
+			{
+				levels[i] = new DroppleLevel { targetScore = (TargetScore)(10 * Mathf.Min(firstStep + i + 1, 12)) };
+			}
+			return levels;
 		}
 
 		/// <summary>

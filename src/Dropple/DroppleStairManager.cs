@@ -14,7 +14,9 @@ namespace Dropple
         public DroppleStairBox firstStairBox;
         public GameObject stairBoxPrefab;
         public DroppleLevelCompleteCollider levelComplete;
-        public DroppleLevel[] droppleLevels;
+        public DroppleLevel[] droppleEasyLevels;
+        public DroppleLevel[] droppleMediumLevels;
+        public DroppleLevel[] droppleHardLevels;
 
         [HideInInspector] public DroppleStair lastActiveStair;
         [HideInInspector] public DroppleStair lastFixedStair;
@@ -62,8 +64,9 @@ namespace Dropple
         /// </summary>
         void LevelStart(LevelInfo levelInfo)
         {
-            DroppleLevel level = droppleLevels[Mathf.Min(levelInfo.levelNumber, droppleLevels.Length) - 1];
-            levelStairCount = (int)level.targetScore;
+            DroppleLevel[] levels = levelInfo.levelType == LevelType.Easy ? droppleEasyLevels
+                : levelInfo.levelType == LevelType.Medium ? droppleMediumLevels : droppleHardLevels;
+            levelStairCount = (int)levels[levelInfo.levelNumber - 1].targetScore;
         }
 
         public void FreezeStairBody()
