@@ -42,11 +42,13 @@ namespace Dropple
         void OnEnable()
         {
             GameEvents.OnLevelStart += LevelStart;
+            GameEvents.OnGamePlay += MoveNextStair;
         }
 
         void OnDisable()
         {
             GameEvents.OnLevelStart -= LevelStart;
+            GameEvents.OnGamePlay -= MoveNextStair;
         }
 
         void Start()
@@ -56,7 +58,6 @@ namespace Dropple
             lastFixedStair = firstStairBox.stairInfos[0];
             lastFixedStair.Body.SetActive(true);
             lastActiveStair = lastFixedStair;
-            MoveNextStair();
         }
 
         /// <summary>
