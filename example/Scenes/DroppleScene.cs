@@ -26,7 +26,8 @@ namespace Example
 		[SceneBuilder(Scenes.Dropple)]
 		public static void Build()
 		{
-			Common();
+			GameSceneCommon.Build();
+			Characters();
 			Blank = new Material(Shader.Find("Standard"));
 
 			DroppleBall[] balls =
@@ -117,42 +118,26 @@ namespace Example
 		}
 
 		/// <summary>
-		/// Until the shared in-game part exists: the shop's inventory (one default character a mode,
-		/// the Dropple one carrying its DroppleItemInfo) and the in-game Play button.
+		/// The scene is Dropple's, so a direct start selects that mode; each Dropple character item
+		/// gets its DroppleItemInfo (mesh, destroy effect and sounds) once.
 		/// </summary>
-		static void Common()
+		static void Characters()
 		{
-			GameModeManager.SaveGameMode(GameMode.DROPPLE);
-			GameObject shop = Make.Object("PurchaseManager", null, typeof(InventoryManager));
-			InventoryManager inventory = shop.GetComponent<InventoryManager>();
-			inventory.inventory = new Inventory[GameModeManager.TotalGameModes - 1];
-			for (int i = 0; i < inventory.inventory.Length; i++)
+			if (GameModeManager.CURRENT_GAME_MODE != GameMode.DROPPLE)
 			{
-				Inventory modeInventory = Make.Object<Inventory>("Inventory" + (GameMode)i, shop.transform);
-				modeInventory.gameMode = (GameMode)i;
-				ItemInfo item = Make.Object<ItemInfo>("Item0", modeInventory.transform);
-				item.storeId = GameModeManager.GetGameModeName((GameMode)i) + "_char0";
-				item.gameMode = (GameMode)i;
-				item.locker = Make.Object("Locker", item.transform);
-				item.item = Make.Object("Character", item.transform);
-				item.item.SetActive(false);
-				if ((GameMode)i == GameMode.DROPPLE)
+				GameModeManager.SaveGameMode(GameMode.DROPPLE);
+			}
+			foreach (ItemInfo item in Example.Characters.Items(GameMode.DROPPLE))
+			{
+				if (item.item.GetComponent<DroppleItemInfo>() == null)
 				{
 					DroppleItemInfo info = item.item.AddComponent<DroppleItemInfo>();
 					info.character = Make.Object("BallMesh", item.item.transform, typeof(MeshRenderer));
 					info.destroyEffect = Make.Object("DestroyEffect", item.item.transform, typeof(ParticleSystem));
-					info.jumpSound = Make.Clip("dropple_char0_jump");
-					info.gameOverSound = Make.Clip("dropple_char0_fall");
+					info.jumpSound = Make.Clip(item.storeId + "_jump");
+					info.gameOverSound = Make.Clip(item.storeId + "_fall");
 				}
-				modeInventory.purchaseableItemInfo = new[] { item };
-				modeInventory.defaultItemInfo = item;
-				inventory.inventory[i] = modeInventory;
 			}
-			shop.AddComponent<PurchaseManager>();
-
-			Canvas canvas = Make.Canvas("GameCanvas");
-			Button play = Make.Button("Play", canvas.transform);
-			play.gameObject.AddComponent<Play>().play = play;
 		}
 
 		/// <summary>

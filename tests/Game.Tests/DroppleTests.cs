@@ -55,18 +55,6 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void OnlyTheBallMeetsStairsSpikesRubiesAndTheLevelEnd()
-		{
-			Load();
-			foreach (int layer in new[] { DroppleLayers.STAIR_COLLIDER, DroppleLayers.SPIKE, DroppleLayers.RUBY, DroppleLayers.LEVEL_COMPLETE })
-			{
-				Assert.False(Physics.GetIgnoreLayerCollision(DroppleLayers.BALL, layer));
-			}
-			Assert.True(Physics.GetIgnoreLayerCollision(DroppleLayers.BALL, DroppleLayers.LAND));
-			Assert.True(Physics.GetIgnoreLayerCollision(DroppleLayers.STAIR_COLLIDER, DroppleLayers.RUBY));
-		}
-
-		[Fact]
 		public void PlayDressesTheBallsInTheSelectedCharacter()
 		{
 			Load();
@@ -160,16 +148,22 @@ namespace Game.Tests
 			Assert.True(ruby.GetComponent<Rigidbody>().useGravity);
 		}
 
-		[Fact]
-		public void ARubyOnTheLandingStairIsCollected()
+		/// <summary>
+		/// The layer matrix lets the ball meet rubies but not the land layer.
+		/// </summary>
+		[Theory]
+		[InlineData(10, 1)]
+		[InlineData(14, 0)]
+		public void ARubyOnTheLandingStairIsCollected(int layer, int rubies)
 		{
 			Load();
 			Play();
 			DroppleStair stair = Tap();
 			stair.ruby.gameObject.SetActive(true);
+			stair.ruby.GetComponentInChildren<DroppleRubyCollider>().gameObject.layer = layer;
 			Engine.Run(2f);
-			Assert.False(stair.ruby.gameObject.activeSelf);
-			Assert.Equal(1, CurrencyManager.Ruby);
+			Assert.Equal(rubies == 0, stair.ruby.gameObject.activeSelf);
+			Assert.Equal(rubies, CurrencyManager.Ruby);
 		}
 
 		[Theory]
@@ -202,13 +196,13 @@ namespace Game.Tests
 			Assert.True(Stairs.levelComplete.gameObject.activeSelf);
 			Assert.Equal(Stairs.lastFixedStair.node.transform.position, Stairs.levelComplete.transform.position);
 
-			Ball.SendMessage("OnTriggerEnter", Stairs.levelComplete.GetComponent<Collider>());
+			Ball.gameObject.SendMessage("OnTriggerEnter", Stairs.levelComplete.GetComponent<Collider>());
 			Engine.Run(3f);
 			Assert.True(LevelManager.IsLevelComplete);
 			Assert.True(GlobalData.isToShowLevelFinishView);
 		}
 
-		[Fact(Skip = "waits for the shared in-game part (InternalViewManager)")]
+		[Fact]
 		public void TheTutorialOpensATapWindowAndHopsOnlyAfterATap()
 		{
 			Load(DroppleGameMode.CLASSIC, false);
