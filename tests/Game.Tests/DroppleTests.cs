@@ -19,13 +19,13 @@ namespace Game.Tests
 				PlayerPrefs.SetInt("dropple_key_tutorial_shown", 1);
 			}
 			Host.Load(Scenes.Dropple);
-			Engine.Run(0.5f);
+			Engine.Run(0.1f);
 		}
 
 		static void Play()
 		{
 			Assert.True(Host.Click("Play"));
-			Engine.Run(1f);
+			Engine.Run(0.6f);
 		}
 
 		/// <summary>
@@ -71,7 +71,7 @@ namespace Game.Tests
 		{
 			Load();
 			Play();
-			Engine.Run(3f);
+			Engine.Run(1.5f);
 			Assert.True(DroppleBallManager.Instance.isJumped);
 			Assert.Same(Stairs.firstStairBox.stairInfos[0].node, DroppleGamePlay.Instance.currentNode);
 			Assert.Equal(0, ScoreManager.Score);
