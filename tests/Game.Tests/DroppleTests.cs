@@ -114,16 +114,16 @@ namespace Game.Tests
 		{
 			Load();
 			Play();
-			CurrencyManager.SetCurrency(3);
+			Stairs.firstStairBox.stairInfos[0].ruby.gameObject.SetActive(true);
 			Tap(0.95f);
 			Engine.Run(2.5f);
 			DroppleBall ball = Ball;
 			Assert.True(ball.isFallen);
 			Assert.True(GlobalData.isInGameOver);
 			Assert.Equal(1, ScoreManager.GetHighScore());
-			Assert.Equal(3, CurrencyManager.GetCurrencyBalance(VirtualCurrencyType.Ruby));
+			Assert.Equal(1, CurrencyManager.GetCurrencyBalance(VirtualCurrencyType.Ruby));
 			DroppleManage.Instance.DoGameOver();
-			Assert.Equal(3, CurrencyManager.GetCurrencyBalance(VirtualCurrencyType.Ruby));
+			Assert.Equal(1, CurrencyManager.GetCurrencyBalance(VirtualCurrencyType.Ruby));
 			Engine.Run(3f);
 			Assert.NotSame(ball, Ball);
 		}
