@@ -236,6 +236,24 @@ namespace Game.Tests
 			Assert.Equal(jump, mode == DroppleGameMode.ONE_CHANCE ? DroppleDifficulty.ONE_CHANCE_BALL_JUMP_DURATION : DroppleDifficulty.BALL_JUMP_DURATION);
 		}
 
+		[Fact]
+		public void ARevivalResumesAtTheDifficultyOfTheLostRun()
+		{
+			Load();
+			Play();
+			ScoreManager.SetScore(20);
+			Engine.Tick();
+			ScoreManager.SetScore(25);
+			DroppleManage.Instance.DoGameOver();
+			Engine.Run(2f);
+			Assert.Equal(1f, DroppleDifficulty.BALL_JUMP_DURATION);
+
+			GameManager.RevivalGamePlay();
+			Engine.Tick();
+			Assert.Equal(0.7f, DroppleDifficulty.BALL_JUMP_DURATION);
+			Assert.Equal(0.5f, DroppleDifficulty.MAX_STAIR_MOVE_DURATION);
+		}
+
 		[Theory]
 		[InlineData(0.3f, 0.7f, 0)]
 		[InlineData(0.05f, 1f, 1)]
