@@ -87,7 +87,7 @@ namespace Stairway
                 }
             }
             
-            if (GameManager.GamePlayType == GAMEPLAY_TYPE.STAIRWAY)
+            if (GameManager.GamePlayType == GAMEPLAY_TYPE.INFINITE)
             {
                 int highScore = ScoreManager.HighScoreStairway;
 

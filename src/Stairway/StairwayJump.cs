@@ -39,7 +39,7 @@ namespace Stairway
             StairwayStairManager.OnShieldCollect += ActiveAllJumpAfterShieldTaken;
             StairwayStairManager.OnShieldBreak += OnShieldBreak;
 
-            if (GameManager.GamePlayType == GAMEPLAY_TYPE.ENDLESS)
+            if (GameManager.GamePlayType == GAMEPLAY_TYPE.INFINITE)
             {
                 Active();
             }
@@ -128,7 +128,7 @@ namespace Stairway
                 return;
             }
 
-            if (GameManager.GamePlayType == GAMEPLAY_TYPE.ENDLESS)
+            if (GameManager.GamePlayType == GAMEPLAY_TYPE.INFINITE)
             {
                 // Random.Range with ints excludes the upper bound, which gives 0, 1 or 2; two of
                 // the three cases show the middle pad, so it appears with odds 2/3.

@@ -51,6 +51,7 @@ namespace Stairway
             {
                 StairwayStairManager.Instance.activeStairs[i].gameObject.SetActive(false);
             }
+            StairwayStairManager.Instance.lastSpawnedStairBox = null;
 
             if (levelInfo.levelType == LevelType.Easy)
             {

@@ -64,7 +64,7 @@ namespace Stairway
 
         public void ActiveInLevelMode(SPIKE_PLACEMENT spike_placement)
         {
-            if (spike_placement != SPIKE_PLACEMENT.NONE)
+            if (spike_placement != SPIKE_PLACEMENT.None)
             {
                 // Only a real placement arms the level-mode spike sound in Deactive.
                 isActiveInLevel = true;
@@ -86,7 +86,7 @@ namespace Stairway
         /// </summary>
         public void Deactive()
         {
-            if (GameManager.GamePlayType == GAMEPLAY_TYPE.ENDLESS)
+            if (GameManager.GamePlayType == GAMEPLAY_TYPE.INFINITE)
             {
                 if (isSoundPlayed == false)
                 {
@@ -186,7 +186,7 @@ namespace Stairway
                         break;
                 }
             }
-            else if (GameManager.GamePlayType == GAMEPLAY_TYPE.ENDLESS)
+            else if (GameManager.GamePlayType == GAMEPLAY_TYPE.INFINITE)
             {
                 if (isShowingRuby == true)
                 {

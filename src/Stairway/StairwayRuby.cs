@@ -40,7 +40,7 @@ namespace Stairway
         /// </summary>
         public void ActiveInLevelMode(RUBY_PLACEMENT ruby_placement)
         {
-            if (ruby_placement == RUBY_PLACEMENT.NONE)
+            if (ruby_placement == RUBY_PLACEMENT.None)
             {
                 return;
             }

@@ -81,7 +81,7 @@ namespace Stairway
         /// </summary>
         public void ActiveInLevelMode(SHIELD_PLACEMENT shield_placement)
         {
-            if (shield_placement == SHIELD_PLACEMENT.NONE)
+            if (shield_placement == SHIELD_PLACEMENT.None)
             {
                 return;
             }

@@ -26,7 +26,7 @@ namespace Stairway
         /// </summary>
         public void ActiveInLevelMode(SLOW_DOWN_PLACEMENT slow_down_placement)
         {
-            if (slow_down_placement == SLOW_DOWN_PLACEMENT.NONE)
+            if (slow_down_placement == SLOW_DOWN_PLACEMENT.None)
             {
                 return;
             }
