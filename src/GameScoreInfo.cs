@@ -11,6 +11,12 @@ public class GameScoreInfo : MonoBehaviour
     /// </summary>
     public Text score;
 
+    /// <summary>
+    /// Set by a game that shows its own count here (a level countdown) in place of the score.
+    /// </summary>
+    [HideInInspector]
+    public bool isToDisableScoreAutoUpdate;
+
     void OnEnable()
     {
         GameEvents.OnGamePlay += ShowScore;
@@ -27,6 +33,9 @@ public class GameScoreInfo : MonoBehaviour
 
     private void ShowScore()
     {
+        if (isToDisableScoreAutoUpdate)
+            return;
+
         score.text = ScoreManager.Score.ToString();
     }
 }

@@ -33,6 +33,17 @@ public static class ScoreManager
         GameEvents.OnScoreIncreased();
     }
 
+    /// <summary>
+    /// Adds any amount, zero too, and raises OnScoreIncreased so the score views refresh.
+    /// </summary>
+    public static void CustomUpdateScore(int amount)
+    {
+        score += amount;
+        GameEvents.OnScoreIncreased();
+    }
+
+    public static int HighScoreStairway { get { return GetHighScore(GameMode.STAIRWAY); } }
+
     public static int GetHighScore()
     {
         return GetHighScore(GameModeManager.CURRENT_GAME_MODE);
