@@ -51,9 +51,8 @@ namespace Example
 			StairwayLevelManager levels = Make.Object<StairwayLevelManager>("LevelManager");
 			levels.levelStairBoxPrefabs = prefabs;
 			levels.levelCompletePrefab = Prefab("LevelComplete", 3);
-			Box("Goal", levels.levelCompletePrefab.GetComponent<StairwayStairBox>().stairs[2].transform, StairwayLayers.LEVEL_COMPLETE_COLLIDER, Vector3.zero, new Vector3(L, 1f, L), true)
+			StairwayLevelCompleteCollider goal = Box("Goal", levels.levelCompletePrefab.GetComponent<StairwayStairBox>().stairs[2].transform, StairwayLayers.LEVEL_COMPLETE_COLLIDER, Vector3.zero, new Vector3(L, 1f, L), true)
 				.AddComponent<StairwayLevelCompleteCollider>();
-			StairwayLevelCompleteCollider goal = levels.levelCompletePrefab.GetComponentInChildren<StairwayLevelCompleteCollider>(true);
 			goal.levelCompleteParticle01 = Make.Object<ParticleSystem>("Particle01", goal.transform);
 			goal.levelCompleteParticle02 = Make.Object<ParticleSystem>("Particle02", goal.transform);
 			levels.stairwayEasyLevels = Levels(levels.transform, 0);
@@ -281,7 +280,7 @@ namespace Example
 	public class StairwayContact : MonoBehaviour
 	{
 		public StairwayBall ball;
-		bool isToRefresh;
+		int stepsToRefresh;
 
 		void OnEnable()
 		{
@@ -296,14 +295,16 @@ namespace Example
 		void Refresh()
 		{
 			ball.sphereCollider.enabled = false;
-			isToRefresh = true;
+			stepsToRefresh = 2;
 		}
 
+		/// <summary>
+		/// The collider stays off for one physics step, so its contacts end and begin again.
+		/// </summary>
 		void FixedUpdate()
 		{
-			if (isToRefresh)
+			if (stepsToRefresh > 0 && --stepsToRefresh == 0)
 			{
-				isToRefresh = false;
 				ball.sphereCollider.enabled = true;
 			}
 			if (!ball.sphereCollider.enabled)
