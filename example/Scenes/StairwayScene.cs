@@ -17,7 +17,14 @@ namespace Example
 		[SceneBuilder(Scenes.Stairway)]
 		public static void Build()
 		{
+			// The scene belongs to the Stairway mode; started on its own it selects that mode.
 			GameModeManager.SaveGameMode(GameMode.STAIRWAY);
+			GameSceneCommon.Build();
+			ItemInfo[] items = Characters.Items(GameMode.STAIRWAY);
+			for (int i = 0; i < items.Length; i++)
+			{
+				Item(items[i].item, i >= 5);
+			}
 			Make.Object("LayerMatrix", null, typeof(StairwaySetLayerMatrix));
 			Make.Object("Managers", null, typeof(StairwayManage), typeof(StairwayShieldInfo), typeof(StairwaySlowdownInfo), typeof(StairwayGamePlay));
 			StairwaySoundClips clips = Make.Object<StairwaySoundClips>("SoundClips");
@@ -61,18 +68,22 @@ namespace Example
 		}
 
 		/// <summary>
-		/// The selected skin of the Stairway inventory: a ball mesh, material, trail and destroy effect.
+		/// A Stairway character: a ball (or character) mesh, material, trail and destroy effect;
+		/// the inventory lives across scenes, so an item is dressed once.
 		/// </summary>
-		public static GameObject Item(string name, bool isCharacter = false)
+		static void Item(GameObject item, bool isCharacter)
 		{
-			GameObject item = Make.Object(name, null, typeof(StairwayItemInfo));
-			StairwayItemInfo info = item.GetComponent<StairwayItemInfo>();
+			if (item.GetComponent<StairwayItemInfo>() != null)
+			{
+				return;
+			}
+			string name = item.transform.parent.name;
+			StairwayItemInfo info = item.AddComponent<StairwayItemInfo>();
 			info.bodyMesh = new Mesh { name = name + "_mesh" };
 			info.bodyMaterial = Material(name + "_material");
 			info.ballEffect = Make.Object(name + "_trail", item.transform, typeof(TrailRenderer));
 			info.destroyEffect = Make.Object(name + "_destroy", item.transform, typeof(ParticleSystem));
 			info.isCharacter = isCharacter;
-			return item;
 		}
 
 		static void Ball(Transform checkFalling)
