@@ -41,7 +41,7 @@ namespace Example
 			rig.mainCamera.orthographic = true;
 			rig.mainCamera.orthographicSize = 7f;
 			rig.mainCamera.transform.localPosition = new Vector3(6f, 8.5f, -6f);
-			rig.mainCamera.transform.rotation = Quaternion.LookRotation(new Vector3(-6f, -8.5f, 6f));
+			rig.mainCamera.transform.rotation = Quaternion.Euler(45f, -45f, 0f);
 			Transform checkFalling = Make.Object("CheckFalling", rig.transform).transform;
 			checkFalling.localPosition = new Vector3(0f, -8f, 0f);
 			GameObject destroy = Box("DestroyCollider", rig.transform, StairwayLayers.DESTROY_COLLIDER, new Vector3(0f, -5f, 0f), new Vector3(80f, 1f, 80f), true);
@@ -324,7 +324,7 @@ namespace Example
 			}
 			Vector3 p = ball._transform.position;
 			RaycastHit hit;
-			if (Physics.Raycast(p + Vector3.up, Vector3.down, out hit, 1f + StairwayScene.R, 1 << StairwayLayers.STAIR_COLLIDER) && p.y - StairwayScene.R < hit.point.y)
+			if (Physics.Raycast(p + Vector3.up, PV.DOWN, out hit, 1f + StairwayScene.R, 1 << StairwayLayers.STAIR_COLLIDER) && p.y - StairwayScene.R < hit.point.y)
 			{
 				ball._transform.position = new Vector3(p.x, hit.point.y + StairwayScene.R, p.z);
 			}
