@@ -5,17 +5,17 @@ using UnityEngine.UI;
 namespace Example
 {
 	/// <summary>
-	/// Dropple: three balls (the middle one alone outside MULTIPLE), a first stair box holding the root stair,
-	/// an inactive stair box prefab the stair manager clones down the chain, the camera rig, the
-	/// managers, the bonus popups and the mode buttons.
+	/// Dropple, on the common part: three balls (the middle one alone outside MULTIPLE), a first stair
+	/// box holding the root stair, an inactive stair box prefab the stair manager clones down the
+	/// chain, the camera rig with its own camera, the managers, the bonus popups and the mode buttons.
 	/// </summary>
 	public static class DroppleScene
 	{
-		public const int StairsPerBox = 5;
+		const int StairsPerBox = 5;
 		/// <summary>
 		/// Each stair is one step along x and down y from the previous one.
 		/// </summary>
-		public static readonly Vector3 StairStep = new Vector3(1.2f, -0.6f, 0f);
+		static readonly Vector3 StairStep = new Vector3(1.2f, -0.6f, 0f);
 		/// <summary>
 		/// The root node sits where BallSpawner puts the balls.
 		/// </summary>
