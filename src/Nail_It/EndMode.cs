@@ -17,13 +17,15 @@ namespace Nail_It
         BOTTLE,
         BULB,
         COLOR,
-        SHUFFLE
+        SHUFFLE,
+        TIMER
     }
     public enum GameModeNailIt
     {
         CLASSIC,
         BOTTLE,
-        BULB
+        BULB,
+        CHARACTER = CLASSIC
     }
     enum GamePlayMode
     {

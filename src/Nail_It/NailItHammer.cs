@@ -380,6 +380,8 @@ namespace Nail_It
                         // level ends only when the total score equals the target exactly.
                         if (NailItLevelManager.instance.levelProperties[LevelManager.CurrentLevelNumber - 1].score == ScoreManager.Score)
                         {
+                            NailItPinManager.Instance.levelComplete = true;
+                            NailItPinManager.Instance.canProduce = false;
                             celebrationParticleObj.SetActive(true);
                             StartCoroutine(IE_LEVELOVER());
                         }
@@ -409,6 +411,7 @@ namespace Nail_It
                     {
 
                         isRotating = true;
+                        KeepRotation();
                     }
 
 
@@ -597,7 +600,7 @@ namespace Nail_It
             shadow.SetActive(false);
             // Pauses the tweens on the parent, including the sideways drift that KeepRotation
             // starts, so the hammer stays where it broke.
-            DOTween.Pause(this.gameObject.transform.parent.gameObject);
+            DOTween.Pause(this.gameObject.transform.parent);
             cameraOb.transform.DOShakePosition(0.2f, 0.2f, 10);
             NailItPinManager.Instance.isToMove = false;
             brokenSprite.transform.localPosition = shadow.transform.localPosition;
@@ -661,7 +664,7 @@ namespace Nail_It
             Time.timeScale = 1f;
             NailItPinManager.Instance.canProduce = false;
             shadow.SetActive(false);
-            DOTween.Pause(this.gameObject.transform.parent.gameObject);
+            DOTween.Pause(this.gameObject.transform.parent);
             SoundManager.PlaySound(NailItSoundClips.Instance.charFail);
             cameraOb.transform.DOShakePosition(0.2f, 0.2f, 10);
             brokenSprite.transform.localPosition = shadow.transform.localPosition;
