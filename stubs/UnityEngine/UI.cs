@@ -4,6 +4,7 @@ using UnityEngine.EventSystems;
 
 namespace UnityEngine.UI
 {
+    [RequireComponent(typeof(RectTransform))]
     public abstract class Graphic : UIBehaviour
     {
         public virtual Color color { get; set; } = Color.white;
@@ -25,6 +26,7 @@ namespace UnityEngine.UI
         public virtual string text { get { return value; } set { this.value = value ?? ""; } }
     }
 
+    [RequireComponent(typeof(RectTransform))]
     public class Selectable : UIBehaviour
     {
         public bool interactable { get; set; } = true;
@@ -48,6 +50,7 @@ namespace UnityEngine.UI
         public bool isOn { get; set; }
     }
 
+    [RequireComponent(typeof(RectTransform))]
     public class ScrollRect : UIBehaviour
     {
         public RectTransform content { get; set; }
@@ -60,6 +63,7 @@ namespace UnityEngine.UI
         public enum MovementType { Unrestricted, Elastic, Clamped }
     }
 
+    [RequireComponent(typeof(RectTransform))]
     public class Mask : UIBehaviour
     {
         public bool showMaskGraphic { get; set; } = true;
@@ -67,11 +71,13 @@ namespace UnityEngine.UI
 
     public class GraphicRaycaster : BaseRaycaster { }
 
+    [RequireComponent(typeof(RectTransform))]
     public class CanvasScaler : UIBehaviour
     {
         public float matchWidthOrHeight { get; set; }
     }
 
+    [RequireComponent(typeof(RectTransform))]
     public class VerticalLayoutGroup : UIBehaviour
     {
         public float spacing { get; set; }
@@ -80,6 +86,7 @@ namespace UnityEngine.UI
 
 namespace UnityEngine
 {
+    [RequireComponent(typeof(RectTransform))]
     public class Canvas : Behaviour
     {
         public RenderMode renderMode { get; set; }
