@@ -32,7 +32,7 @@ namespace UnityEngine
         /// Non-null: EventSystem.IsPointerOverGameObject is true and RaycastAll returns it.
         public static GameObject PointerOverUI { get; set; }
 
-        /// Pointer (mouse button 0 and touch 0) state from the next Tick on.
+        /// Pointer (mouse button 0) state from the next Tick on.
         public static void SetPointer(bool down, Vector2 screenPosition) => Input.SetPointer(down, screenPosition);
         /// GetKeyDown on the next frame, GetKeyUp the frame after.
         public static void PressKey(KeyCode key) => Input.PressKey(key);
@@ -115,13 +115,20 @@ namespace UnityEngine
 
         static void ForEachBehaviour(Action<MonoBehaviour> action, bool includeUnstarted = false)
         {
-            foreach (GameObject go in Objects.ToArray())
-            {
-                if (go.destroyed || !go.activeInHierarchy) continue;
-                foreach (Component c in go.components.ToArray())
-                    if (c is MonoBehaviour mb && !mb.destroyed && mb.enabled && mb.awoken && (mb.started || includeUnstarted) && go.activeInHierarchy)
-                        action(mb);
-            }
+            foreach (MonoBehaviour mb in Active<MonoBehaviour>())
+                if (!mb.destroyed && mb.enabled && mb.awoken && (mb.started || includeUnstarted) && mb.gameObject.activeInHierarchy)
+                    action(mb);
+        }
+
+        /// Components of type T on active objects (a snapshot).
+        internal static List<T> Active<T>() where T : Component
+        {
+            var found = new List<T>();
+            foreach (GameObject go in Objects)
+                if (go.activeInHierarchy)
+                    foreach (Component c in go.components)
+                        if (c is T t) found.Add(t);
+            return found;
         }
 
         static void RunStarts() => ForEachBehaviour(mb => { if (!mb.started) Start(mb); }, true);
@@ -251,30 +258,31 @@ namespace UnityEngine
 
         // ---- messages by reflection ----
 
-        static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
+        static readonly Dictionary<(Type, string), (MethodInfo method, Type arg)> methods = new Dictionary<(Type, string), (MethodInfo, Type)>();
 
         /// The named instance method (any visibility) on the type or its project base types.
-        internal static MethodInfo FindMethod(Type type, string name)
+        /// With the type of its one parameter (null when it takes none).
+        static (MethodInfo method, Type arg) FindMethod(Type type, string name)
         {
-            if (methods.TryGetValue((type, name), out MethodInfo found)) return found;
+            if (methods.TryGetValue((type, name), out var cached)) return cached;
+            MethodInfo found = null;
             for (Type t = type; t != null && t != typeof(MonoBehaviour) && found == null; t = t.BaseType)
                 found = t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
                     .Where(m => m.Name == name && m.GetParameters().Length <= 1 && !m.IsGenericMethodDefinition)
                     .OrderBy(m => m.GetParameters().Length).FirstOrDefault();
-            methods[(type, name)] = found;
-            return found;
+            ParameterInfo[] ps = found?.GetParameters();
+            return methods[(type, name)] = (found, ps != null && ps.Length == 1 ? ps[0].ParameterType : null);
         }
 
         /// Calls a message on a behaviour if it has it; an IEnumerator result runs as a coroutine.
         internal static bool Call(MonoBehaviour mb, string name, object arg = null)
         {
-            MethodInfo m = FindMethod(mb.GetType(), name);
+            var (m, argType) = FindMethod(mb.GetType(), name);
             if (m == null) return false;
-            ParameterInfo[] ps = m.GetParameters();
             object result;
             try
             {
-                result = m.Invoke(mb, ps.Length == 0 ? null : new[] { arg ?? (ps[0].ParameterType.IsValueType ? Activator.CreateInstance(ps[0].ParameterType) : null) });
+                result = m.Invoke(mb, argType == null ? null : new[] { arg ?? (argType.IsValueType ? Activator.CreateInstance(argType) : null) });
             }
             catch (TargetInvocationException ex)
             {

@@ -129,15 +129,19 @@ namespace UnityEngine
 
         internal static void Step(float dt)
         {
-            foreach (Rigidbody rb in Object.FindObjectsOfType<Rigidbody>()) rb.Integrate(dt);
-            var all = Object.FindObjectsOfType<Collider>().Where(c => c.enabled).Select(c => (c, bounds: c.bounds, body: c.attachedRigidbody)).ToArray();
+            foreach (Rigidbody rb in Engine.Active<Rigidbody>()) rb.Integrate(dt);
+            var all = Engine.Active<Collider>().Where(c => c.enabled).Select(c => (c, bounds: c.bounds, body: c.attachedRigidbody)).ToArray();
             var now = new HashSet<(Collider, Collider)>();
+            // pairs with a body on at least one side
             for (int i = 0; i < all.Length; i++)
-                for (int j = i + 1; j < all.Length; j++)
+            {
+                if (all[i].body == null) continue;
+                for (int j = 0; j < all.Length; j++)
                 {
+                    if (i == j || all[j].body != null && j < i) continue;
                     var (a, ab, ra) = all[i];
                     var (b, bb, rb) = all[j];
-                    if (ra == null && rb == null || ra != null && ra == rb) continue;
+                    if (ra == rb) continue;
                     if (ignored[a.gameObject.layer, b.gameObject.layer]) continue;
                     bool trigger = a.isTrigger || b.isTrigger;
                     if (!trigger && !(ra != null && !ra.isKinematic || rb != null && !rb.isKinematic)) continue;
@@ -146,6 +150,7 @@ namespace UnityEngine
                     now.Add(key);
                     Raise(key.Item1, key.Item2, trigger, touching.Contains(key) ? "Stay" : "Enter");
                 }
+            }
             foreach (var pair in touching)
                 if (!now.Contains(pair) && pair.Item1 && pair.Item2 && pair.Item1.Live && pair.Item2.Live)
                     Raise(pair.Item1, pair.Item2, pair.Item1.isTrigger || pair.Item2.isTrigger, "Exit");
@@ -211,7 +216,7 @@ namespace UnityEngine
         static RaycastHit[] RaycastAll(Ray ray, float maxDistance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers)
         {
             var hits = new List<RaycastHit>();
-            foreach (Collider c in Object.FindObjectsOfType<Collider>())
+            foreach (Collider c in Engine.Active<Collider>())
             {
                 if (!c.enabled || (layerMask & 1 << c.gameObject.layer) == 0) continue;
                 Bounds b = c.bounds;

@@ -132,15 +132,19 @@ namespace UnityEngine
 
         internal static void Step(float dt)
         {
-            foreach (Rigidbody2D rb in Object.FindObjectsOfType<Rigidbody2D>()) rb.Integrate(dt);
-            var all = Object.FindObjectsOfType<Collider2D>().Select(c => (c, bounds: c.bounds, body: Body(c))).ToArray();
+            foreach (Rigidbody2D rb in Engine.Active<Rigidbody2D>()) rb.Integrate(dt);
+            var all = Engine.Active<Collider2D>().Where(c => c.enabled).Select(c => (c, bounds: c.bounds, body: c.attachedRigidbody)).ToArray();
             var now = new HashSet<(Collider2D, Collider2D)>();
+            // pairs with a body on at least one side
             for (int i = 0; i < all.Length; i++)
-                for (int j = i + 1; j < all.Length; j++)
+            {
+                if (all[i].body == null) continue;
+                for (int j = 0; j < all.Length; j++)
                 {
+                    if (i == j || all[j].body != null && j < i) continue;
                     var (a, ab, ra) = all[i];
                     var (b, bb, rb) = all[j];
-                    if (ra == null && rb == null || ra != null && ra == rb) continue;
+                    if (ra == rb) continue;
                     if (ignored[a.gameObject.layer, b.gameObject.layer]) continue;
                     bool trigger = a.isTrigger || b.isTrigger;
                     if (!trigger && !(ra != null && ra.bodyType == RigidbodyType2D.Dynamic || rb != null && rb.bodyType == RigidbodyType2D.Dynamic)) continue;
@@ -149,17 +153,13 @@ namespace UnityEngine
                     now.Add(key);
                     Raise(key.Item1, key.Item2, trigger, touching.Contains(key) ? "Stay" : "Enter");
                 }
+            }
             // separation, or a side disabled/deactivated (as Unity's callbacksOnDisable): Exit
             foreach (var pair in touching)
                 if (!now.Contains(pair) && pair.Item1 && pair.Item2)
                     Raise(pair.Item1, pair.Item2, pair.Item1.isTrigger || pair.Item2.isTrigger, "Exit");
             touching.Clear();
             touching.UnionWith(now);
-        }
-
-        static Rigidbody2D Body(Collider2D c)
-        {
-            return c.attachedRigidbody;
         }
 
         /// Circles by distance, a circle and another shape by the closest point of its bounds, else bounds (x, y).
