@@ -110,6 +110,11 @@ namespace Game.Tests
 			Assert.False(GlobalData.isInGamePlay);
 			Assert.False(GameManager.IsTutorialViewFromButton || GameManager.IsToLoadGamePlayAfterTutorial);
 			Assert.True(Views.menuView.canvas.gameObject.activeSelf);
+
+			Click("TutorialStart");
+			Escape();
+			Assert.False(GlobalData.isInTutorial);
+			Assert.True(Views.menuView.canvas.gameObject.activeSelf);
 		}
 
 		[Fact]

@@ -97,10 +97,12 @@ namespace Game.Tests
 			Engine.Run(1.5f);
 			Assert.True(SkipWithVideo().activeSelf);
 
-			Click("ReplayLevel");
+			Click("SkipLevelWithVideo");
+			Assert.Equal((LevelType.Easy, 2), (LevelManager.CurrentLevelType, LevelManager.CurrentLevelNumber));
 			LevelManager.LevelOver(true);
 			Engine.Run(1.5f);
 			Assert.Equal(4, LevelFailCounter.GetLevelFailCount(Level(LevelType.Easy, 1)));
+			Assert.Equal(0, LevelFailCounter.GetLevelFailCount(Level(LevelType.Easy, 2)));
 			Assert.Equal(0, PlayerPrefs.GetInt("key_level_failed_count_dotzyEasy1"));
 		}
 
