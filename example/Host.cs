@@ -173,8 +173,8 @@ namespace Example
 		}
 
 		/// <summary>
-		/// Scene, game mode, GlobalData flags, score, high score, run rubies, store balances and the
-		/// open pop-up.
+		/// Scene, game mode, GlobalData flags, score, high score, run rubies, store balances, the
+		/// open pop-up and, in a game scene, the open in-game view and level.
 		/// </summary>
 		public static void State(TextWriter output)
 		{
@@ -188,6 +188,12 @@ namespace Example
 					.Where(t => t != VirtualCurrencyType.None).Select(t => t + " " + CurrencyManager.GetCurrencyBalance(t)))
 				: "store not initialized (it starts on the first frame)"));
 			output.WriteLine("pop-up: " + OpenPopup());
+			InternalViewManager views = InternalViewManager.Instance;
+			if (views != null)
+			{
+				output.WriteLine("in-game view: " + (views.levelView.isLevelSelectViewOpen ? "level select" : views.levelView.isLevelFinishViewOpen ? "level finish"
+					: views.gameView.canvas.gameObject.activeSelf ? "game" : "menu") + ", level: " + (LevelManager.IsInLevel ? LevelManager.CurrentLevelType + " " + LevelManager.CurrentLevelNumber : "none"));
+			}
 		}
 
 		static string OpenPopup()
