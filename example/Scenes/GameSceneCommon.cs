@@ -7,9 +7,9 @@ namespace Example
 {
 	/// <summary>
 	/// The part every game scene holds, built once for all game builders: the game camera (Camera.main
-	/// there, with CameraShake), InternalViewPrefabs, and InternalViewManager with
-	/// its views: the in-game menu with the character carousel, level select, level finish, the HUD
-	/// and the tutorial overlay. A game builder calls Build() first. Buttons are named after their
+	/// there, with CameraShake), InternalViewPrefabs, and InternalViewManager with its views: the
+	/// in-game menu with the character carousel, level select, level finish, the HUD and the tutorial
+	/// overlay. A game builder calls Build() first. Buttons are named after their
 	/// script (Play, LevelSelect, TutorialStart, Back, BuyWithRuby, BuyWithCharUnlockToken,
 	/// BuySpecialCharacter, BuyWithVideo, Pause, TutorialEnd, LevelBack, EasyTab/MediumTab/HardTab,
 	/// Easy1..Hard16, PlayNextLevel, ReplayLevel, SkipLevelWithToken, SkipLevelWithVideo,
