@@ -200,6 +200,9 @@ namespace Game.Tests
 			Assert.Equal(Localize.Instance.GetTextValue("exit"), Notification.Instance.exitPopup.titleText.text);
 			Escape();
 			Assert.False(Notification.isNotificationOpened);
+			Escape();
+			Click("YesButton");
+			Assert.True(Application.HasQuit);
 		}
 
 		[Fact]
