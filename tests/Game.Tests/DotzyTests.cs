@@ -251,6 +251,7 @@ namespace Game.Tests
 			PlayerPrefs.SetInt("CurrentLevelNumber", 7);
 			Host.Load(Scenes.Dotzy);
 			Engine.Run(0.1f);
+			Stats.IsToShowTutorial();
 			Object.FindObjectOfType<ButtonsDotzy>().Tutorial();
 			Engine.Run(1.5f);
 
@@ -265,11 +266,8 @@ namespace Game.Tests
 			Assert.False(c.tapHand.activeSelf);
 			Assert.False(c.prefabObject.activeSelf);
 
-			GameManager.TutorialEnd(Scenes.Dotzy);
-			Engine.Run(1.5f);
-			Stats.IsToShowTutorial();
-			Host.Click("Play");
-			Engine.Run(0.6f);
+			Assert.True(Host.Click("TutorialEnd"));
+			Engine.Run(1.2f);
 			Assert.Equal(7, PlayerPrefs.GetInt("CurrentLevelNumber"));
 			Assert.Equal(1 + 2, c.dotzys.Count);
 		}
