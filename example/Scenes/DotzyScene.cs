@@ -37,7 +37,6 @@ namespace Example
 			StoreSprites store = Make.Object<StoreSprites>("StoreSprites");
 			store.sawColor = new[] { new Color(0.9f, 0.3f, 0.3f), new Color(0.3f, 0.3f, 0.9f) };
 			Make.Object<ManagerDotzy>("ManagerDotzy");
-			Make.Object<ButtonsDotzy>("ButtonsDotzy");
 
 			DotzyLevelManager levels = Make.Object<DotzyLevelManager>("DotzyLevelManager");
 			CircleManager circles = Make.Object("CircleManager", null, typeof(Rigidbody2D), typeof(CircleManager)).GetComponent<CircleManager>();
@@ -45,6 +44,9 @@ namespace Example
 
 			Hud(circles, levels, views.gameView.canvas.transform);
 			circles.tapHand = views.tutorialView.tutorialHandRect.gameObject;
+			ButtonsDotzy buttons = Make.Object<ButtonsDotzy>("ButtonsDotzy");
+			Make.Button("DotzyTutorial", views.menuView.canvas.transform, buttons.PlaySound, buttons.Tutorial);
+			Make.Button("Restart", views.gameView.canvas.transform, buttons.PlaySound, circles.Restart);
 			Balls(circles);
 			Board(circles);
 			levels.levels = new[] { Layout("Layout1", false), Layout("Layout2", true) };

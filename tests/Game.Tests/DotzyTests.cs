@@ -28,6 +28,17 @@ namespace Game.Tests
 			Start();
 		}
 
+		/// <summary>
+		/// Starts a level as its level button does.
+		/// </summary>
+		static void PlayLevel(LevelType type, int number)
+		{
+			Host.Load(Scenes.Dotzy);
+			Engine.Run(0.1f);
+			LevelManager.LevelPlay(new LevelInfo { levelType = type, levelNumber = number });
+			Start();
+		}
+
 		static void Start()
 		{
 			Engine.Run(0.6f);
@@ -80,10 +91,7 @@ namespace Game.Tests
 		[InlineData(LevelType.Hard, 6, 30, 6)]
 		public void LevelPlayBuildsTheBoardForItsRunningLevel(LevelType type, int number, int running, int targets)
 		{
-			Host.Load(Scenes.Dotzy);
-			Engine.Run(0.1f);
-			LevelManager.LevelPlay(new LevelInfo { levelType = type, levelNumber = number });
-			Start();
+			PlayLevel(type, number);
 
 			Assert.Equal(running, DotzyLevelManager.Instance.CalculateRunningLevel());
 			Assert.Equal(running, PlayerPrefs.GetInt("CurrentLevelNumber"));
@@ -132,10 +140,7 @@ namespace Game.Tests
 		[Fact]
 		public void WinningALevelInLevelPlayUnlocksTheNext()
 		{
-			Host.Load(Scenes.Dotzy);
-			Engine.Run(0.1f);
-			LevelManager.LevelPlay(new LevelInfo { levelType = LevelType.Easy, levelNumber = 3 });
-			Start();
+			PlayLevel(LevelType.Easy, 3);
 			Collect();
 			Assert.False(LevelManager.IsLevelComplete);
 			Collect();
@@ -226,12 +231,20 @@ namespace Game.Tests
 		}
 
 		[Theory]
-		[InlineData(false, false)]
-		[InlineData(true, false)]
-		[InlineData(false, true)]
-		public void ASpikeKillsTheSwingingBallUnlessItsShieldTakesTheHit(bool shield, bool moving)
+		[InlineData(false, false, false)]
+		[InlineData(true, false, false)]
+		[InlineData(false, true, false)]
+		[InlineData(false, true, true)]
+		public void ASpikeKillsTheSwingingBallUnlessItsShieldTakesTheHit(bool shield, bool moving, bool level)
 		{
-			Play(2);
+			if (level)
+			{
+				PlayLevel(LevelType.Easy, 2);
+			}
+			else
+			{
+				Play(2);
+			}
 			CircleManager c = DotzyTests.c;
 			c.shield2.SetActive(shield);
 			GameObject spike = moving ? DotzyLevelManager.Instance.level.movingSpikes[0].gameObject : c.obs1;
@@ -243,6 +256,8 @@ namespace Game.Tests
 			Assert.Equal(!shield, c.explosion.activeSelf);
 			Assert.False(c.shield2.activeSelf);
 			Assert.Equal(!shield, GlobalData.isInGameOver);
+			Assert.Equal(level, GlobalData.isToShowLevelFinishView);
+			Assert.False(LevelManager.IsLevelComplete);
 		}
 
 		[Fact]
@@ -252,7 +267,7 @@ namespace Game.Tests
 			Host.Load(Scenes.Dotzy);
 			Engine.Run(0.1f);
 			Stats.IsToShowTutorial();
-			Object.FindObjectOfType<ButtonsDotzy>().Tutorial();
+			Assert.True(Host.Click("DotzyTutorial"));
 			Engine.Run(1.5f);
 
 			Assert.True(GlobalData.isInTutorial);
@@ -289,10 +304,9 @@ namespace Game.Tests
 		public void SoundButtonClicksAndRestartReloadsTheScene()
 		{
 			Play();
-			Object.FindObjectOfType<ButtonsDotzy>().PlaySound();
-			Assert.Same(SoundManager.Instance.sound_ButtonClick, SoundManager.Instance.fxSource.lastOneShot);
 			CircleManager old = c;
-			c.Restart();
+			Assert.True(Host.Click("Restart"));
+			Assert.Same(SoundManager.Instance.sound_ButtonClick, SoundManager.Instance.fxSource.lastOneShot);
 			Engine.Run(1.5f);
 			Assert.NotSame(old, c);
 			Assert.Equal((int)Scenes.Dotzy, SceneManager.GetActiveScene().buildIndex);
