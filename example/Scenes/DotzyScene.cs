@@ -9,17 +9,20 @@ namespace Example
 	/// 1.5 above it), the target prefab with a shadow for each ball, gem, clock and shield pick-ups,
 	/// the spike, the screen-edge walls, two board layouts (the second with a shield spot and a
 	/// moving spike), the tutorial markers, and the timer HUD.
-	/// Layers: circle-1 8, circle-2 9, their shadows 10 and 11; each ball meets only its own shadow.
+	/// Layers: circle-1 16, circle-2 17, their shadows 18 and 19; each ball meets only its own shadow.
+	/// The 2D layer matrix other game scenes leave behind is reset first with the one named for
+	/// Dotzy (MadHeadLayerManager.IgnoreLayerCollisionsDotzy, which leaves layers above 15 free).
 	/// </summary>
 	public static class DotzyScene
 	{
-		public const int Ball1Layer = 8, Ball2Layer = 9, Shadow1Layer = 10, Shadow2Layer = 11;
+		public const int Ball1Layer = 16, Ball2Layer = 17, Shadow1Layer = 18, Shadow2Layer = 19;
 		public const float BallDistance = 1.5f;
 
 		[SceneBuilder(Scenes.Dotzy)]
 		public static void Build()
 		{
 			InternalViewManager views = Common();
+			Madhead.MadHeadLayerManager.IgnoreLayerCollisionsDotzy();
 			Physics2D.IgnoreLayerCollision(Ball1Layer, Shadow2Layer);
 			Physics2D.IgnoreLayerCollision(Ball2Layer, Shadow1Layer);
 
