@@ -86,7 +86,8 @@ namespace Game.Tests
 			Assert.Equal(new Vector3(0f, 4f, 0f), RingleCameraFollow.instance.camHolder.localPosition);
 			Assert.InRange(ScoreManager.Score, 10, (int)Rig.position.y - 4);
 			Assert.True(Rig.position.y > rigY + 5);
-			// slices below the rig fell and were stacked again on top
+			// slices below the rig fall and are stacked again on top
+			Assert.Contains(RinglePillerManager.Instance.leftPiller.sliceScripts, s => s.isToRotateAndFall);
 			Assert.True(RinglePillerManager.Instance.leftPiller.lastSliceY > RingleScene.LowestSliceY + RingleScene.SlicesPerPillar);
 		}
 
