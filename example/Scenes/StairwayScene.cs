@@ -11,8 +11,8 @@ namespace Example
 	/// </summary>
 	public static class StairwayScene
 	{
-		public const float L = 3f, H = 0.25f, R = 0.125f;
-		static readonly float[] lanes = { -1f, 0f, 1f };
+		public const float L = 2f, H = 0.25f, R = 0.125f;
+		static readonly float[] lanes = { -0.65f, 0f, 0.65f };
 
 		[SceneBuilder(Scenes.Stairway)]
 		public static void Build()
@@ -54,6 +54,8 @@ namespace Example
 			stairs.stairBoxPrefabs = prefabs;
 			stairs.stairLength = L;
 			stairs.stairHeight = H;
+			stairs.noOfActiveStairs = 4;
+			stairs.noOfPreloadStairs = 1;
 
 			StairwayLevelManager levels = Make.Object<StairwayLevelManager>("LevelManager");
 			levels.levelStairBoxPrefabs = prefabs;
@@ -121,11 +123,11 @@ namespace Example
 			box.stairs = new StairwayStair[count];
 			for (int i = 0; i < count; i++)
 			{
-				box.stairs[i] = Stair(box, i, i == jumpAt, i == gapAt);
+				box.stairs[i] = Stair(box, i, i == jumpAt, i == gapAt, i == count - 1);
 			}
 
 			// The railing stands across the far edge of the next box's corner stair.
-			GameObject railing = Box("Railing", root.transform, StairwayLayers.RAILING_COLLIDER, new Vector3(-count * L - L / 2f, -count * H + 0.5f, 0f), new Vector3(0.8f, 1f, L), false);
+			GameObject railing = Box("Railing", root.transform, StairwayLayers.RAILING_COLLIDER, new Vector3(-count * L - L / 2f, -count * H + 0.5f, 0f), new Vector3(0.4f, 1f, L), false);
 			box.railing = railing.AddComponent<StairwayRailingCollider>();
 			box.railing.stairBox = box;
 			box.railing.railingHolder = Make.Object("Holder", railing.transform).transform;
@@ -135,7 +137,11 @@ namespace Example
 			return root;
 		}
 
-		static StairwayStair Stair(StairwayStairBox box, int index, bool isJump, bool isGap)
+		/// <summary>
+		/// A stair on layer 8; the base stair holds the tutorial mark, the others spikes and
+		/// rubies, or jump pads; the last one also holds the shield and slowdown pick-ups.
+		/// </summary>
+		static StairwayStair Stair(StairwayStairBox box, int index, bool isJump, bool isGap, bool isLast)
 		{
 			GameObject go = Make.Object("Stair" + index, box.transform);
 			go.transform.localPosition = new Vector3(-index * L, -index * H, 0f);
@@ -186,21 +192,27 @@ namespace Example
 			stair.obstacles.colliders = new GameObject[3];
 			stair.ruby = Make.Object<StairwayRuby>("Ruby", go.transform);
 			stair.ruby.rubies = new GameObject[3];
-			stair.shield = Make.Object<StairwayShield>("Shield", go.transform);
-			stair.shield.shields = new GameObject[3];
-			stair.slowdown = stair.shield.slowDown = Make.Object<StairwaySlowdown>("Slowdown", go.transform);
-			stair.slowdown.slowdowns = new GameObject[3];
+			if (isLast)
+			{
+				stair.shield = Make.Object<StairwayShield>("Shield", go.transform);
+				stair.shield.shields = new GameObject[3];
+				stair.slowdown = stair.shield.slowDown = Make.Object<StairwaySlowdown>("Slowdown", go.transform);
+				stair.slowdown.slowdowns = new GameObject[3];
+			}
 			for (int c = 0; c < 3; c++)
 			{
+				// A spike is its own collider: shown and hidden with it.
 				Vector3 lane = new Vector3(0f, 0.3f, lanes[c]);
-				stair.obstacles.obstacles[c] = Make.Object("Spike" + c, stair.obstacles.transform);
-				stair.obstacles.obstacles[c].transform.localPosition = lane;
-				GameObject spike = Box("SpikeCollider" + c, stair.obstacles.transform, StairwayLayers.SPIKE_COLLIDER, lane, new Vector3(0.5f, 0.5f, 0.5f), true);
+				GameObject spike = Box("Spike" + c, stair.obstacles.transform, StairwayLayers.SPIKE_COLLIDER, lane, new Vector3(0.4f, 0.5f, 0.4f), true);
 				spike.AddComponent<StairwaySpikeCollider>().stairbox = box;
-				stair.obstacles.colliders[c] = spike;
+				spike.SetActive(false);
+				stair.obstacles.obstacles[c] = stair.obstacles.colliders[c] = spike;
 				stair.ruby.rubies[c] = Pickup<StairwayRubyCollider>("Ruby" + c, stair.ruby.transform, StairwayLayers.RUBY_COLLIDER, lane);
-				stair.shield.shields[c] = Pickup<StairwayShieldCollider>("Shield" + c, stair.shield.transform, StairwayLayers.SHIELD_COLLIDER, lane);
-				stair.slowdown.slowdowns[c] = Pickup<StairwayShieldCollider>("Slowdown" + c, stair.slowdown.transform, StairwayLayers.SLOWDOWN_COLLIDER, lane);
+				if (isLast)
+				{
+					stair.shield.shields[c] = Pickup<StairwayShieldCollider>("Shield" + c, stair.shield.transform, StairwayLayers.SHIELD_COLLIDER, lane);
+					stair.slowdown.slowdowns[c] = Pickup<StairwayShieldCollider>("Slowdown" + c, stair.slowdown.transform, StairwayLayers.SLOWDOWN_COLLIDER, lane);
+				}
 			}
 			return stair;
 		}
@@ -210,7 +222,7 @@ namespace Example
 		/// </summary>
 		static GameObject Pickup<T>(string name, Transform parent, int layer, Vector3 lane) where T : Component
 		{
-			GameObject go = Box(name, parent, layer, lane, new Vector3(0.5f, 0.5f, 0.5f), true);
+			GameObject go = Box(name, parent, layer, lane, new Vector3(0.4f, 0.5f, 0.4f), true);
 			go.SetActive(false);
 			MeshRenderer renderer = Make.Object<MeshRenderer>("Mesh", Make.Object("Holder", go.transform).transform);
 			T pickup = go.AddComponent<T>();
@@ -222,7 +234,7 @@ namespace Example
 
 		static GameObject Pad(Transform parent, int c)
 		{
-			GameObject go = Box("Pad" + c, parent, StairwayLayers.JUMP_COLLIDER, new Vector3(0f, 0.1f, lanes[c]), new Vector3(0.5f, 0.3f, 0.5f), true);
+			GameObject go = Box("Pad" + c, parent, StairwayLayers.JUMP_COLLIDER, new Vector3(0f, 0.1f, lanes[c]), new Vector3(0.4f, 0.3f, 0.4f), true);
 			go.SetActive(false);
 			StairwayJumpCollider pad = go.AddComponent<StairwayJumpCollider>();
 			pad.jumpPointTransform = Make.Object("JumpPoint", go.transform).transform;
