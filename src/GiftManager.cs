@@ -40,24 +40,13 @@ public class GiftManager : MonoBehaviour
         }
     }
 
-    void OnEnable()
-    {
-        GameEvents.OnNotificationPopupClose += CheckGift;
-    }
-
-    void OnDisable()
-    {
-        GameEvents.OnNotificationPopupClose -= CheckGift;
-    }
-
     void Start()
     {
         InvokeRepeating("CheckGift", 0f, 1f);
     }
 
     /// <summary>
-    /// Invoked by name every second, and when a pop-up closes; renaming it breaks InvokeRepeating
-    /// silently.
+    /// Invoked by name every second; renaming it breaks InvokeRepeating silently.
     /// </summary>
     private void CheckGift()
     {
@@ -78,12 +67,6 @@ public class GiftManager : MonoBehaviour
         else
         {
             isGiftActive = false;
-            // GiftButton opens the gift pop-up at any time; with no gift on offer it shows None. An
-            // open pop-up keeps the gift it shows until it is collected.
-            if (!Notification.isNotificationOpened)
-            {
-                giftType = GiftType.None;
-            }
             giftCountDownTime = string.Format("{0:00}:{1:00}:{2:00}", (int)timeLeft.TotalHours, timeLeft.Minutes, timeLeft.Seconds);
 
             GameEvents.OnInactiveGift();

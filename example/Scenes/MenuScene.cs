@@ -31,11 +31,11 @@ namespace Example
 			Make.BackButton("FortuneWheelButton", canvas.transform, BACK_BUTTON_TYPE.Custom, Scenes.FortuneWheel);
 			Make.Button("SettingsButton", canvas.transform, settings.OpenSettingsPanel);
 
-			Button giftButton = Make.Button("GiftButton", canvas.transform);
-			GiftButton gift = giftButton.gameObject.AddComponent<GiftButton>();
-			gift.button = giftButton;
-			gift.activeState = Make.Rect("Active", giftButton.transform).gameObject;
-			gift.inactiveState = Make.Rect("Inactive", giftButton.transform).gameObject;
+			// The button is the active state: while the next gift is counted down only the count shows.
+			GiftButton gift = Make.Rect("Gift", canvas.transform, typeof(GiftButton)).GetComponent<GiftButton>();
+			gift.activeState = Make.Rect("Active", gift.transform).gameObject;
+			gift.button = Make.Button("GiftButton", gift.activeState.transform);
+			gift.inactiveState = Make.Rect("Inactive", gift.transform).gameObject;
 			gift.countDownText = Make.Text("CountDown", gift.inactiveState.transform);
 
 			Currency("RubyInfo", canvas.transform, VirtualCurrencyType.Ruby, new Vector3(325f, 800f, 0f));

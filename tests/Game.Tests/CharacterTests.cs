@@ -32,13 +32,21 @@ namespace Game.Tests
 			return CurrencyManager.GetCurrencyBalance(type);
 		}
 
-		// J7: the store starts with every mode's default character owned and selected.
+		// J7: the store starts with every mode's default character owned and selected, and a
+		// mode's free character owned (once, however often the store starts).
 		[Fact]
 		public void StoreStartGivesAndSelectsEachModesDefaultCharacter()
 		{
 			PlayerPrefs.SetInt(PurchaseManager.KEY_SELECTED_ITEM_INDEX(GameMode.QUBELY), 3);
-			Host.Load(Scenes.Menu);
-			Engine.Run(0.5f);
+			for (int launch = 0; launch < 2; launch++)
+			{
+				Engine.Reset();
+				Host.Boot();
+				Object.FindObjectOfType<InventoryManager>().inventory[(int)GameMode.DOTZY].freeCharacterInfo = Characters.Items(GameMode.DOTZY)[5];
+				Host.Load(Scenes.Menu);
+				Engine.Run(0.5f);
+				Assert.True(IAPStore.IsPurchased("dotzy_char5"));
+			}
 
 			foreach (GameMode mode in new[] { GameMode.DOTZY, GameMode.QUBELY, GameMode.SWING_DWING })
 			{

@@ -265,7 +265,7 @@ namespace Game.Tests
 		public void DailyGiftGivesRubiesAndCountsDownToTheNext()
 		{
 			Menu();
-			Assert.True(GameObject.Find("GiftButton").transform.Find("Active").gameObject.activeSelf);
+			Assert.True(GameObject.Find("Gift").transform.Find("Active").gameObject.activeSelf);
 
 			Click("GiftButton");
 			Assert.Same(Notification.Instance.giftPopup.gameObject, Popup());
@@ -281,10 +281,7 @@ namespace Game.Tests
 			Assert.Contains("Free Gift From Home Redeemed", FirebaseAnalytics.LoggedEvents);
 
 			// Nothing more until tomorrow.
-			Click("GiftButton");
-			Click("OpenGiftButton");
-			Assert.Equal(25, Balance(VirtualCurrencyType.Ruby));
-			Assert.Null(Popup());
+			Assert.False(Host.Click("GiftButton"));
 		}
 
 		// J15 doubled: the gift is collected again after an approved video.
@@ -345,7 +342,7 @@ namespace Game.Tests
 		{
 			PlayerPrefs.SetString(LastGift, DateTime.UtcNow.AddHours(-hoursAgo).Ticks.ToString());
 			Menu();
-			Assert.Equal(active, GameObject.Find("GiftButton").transform.Find("Active").gameObject.activeSelf);
+			Assert.Equal(active, GameObject.Find("Gift").transform.Find("Active").gameObject.activeSelf);
 			Assert.Equal(active, GiftManager.giftType != GiftType.None);
 			Assert.StartsWith(countDown, GiftManager.giftCountDownTime);
 		}
