@@ -52,7 +52,6 @@ namespace Nail_It
         {
             isGameOver = false;
             hasStarted = true;
-            GlobalData.isInPause = false;
         }
 
         /// <summary>

@@ -149,6 +149,27 @@ namespace Game.Tests
 			Assert.Equal(1, NailItManager.GamePassed);
 		}
 
+		/// <summary>
+		/// Past a high score of 10 a strike starts the hammer's drift; a failure pauses it where the
+		/// hammer broke.
+		/// </summary>
+		[Fact]
+		public void AFailureStopsTheHammersDrift()
+		{
+			Load();
+			PlayerPrefs.SetInt(CONSTANT.KEY_HS_NAIT_IT, 11);
+			Play();
+			Put(Pins.pinList);
+			Tap();
+			Engine.Run(0.5f);
+			Transform holder = Hammer.transform.parent;
+			Assert.True(holder.localPosition.x > NailItScene.HammerX);
+			Tap();
+			float x = holder.localPosition.x;
+			Engine.Run(0.7f);
+			Assert.Equal(x, holder.localPosition.x);
+		}
+
 		[Fact]
 		public void ALifeSavesOneFailure()
 		{
@@ -273,16 +294,16 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void PauseRevivalAndBackButtons()
+		public void RevivalPauseAndBackButtons()
 		{
 			Load();
+			Assert.False(NailItManager.Instance.hasStarted || Pins.canProduce);
+			Assert.True(Host.Click("NailItRevival"));
+			Assert.True(NailItManager.Instance.hasStarted && Pins.canProduce && Pins.isToMove);
 			Play();
 			Assert.True(Host.Click("NailItPause"));
 			Assert.True(GlobalData.isInPause);
 			Assert.Equal(0f, Time.timeScale);
-			Assert.True(Host.Click("NailItRevival"));
-			Assert.False(GlobalData.isInPause);
-			Assert.True(NailItManager.Instance.hasStarted && Pins.canProduce);
 			Assert.True(Host.Click("NailItBack"));
 			Assert.True(Navigation.isInLoading);
 		}
