@@ -77,9 +77,7 @@ namespace ThreeSixty
             // it needs no null check.
             OnGameOver();
             var explosionParticle = Instantiate(ThreeSixtyReferences.instance.explossionParticle, tr.position, tr.rotation) as GameObject;
-            // The Color constructor takes 0 to 1 floats, so values this large are clamped to
-            // white.
-            explosionParticle.GetComponent<ParticleSystem>().startColor = new Color(46, 45, 59);
+            explosionParticle.GetComponent<ParticleSystem>().startColor = new Color(46f / 255f, 45f / 255f, 59f / 255f);
             yield return PV.W_1;
 
             ThreeSixtyReferences.instance.ball.GetComponent<Rigidbody2D>().isKinematic = true;
@@ -96,7 +94,7 @@ namespace ThreeSixty
         IEnumerator ExplodeEffectWithoutGO(Transform tr)
         {
             var instance = Instantiate(ThreeSixtyReferences.instance.explossionParticle, tr.position, tr.rotation) as GameObject;
-            instance.GetComponent<ParticleSystem>().startColor = new Color(46, 45, 59);
+            instance.GetComponent<ParticleSystem>().startColor = new Color(46f / 255f, 45f / 255f, 59f / 255f);
             yield return PV.W_1;
 
             ThreeSixtyReferences.instance.ball.GetComponent<Rigidbody2D>().isKinematic = true;

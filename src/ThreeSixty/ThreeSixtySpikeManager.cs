@@ -282,6 +282,12 @@ namespace ThreeSixty {
 				GameObject nearest = GetNearestSpike(arrangedSpike[i-1], arrangedSpike);
 				arrangedSpike[i] = nearest;
 			}
+			// Each sprite moves with its cell, so one index names both.
+			GameObject [] arrangedSprite = new GameObject[spikeCell.Length];
+			for (int i = 0 ; i < spikeCell.Length ; i++) {
+				arrangedSprite[i] = spikeCellSprite[System.Array.IndexOf(spikeCell, arrangedSpike[i])];
+			}
+			spikeCellSprite = arrangedSprite;
 			spikeCell = arrangedSpike;
 		}
 
