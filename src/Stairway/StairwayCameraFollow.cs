@@ -14,7 +14,6 @@ namespace Stairway
         /// Set by the ball on each turn; while null the rig keeps its scene position.
         /// </summary>
         public Transform target;
-        public Vector3 offset;
         public float followSpeed = 2f;
 
         [HideInInspector]
@@ -31,7 +30,7 @@ namespace Stairway
             if (target == null)
                 return;
 
-            _transform.position = Vector3.Lerp(_transform.position, target.position + offset, Time.deltaTime * followSpeed);
+            _transform.position = Vector3.Lerp(_transform.position, target.position, Time.deltaTime * followSpeed);
         }
     }
 }
