@@ -110,6 +110,11 @@ namespace Game.Tests
 			Assert.False(GlobalData.isInGamePlay);
 			Assert.False(GameManager.IsTutorialViewFromButton || GameManager.IsToLoadGamePlayAfterTutorial);
 			Assert.True(Views.menuView.canvas.gameObject.activeSelf);
+
+			Click("TutorialStart");
+			Escape();
+			Assert.False(GlobalData.isInTutorial);
+			Assert.True(Views.menuView.canvas.gameObject.activeSelf);
 		}
 
 		[Fact]
@@ -195,6 +200,9 @@ namespace Game.Tests
 			Assert.Equal(Localize.Instance.GetTextValue("exit"), Notification.Instance.exitPopup.titleText.text);
 			Escape();
 			Assert.False(Notification.isNotificationOpened);
+			Escape();
+			Click("YesButton");
+			Assert.True(Application.HasQuit);
 		}
 
 		[Fact]
