@@ -131,13 +131,17 @@ namespace Game.Tests
 		public void S3_SpikesKeepOffTheRubyLane()
 		{
 			Play();
-			Engine.Run(0.5f);
-			foreach (StairwayStair stair in StairwayStairManager.Instance.activeStairs.SelectMany(b => b.GetComponent<StairwayStairBox>().stairs).Where(s => s.ruby != null))
+			StairwayStairBox box = Box(1);
+			box.MAX_FREQUENCY_TO_SHOW_DIAMOND = 1;
+			box.SetDiamondStatus();
+			Engine.Run(0.2f);
+
+			int ruby = box.DIAMOND_COLUMN_INDEX;
+			foreach (StairwayStair stair in box.stairs.Where(s => s.obstacles != null))
 			{
-				for (int c = 0; c < 3; c++)
-				{
-					Assert.False(stair.ruby.rubies[c].activeInHierarchy && stair.obstacles.colliders[c].activeSelf);
-				}
+				Assert.True(stair.ruby.rubies[ruby].activeInHierarchy);
+				Assert.False(stair.obstacles.colliders[ruby].activeSelf);
+				Assert.Contains(stair.obstacles.colliders, c => c.activeSelf);
 			}
 		}
 
