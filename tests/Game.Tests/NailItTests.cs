@@ -86,6 +86,42 @@ namespace Game.Tests
 			Assert.Equal("1", InternalViewManager.Instance.gameView.gameScoreInfoRect.GetComponent<GameScoreInfo>().score.text);
 		}
 
+		/// <summary>
+		/// Easy 2 and 3 carry bottles and bulbs: the board brings them, and a strike breaks one for
+		/// a point.
+		/// </summary>
+		[Theory]
+		[InlineData(2)]
+		[InlineData(3)]
+		public void GlassLevelsBreakBottlesAndBulbs(int level)
+		{
+			Load();
+			PlayLevel(level);
+			List<GameObject> glass = level == 2 ? Pins.bottleList : Pins.bulbList;
+			Assert.Contains(glass, g => g.activeSelf);
+			Assert.DoesNotContain(Pins.pinList, p => p.activeSelf);
+			GameObject item = Put(glass);
+			Tap();
+			Assert.Equal(1, ScoreManager.Score);
+			Assert.True(item.transform.GetChild(1).gameObject.activeSelf && !item.transform.GetChild(0).gameObject.activeSelf);
+		}
+
+		/// <summary>
+		/// Easy 5 plays VANISH: an unstruck pin goes out of sight on its way, and a failure shows
+		/// every pin again.
+		/// </summary>
+		[Fact]
+		public void VanishPinsHideUntilAFailure()
+		{
+			Load();
+			PlayLevel(5);
+			GameObject pin = Put(Pins.pinList, 0f);
+			Engine.Run(0.1f);
+			Assert.False(pin.GetComponent<MeshRenderer>().enabled);
+			Tap();
+			Assert.True(pin.GetComponent<MeshRenderer>().enabled);
+		}
+
 		[Fact]
 		public void AStarGivesARuby()
 		{
