@@ -16,6 +16,10 @@ namespace UnityEngine
         internal static readonly List<GameObject> Objects = new List<GameObject>();
         internal static readonly List<Coroutine> coroutines = new List<Coroutine>();
         internal static int fixedSteps, endOfFramePasses;
+        /// Bumped whenever objects, their components or activation change: invalidates the cached
+        /// activeInHierarchy values and Active snapshots.
+        internal static int version = 1;
+        static readonly Dictionary<Type, (int version, object list)> activeCache = new Dictionary<Type, (int, object)>();
         static readonly List<(Object obj, float at)> pendingDestroys = new List<(Object, float)>();
         static readonly List<InvokeEntry> invokes = new List<InvokeEntry>();
         static float fixedAccumulator;
@@ -89,6 +93,7 @@ namespace UnityEngine
         {
             foreach (GameObject go in Objects.ToArray()) if (go.transform.parent == null) DestroyNow(go);
             Objects.Clear();
+            version++;
             coroutines.Clear();
             invokes.Clear();
             pendingDestroys.Clear();
@@ -111,6 +116,7 @@ namespace UnityEngine
             if (go.registered) return;
             go.registered = true;
             Objects.Add(go);
+            version++;
         }
 
         static void ForEachBehaviour(Action<MonoBehaviour> action, bool includeUnstarted = false)
@@ -120,14 +126,16 @@ namespace UnityEngine
                     action(mb);
         }
 
-        /// Components of type T on active objects (a snapshot).
+        /// Components of type T on active objects (a snapshot, kept until something changes; read only).
         internal static List<T> Active<T>() where T : Component
         {
+            if (activeCache.TryGetValue(typeof(T), out var cached) && cached.version == version) return (List<T>)cached.list;
             var found = new List<T>();
             foreach (GameObject go in Objects)
                 if (go.activeInHierarchy)
                     foreach (Component c in go.components)
                         if (c is T t) found.Add(t);
+            activeCache[typeof(T)] = (version, found);
             return found;
         }
 
@@ -157,6 +165,7 @@ namespace UnityEngine
             var tree = GameObject.Tree(root).ToList();
             var before = tree.Select(g => !isNew && g.activeInHierarchy).ToList();
             change?.Invoke();
+            version++;
             for (int i = 0; i < tree.Count; i++)
             {
                 GameObject g = tree[i];
@@ -210,6 +219,7 @@ namespace UnityEngine
                     }
                     g.destroyed = true;
                     Objects.Remove(g);
+                    version++;
                 }
                 Transform parent = go.transform.parentT;
                 if (parent != null) parent.children.Remove(go.transform);
@@ -225,6 +235,7 @@ namespace UnityEngine
                 }
                 comp.destroyed = true;
                 comp.gameObject.components.Remove(comp);
+                version++;
             }
             else obj.destroyed = true;
         }

@@ -11,6 +11,8 @@ namespace UnityEngine
         internal bool active = true;
         internal bool dontDestroyOnLoad;
         internal bool registered;
+        int activeVersion;
+        bool activeCached;
         string objTag = "Untagged";
 
         public GameObject() : this("New Game Object") { }
@@ -35,9 +37,11 @@ namespace UnityEngine
         {
             get
             {
-                if (!active || destroyed) return false;
+                if (activeVersion == Engine.version) return activeCached;
                 Transform p = transform.parent;
-                return p == null || p.gameObject.activeInHierarchy;
+                activeCached = active && !destroyed && (p == null || p.gameObject.activeInHierarchy);
+                activeVersion = Engine.version;
+                return activeCached;
             }
         }
         public int layer { get; set; }
@@ -63,6 +67,7 @@ namespace UnityEngine
             Component c = (Component)Activator.CreateInstance(type, true);
             c.gameObject = this;
             components.Add(c);
+            Engine.version++;
             if (activeInHierarchy && registered && c is MonoBehaviour mb) Engine.Awaken(mb);
             return c;
         }
@@ -144,6 +149,7 @@ namespace UnityEngine
                 GameObject cc = child.gameObject.CloneTree(map);
                 cc.transform.parentT = clone.transform;
                 clone.transform.children.Add(cc.transform);
+                Engine.version++;
             }
             return clone;
         }

@@ -127,6 +127,7 @@ namespace UnityEngine
             if (parentT != null) parentT.children[parentT.children.IndexOf(this)] = r;
             foreach (Transform c in children) c.parentT = r;
             gameObject.components[0] = r;
+            Engine.version++;
             children = new List<Transform>();
             parentT = null;
             destroyed = true;
