@@ -25,14 +25,14 @@ namespace Ringle
 
         /// <summary>
         /// After a revival, the last run's score is added to the height so scoring continues from
-        /// it. Otherwise 4 is taken off, so the start height of 4 gives 0.
+        /// it. 4 is taken off, so the start height of 4 gives 0 (or that score).
         /// </summary>
         public int GetCurrentHeight()
         {
             if (GlobalData.isInRevival == true)
             {
                 var currentPos = _transform.position;
-                return (int)currentPos.y + Stats.GetLastGamePlayScore();
+                return (int)currentPos.y - 4 + Stats.GetLastGamePlayScore();
             }
             return (int)_transform.position.y - 4;
         }

@@ -327,5 +327,19 @@ namespace Game.Tests
 			Assert.False(Ball.isBallJumped);
 			Assert.True(Ball._transform.position.y < lit._transform.position.y);
 		}
+
+		[Fact]
+		public void ARevivedRunScoresOnFromTheLastScore()
+		{
+			Play();
+			ScoreManager.SetScore(50);
+			ScoreManager.SaveLastScore();
+			GameManager.RevivalGamePlay();
+			GameManager.UnPause();
+
+			AutoPlay(3f);
+
+			Assert.InRange(ScoreManager.Score, 50 + (int)Rig.position.y - 5, 50 + (int)Rig.position.y - 4);
+		}
 	}
 }
