@@ -25,6 +25,9 @@ namespace TickyTap
             GetComponent<SpriteRenderer>().enabled = false;
             
             GameObject newObject = Instantiate(gameObject);
+            // The clone's OnEnable has started its own pop to full size, which would outlast the
+            // shrink below and leave the copy showing.
+            newObject.transform.DOKill();
             newObject.transform.position = gameObject.transform.position;
             // The clone keeps no script or collider, so it cannot be tapped or respawn itself.
             newObject.GetComponent<TickyTapZoomInOut>().enabled = false;
