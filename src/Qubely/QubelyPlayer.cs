@@ -152,6 +152,9 @@ namespace Qubely
 					targetPosition.z += 1.5f;
 					// Cancels any jump still in flight so taps chain from the current position.
 					StopAllCoroutines();
+					// A tap is a normal jump, also when it cuts a boost short.
+					currentJumpHeight = jumpHeight;
+					currentJumpDuration = jumpDuration;
 					if (isCharacter)
 					{
 						meshHolderTransform.rotation = Quaternion.AngleAxis(180f, PV.UP);
@@ -257,8 +260,7 @@ namespace Qubely
                                 else if (lastPlatform != null)
                                 {
                                     UpdateQubelyLevelScore();
-                                    // The returned speed is discarded, so moveSpeed stays at 7.
-                                    QubelyDifficulty.SetMoveSpeedDifficulty();
+                                    moveSpeed = QubelyDifficulty.SetMoveSpeedDifficulty();
                                     SoundManager.PlaySound(QubelySoundClips.Instance.jumpSound);
                                 }
                             }
@@ -322,11 +324,6 @@ namespace Qubely
 				targetPosition.z += 1.5f * (float)qubelyBoostPlayer.totalPlatformToJump;
 				StopAllCoroutines();
 				StartCoroutine(JumpTo(targetPosition));
-				// Resetting right after StartCoroutine still works because the coroutine reads
-				// these fields each frame after its first step, so the boost values only apply to
-				// that first frame.
-				currentJumpHeight = jumpHeight;
-				currentJumpDuration = jumpDuration;
 			}
 			else if (qubelyPlayerDirectionChanger != null && !qubelyPlayerDirectionChanger.isDirectionChange)
 			{

@@ -1,0 +1,6 @@
+/// <summary>
+/// Named by QubelyPlatform's using; the pool it uses is the global ObjectPool.
+/// </summary>
+namespace ObjectPooling
+{
+}
