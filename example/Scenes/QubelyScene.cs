@@ -16,19 +16,19 @@ namespace Example
 
 		/// <summary>
 		/// Rows of the endless sets, one letter a cell: C plain, . gap, B boost (two rows on), D
-		/// direction, S spike, X bomb, F a falling block dropping onto that cell. Column 3 is plain in
-		/// every row: the tutorial marks it.
+		/// direction, S spike, X bomb, F a falling block dropping onto that cell. Columns 1 and 4 are
+		/// plain in every row: the tutorial marks them.
 		/// </summary>
 		public static readonly string[][] Sets =
 		{
 			new[] { "CCCCCC", "CCCCCC", "CCCCCC" },
 			new[] { "CCCCCC", "CC.CCC", "CCCCCC" },
-			new[] { "CCCCCC", "CCCCCC", "CCCC.C" },
+			new[] { "CCCCCC", "CCCCCC", "CCCCC." },
 			new[] { "CCDCCC", "CCCCCC", "CCCCCC" },
 			new[] { "CCBCCC", "CCCCCC", "CCCCCC" },
-			new[] { "CCCCCC", "CSCCCC", "CCCCSC" },
+			new[] { "CCCCCC", "SCCCCC", "CCCCCS" },
 			new[] { "CCCCCC", "CCXCCC", "CCCCCC" },
-			new[] { ".CCCC.", "CCCCCC", "C.CC.C" },
+			new[] { ".CCCC.", "CCCCCC", "CC..CC" },
 			new[] { "CCCCCC", "CCCCCC", "CCFCCC" },
 		};
 
@@ -174,8 +174,9 @@ namespace Example
 
 		/// <summary>
 		/// A row on the platform layer: child 0 holds the cells, each with its collider on the row
-		/// and a ruby above it; a gap carries an empty-layer collider instead, and the tutorial mark
-		/// sits on column 3.
+		/// and a ruby above it; a gap carries an empty-layer collider instead. The tutorial marks on
+		/// columns 1 and 4 stop the slide there: a player tapping at each lands beside the next row's
+		/// mark, crosses the row and waits at the other.
 		/// </summary>
 		static QubelyPlatform Platform(string name, Transform parent, string row)
 		{
@@ -206,7 +207,10 @@ namespace Example
 				platform.rubies[i].SetActive(false);
 				i++;
 			}
-			Box("TutorialMark", platform.cellSet.transform, QubelyLayers.TUTORIAL_COLLIDER, new Vector3(X(3), 0.5f, 0f), new Vector3(0.2f, 0.5f, 0.2f), true);
+			foreach (int c in new[] { 1, 4 })
+			{
+				Box("TutorialMark", platform.cellSet.transform, QubelyLayers.TUTORIAL_COLLIDER, new Vector3(X(c), 0.5f, 0f), new Vector3(0.1f, 0.5f, 0.2f), true);
+			}
 			return platform;
 		}
 
