@@ -184,6 +184,7 @@ namespace Game.Tests
 			GameFlowTests.Click("Easy1");
 			Text score = InternalViewManager.Instance.gameView.gameScoreInfoRect.GetComponent<GameScoreInfo>().score;
 			Assert.Equal("4", score.text);
+			Assert.False(Object.FindObjectOfType<QubelyScoreDisable>().scoreParent.GetChild(2).gameObject.activeSelf);
 			Tap(0.35f);
 			Assert.Equal("3", score.text);
 			for (int i = 0; i < 3; i++)
