@@ -67,6 +67,17 @@ public class SoundManager : MonoBehaviour
         }
     }
 
+    /// <summary>
+    /// Plays a scene's own looping or long source from its start.
+    /// </summary>
+    public void PlaySound(AudioSource source)
+    {
+        if (isFXOn)
+        {
+            source.Play();
+        }
+    }
+
     public static void PlayButtonSound()
     {
         PlaySound(Instance.sound_ButtonClick);

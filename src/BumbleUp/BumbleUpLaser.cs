@@ -50,6 +50,8 @@ namespace BumbleUp
             // Reading .material gives this renderer its own material copy, so fading does not
             // affect other lasers.
             laserMeshRenderer.material.DOFade(0, 0.01f);
+            // Each enable starts the cycle, which then reschedules itself.
+            ShowLaser();
         }
 
         /// <summary>
@@ -64,15 +66,6 @@ namespace BumbleUp
                 laserSequence.Kill(false);
                 CancelInvoke();
        
-        }
-
-        /// <summary>
-        /// This method is called in the first frame
-        /// </summary>
-        void Start()
-        {
-            // The cycle starts once here and then reschedules itself.
-            ShowLaser();
         }
 
         /// <summary>

@@ -223,6 +223,7 @@ namespace BumbleUp
             }
 
             list.Clear();
+            count = list.Count;
         }
     }
 }

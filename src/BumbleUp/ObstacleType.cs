@@ -12,6 +12,10 @@ namespace BumbleUp
 		/// </summary>
 		NORMAL,
 		ZIG_ZAG,
-		RANDOM_ROTATION
+		RANDOM_ROTATION,
+		/// <summary>
+		/// The spiral is the plain obstacle that flips as it hops.
+		/// </summary>
+		SPIRAL = NORMAL
 	}
 }
