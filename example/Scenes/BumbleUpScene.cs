@@ -68,7 +68,7 @@ namespace Example
 
 		/// <summary>
 		/// The scene is BumbleUp's, so a direct start selects that mode; each character item gets
-		/// its BumbleUpItemInfo once (the special one is a character, the others are textures).
+		/// its BumbleUpItemInfo once (the default is a character, the others are textures).
 		/// </summary>
 		static void Characters()
 		{
@@ -86,7 +86,7 @@ namespace Example
 					info.meshRenderer = mesh.GetComponent<MeshRenderer>();
 					info.meshRenderer.sharedMaterial = new Material((Shader)null) { name = item.storeId };
 					info.texture = new Texture { name = item.storeId + "_texture" };
-					info.isCharacter = item.isSpecialCharacter;
+					info.isCharacter = item.index == 0;
 					info.particleColor = Color.white;
 				}
 			}
@@ -124,6 +124,7 @@ namespace Example
 			text.text.sprite = Make.Sprite("plus_1");
 			text.ruby = Make.Object("Ruby", text.transform, typeof(SpriteRenderer));
 			text.gameObject.SetActive(false);
+			player.rubyText = text;
 			return player;
 		}
 
