@@ -41,7 +41,7 @@ namespace BumbleUp
 
         void Update()
         {
-            if (BumbleUpGamePlay.isGameStarted && !GlobalData.isInTutorial && !GlobalData.isInGameOver && currentActiveObstacles < maxActiveObstacles)
+            if (BumbleUpGamePlay.isGameStarted && !GlobalData.isInTutorial && currentActiveObstacles < maxActiveObstacles)
             {
                 spawnTime += Time.deltaTime;
                 if (spawnTime >= spawnDelay)
