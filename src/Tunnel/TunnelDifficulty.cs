@@ -45,8 +45,7 @@ namespace Tunnel
 
         public static void UpdateDifficulty()
         {
-            // Targets change only on the frame the score equals a key; the current speed captured
-            // then is the base for later frames.
+            // Targets change only on the frame the score equals a key.
             if (playerForwardSpeeds.ContainsKey(ScoreManager.Score))
             {
                 targetForwardSpeed = playerForwardSpeeds[ScoreManager.Score];
@@ -57,10 +56,10 @@ namespace Tunnel
                 targetInverseRotationSpeed = playerInverseRotationSpeeds[ScoreManager.Score];
                 currentInverseRotationSpeed = TunnelPlayer.Instance.inverseRotationSpeed;
             }
-            // Lerps from the fixed captured value, not the live speed, so each frame gives a value
-            // a fixed fraction along the way rather than approaching the target over time.
-            TunnelPlayer.Instance.forwardSpeed = Mathf.Lerp(currentForwardSpeed, targetForwardSpeed, Time.deltaTime / .2f);
-            TunnelPlayer.Instance.inverseRotationSpeed = Mathf.Lerp(currentInverseRotationSpeed, targetInverseRotationSpeed, Time.deltaTime / .2f);
+            // Lerps from the live speed, so the speed closes most of the gap to the target in about
+            // 0.2 s.
+            TunnelPlayer.Instance.forwardSpeed = Mathf.Lerp(TunnelPlayer.Instance.forwardSpeed, targetForwardSpeed, Time.deltaTime / .2f);
+            TunnelPlayer.Instance.inverseRotationSpeed = Mathf.Lerp(TunnelPlayer.Instance.inverseRotationSpeed, targetInverseRotationSpeed, Time.deltaTime / .2f);
         }
 
         /// <summary>
