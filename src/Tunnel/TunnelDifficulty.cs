@@ -45,7 +45,8 @@ namespace Tunnel
 
         public static void UpdateDifficulty()
         {
-            // Targets change only on the frame the score equals a key.
+            // Targets change only on the frame the score equals a key; the current speed captured
+            // then is the base for later frames.
             if (playerForwardSpeeds.ContainsKey(ScoreManager.Score))
             {
                 targetForwardSpeed = playerForwardSpeeds[ScoreManager.Score];
@@ -56,10 +57,10 @@ namespace Tunnel
                 targetInverseRotationSpeed = playerInverseRotationSpeeds[ScoreManager.Score];
                 currentInverseRotationSpeed = TunnelPlayer.Instance.inverseRotationSpeed;
             }
-            // Lerps from the live speed, so the speed closes most of the gap to the target in about
-            // 0.2 s.
-            TunnelPlayer.Instance.forwardSpeed = Mathf.Lerp(TunnelPlayer.Instance.forwardSpeed, targetForwardSpeed, Time.deltaTime / .2f);
-            TunnelPlayer.Instance.inverseRotationSpeed = Mathf.Lerp(TunnelPlayer.Instance.inverseRotationSpeed, targetInverseRotationSpeed, Time.deltaTime / .2f);
+            // The current speed moves on each frame, so it closes most of the gap to the target in
+            // about 0.2 s.
+            TunnelPlayer.Instance.forwardSpeed = currentForwardSpeed = Mathf.Lerp(currentForwardSpeed, targetForwardSpeed, Time.deltaTime / .2f);
+            TunnelPlayer.Instance.inverseRotationSpeed = currentInverseRotationSpeed = Mathf.Lerp(currentInverseRotationSpeed, targetInverseRotationSpeed, Time.deltaTime / .2f);
         }
 
         /// <summary>
