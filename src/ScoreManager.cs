@@ -44,6 +44,8 @@ public static class ScoreManager
 
     public static int HighScoreStairway { get { return GetHighScore(GameMode.STAIRWAY); } }
 
+    public static int HighScoreSwingDwing { get { return GetHighScore(GameMode.SWING_DWING); } }
+
     public static int GetHighScore()
     {
         return GetHighScore(GameModeManager.CURRENT_GAME_MODE);

@@ -500,17 +500,24 @@ namespace SwingDwing
 		{
 			OnSwingDwingGameOver += OnGameOver;
 			GameEvents.OnGamePlay += OnGamePlay;
+			GameEvents.OnRevival += OnPlayerReviveEvent;
 		}
 
 		private void OnDisable()
 		{
 			OnSwingDwingGameOver -= OnGameOver;
 			GameEvents.OnGamePlay -= OnGamePlay;
+			GameEvents.OnRevival -= OnPlayerReviveEvent;
 		}
 
 
 		private void OnGamePlay()
 		{
+			// A revival plays from Start on the reload that OnPlayerReviveEvent asked for.
+			if (takeRevival)
+			{
+				return;
+			}
 			DoPlay();
 			PlayButtonPressed();
 		}
