@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Reflection;
 using Duckling;
 using UnityEngine;
@@ -15,6 +16,11 @@ namespace Example
 	public static class DucklingScene
 	{
 		public const float PlayerY = -3f;
+		/// <summary>
+		/// Barriers and their pick-ups; the duck meets them through Contacts, not the engine's bounds.
+		/// </summary>
+		const int BarrierLayer = 8;
+		const int DuckLayer = 9;
 
 		[SceneBuilder(Scenes.Duckling)]
 		public static void Build()
@@ -26,6 +32,7 @@ namespace Example
 			GameSceneCommon.Build();
 			GameSceneCommon.Camera.orthographicSize = 8f;
 			GameSceneCommon.Camera.gameObject.AddComponent<DucklingCameraShake>();
+			Physics2D.IgnoreLayerCollision(BarrierLayer, DuckLayer);
 
 			GameObject game = Make.Object("Duckling", null, typeof(DucklingStoreSprites), typeof(DucklingSoundClips), typeof(DucklingManager), typeof(DucklingLevelController));
 			DucklingSoundClips clips = game.GetComponent<DucklingSoundClips>();
@@ -85,7 +92,8 @@ namespace Example
 		/// </summary>
 		static void Player()
 		{
-			DucklingPlayerMovement player = Make.Object("Player", null, typeof(Rigidbody2D), typeof(CircleCollider2D), typeof(DucklingTagManager), typeof(DucklingPlayerMovement)).GetComponent<DucklingPlayerMovement>();
+			DucklingPlayerMovement player = Make.Object("Player", null, typeof(Rigidbody2D), typeof(CircleCollider2D), typeof(DucklingTagManager), typeof(DucklingPlayerMovement), typeof(Contacts)).GetComponent<DucklingPlayerMovement>();
+			player.gameObject.layer = DuckLayer;
 			player.transform.position = new Vector3(0f, PlayerY, 0f);
 			player.GetComponent<Rigidbody2D>().isKinematic = true;
 			CircleCollider2D body = player.GetComponent<CircleCollider2D>();
@@ -139,6 +147,7 @@ namespace Example
 			line.isTrigger = true;
 			line.size = new Vector2(20f, 0.2f);
 			obs.GetComponent<DucklingTagManager>().tagType = Duckling.Tags.ScoreCollider;
+			obs.layer = BarrierLayer;
 			Part(obs.transform, "1", Duckling.Tags.Obstacle, "6-right", new Vector2(0.5f, 0f), true);
 			Part(obs.transform, "2", Duckling.Tags.Obstacle, "6-left", new Vector2(-0.5f, 0f), true);
 			Part(obs.transform, "3", Duckling.Tags.Obstacle, "6-middle", Vector2.zero, true);
@@ -161,6 +170,7 @@ namespace Example
 			box.size = new Vector2(1f, 0.1f);
 			box.offset = offset;
 			part.GetComponent<DucklingTagManager>().tagType = tag;
+			part.layer = BarrierLayer;
 			if (shadow)
 			{
 				Make.Object("Shadow", part.transform, typeof(SpriteRenderer));
@@ -173,6 +183,7 @@ namespace Example
 			pickup.GetComponent<BoxCollider2D>().isTrigger = true;
 			pickup.GetComponent<BoxCollider2D>().size = new Vector2(2f, 2f);
 			pickup.GetComponent<DucklingTagManager>().tagType = tag;
+			pickup.layer = BarrierLayer;
 			pickup.SetActive(false);
 			return pickup;
 		}
@@ -195,6 +206,66 @@ namespace Example
 			GameObject go = Make.Object(name, parent, components);
 			go.SetActive(false);
 			return go;
+		}
+	
+		/// <summary>
+		/// The barriers are long thin bars swung round, which the engine's axis-aligned bounds would
+		/// make wide boxes: each physics step this tests the duck's circle against each barrier
+		/// collider's own turned box and sends the trigger messages as the engine would.
+		/// </summary>
+		class Contacts : MonoBehaviour
+		{
+			HashSet<Collider2D> touching = new HashSet<Collider2D>();
+
+			void FixedUpdate()
+			{
+				CircleCollider2D duck = GetComponent<CircleCollider2D>();
+				Vector3 scale = transform.lossyScale;
+				float radius = duck.radius * Mathf.Max(Mathf.Abs(scale.x), Mathf.Abs(scale.y));
+				Vector2 centre = transform.TransformPoint(duck.offset);
+				HashSet<Collider2D> now = new HashSet<Collider2D>();
+				if (duck.enabled)
+				{
+					foreach (BoxCollider2D box in Object.FindObjectsOfType<BoxCollider2D>())
+					{
+						if (box.enabled && box.gameObject.activeInHierarchy && box.gameObject.layer == BarrierLayer && Touches(box, centre, radius))
+						{
+							now.Add(box);
+						}
+					}
+				}
+				HashSet<Collider2D> before = touching;
+				touching = now;
+				foreach (Collider2D col in now)
+				{
+					if (!before.Contains(col) && gameObject.activeInHierarchy)
+					{
+						SendMessage("OnTriggerEnter2D", col);
+					}
+				}
+				foreach (Collider2D col in before)
+				{
+					if (!now.Contains(col) && col && gameObject.activeInHierarchy)
+					{
+						SendMessage("OnTriggerExit2D", col);
+					}
+				}
+			}
+
+			static bool Touches(BoxCollider2D box, Vector2 centre, float radius)
+			{
+				Transform t = box.transform;
+				Vector3 scale = t.lossyScale;
+				if (scale.x == 0f || scale.y == 0f)
+				{
+					return false;
+				}
+				Vector3 local = Quaternion.Inverse(t.rotation) * ((Vector3)centre - t.position);
+				local = new Vector3(local.x / scale.x, local.y / scale.y, 0f);
+				Vector2 min = box.offset - box.size / 2f, max = box.offset + box.size / 2f;
+				Vector3 closest = new Vector3(Mathf.Clamp(local.x, min.x, max.x), Mathf.Clamp(local.y, min.y, max.y), 0f);
+				return ((Vector2)t.TransformPoint(closest) - centre).sqrMagnitude <= radius * radius;
+			}
 		}
 	}
 }
