@@ -161,6 +161,32 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void DyingInALevelFailsIt()
+		{
+			Load();
+			LevelManager.LevelPlay(new LevelInfo { levelType = LevelType.Easy, levelNumber = 1 });
+			Engine.Run(1.5f);
+			Meet(-2f, () => !Player.gameObject.activeSelf);
+			Engine.Run(1.5f);
+			Assert.False(LevelManager.IsInLevel || LevelManager.IsLevelComplete || GlobalData.isInGameOver);
+		}
+
+		/// <summary>
+		/// Easy 4 is reversed: barriers rise from the left pivot, starting at 280 degrees.
+		/// </summary>
+		[Fact]
+		public void AReversedLevelSwingsTheBarriersUp()
+		{
+			Load();
+			LevelManager.LevelPlay(new LevelInfo { levelType = LevelType.Easy, levelNumber = 4 });
+			Engine.Run(1.5f);
+			DucklingObstacle barrier = Barriers.OrderBy(o => o.angle).First();
+			Assert.True(barrier.rot == OBS_ROT.REVERSE_CW || barrier.rot == OBS_ROT.REVERSE_ACW);
+			Assert.InRange(barrier.angle, 280f, 300f);
+			Assert.Equal(-9.7f, Player.origin.x);
+		}
+
+		[Fact]
 		public void AStarGivesARubyPaidAtGameOver()
 		{
 			Load();
