@@ -57,10 +57,10 @@ namespace Tunnel
                 targetInverseRotationSpeed = playerInverseRotationSpeeds[ScoreManager.Score];
                 currentInverseRotationSpeed = TunnelPlayer.Instance.inverseRotationSpeed;
             }
-            // Lerps from the fixed captured value, not the live speed, so each frame gives a value
-            // a fixed fraction along the way rather than approaching the target over time.
-            TunnelPlayer.Instance.forwardSpeed = Mathf.Lerp(currentForwardSpeed, targetForwardSpeed, Time.deltaTime / .2f);
-            TunnelPlayer.Instance.inverseRotationSpeed = Mathf.Lerp(currentInverseRotationSpeed, targetInverseRotationSpeed, Time.deltaTime / .2f);
+            // The current speed moves on each frame, so it closes most of the gap to the target in
+            // about 0.2 s.
+            TunnelPlayer.Instance.forwardSpeed = currentForwardSpeed = Mathf.Lerp(currentForwardSpeed, targetForwardSpeed, Time.deltaTime / .2f);
+            TunnelPlayer.Instance.inverseRotationSpeed = currentInverseRotationSpeed = Mathf.Lerp(currentInverseRotationSpeed, targetInverseRotationSpeed, Time.deltaTime / .2f);
         }
 
         /// <summary>
