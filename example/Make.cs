@@ -143,6 +143,28 @@ namespace Example
 		}
 
 		/// <summary>
+		/// A box collider on its layer, at a local position.
+		/// </summary>
+		public static GameObject Box(string name, Transform parent, int layer, Vector3 position, Vector3 size, bool trigger = false)
+		{
+			GameObject go = Object(name, parent, typeof(BoxCollider));
+			go.layer = layer;
+			go.transform.localPosition = position;
+			BoxCollider collider = go.GetComponent<BoxCollider>();
+			collider.size = size;
+			collider.isTrigger = trigger;
+			return go;
+		}
+
+		/// <summary>
+		/// Blank art: a named placeholder material.
+		/// </summary>
+		public static Material Material(string name)
+		{
+			return new Material((Shader)null) { name = name };
+		}
+
+		/// <summary>
 		/// Sets a serialized field by name, private ones too, as the scene file does.
 		/// </summary>
 		public static void Set(object target, string field, object value)

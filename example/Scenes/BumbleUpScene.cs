@@ -25,7 +25,7 @@ namespace Example
 		{
 			GameSceneCommon.Build();
 			Characters();
-			Blank = new Material((Shader)null) { name = "bumbleup_blank" };
+			Blank = Make.Material("bumbleup_blank");
 
 			GameObject game = Make.Object("BumbleUpGame", null, typeof(BumbleUpSetLayerMatrix), typeof(BumbleUpGamePlay), typeof(BubmleUpSoundClips));
 			BumbleUpGamePlay gamePlay = game.GetComponent<BumbleUpGamePlay>();
@@ -84,7 +84,7 @@ namespace Example
 					GameObject mesh = Make.Object("Mesh", item.item.transform, typeof(MeshFilter), typeof(MeshRenderer));
 					info.meshFilter = mesh.GetComponent<MeshFilter>();
 					info.meshRenderer = mesh.GetComponent<MeshRenderer>();
-					info.meshRenderer.sharedMaterial = new Material((Shader)null) { name = item.storeId };
+					info.meshRenderer.sharedMaterial = Make.Material(item.storeId);
 					info.texture = new Texture { name = item.storeId + "_texture" };
 					info.isCharacter = item.index == 0;
 					info.particleColor = Color.white;

@@ -60,9 +60,9 @@ namespace Example
 			particles.rubyParticlePrefab = burst.gameObject;
 
 			QubelyPlatformManager manager = Make.Object<QubelyPlatformManager>("PlatformManager");
-			manager.defaultMaterial = Material("cell");
+			manager.defaultMaterial = Make.Material("cell");
 			QubelyColorBank bank = manager.gameObject.AddComponent<QubelyColorBank>();
-			bank.combinations = new[] { new Combination { touchedMaterial = Material("cell_touched"), bestScoreBgColor = Color.cyan } };
+			bank.combinations = new[] { new Combination { touchedMaterial = Make.Material("cell_touched"), bestScoreBgColor = Color.cyan } };
 			manager.platformSetPrefabs = new GameObject[Sets.Length];
 			for (int i = 0; i < Sets.Length; i++)
 			{
@@ -193,7 +193,7 @@ namespace Example
 				Vector3 center = new Vector3(X(c), -0.5f, 0f);
 				if (row[c] == '.')
 				{
-					Box("Empty" + c, go.transform, QubelyLayers.EMPTY, center, new Vector3(W, 1f, Depth), false);
+					Make.Box("Empty" + c, go.transform, QubelyLayers.EMPTY, center, new Vector3(W, 1f, Depth), false);
 					continue;
 				}
 				BoxCollider collider = go.AddComponent<BoxCollider>();
@@ -203,13 +203,13 @@ namespace Example
 				cell.transform.localPosition = new Vector3(X(c), 0f, 0f);
 				platform.cells[i] = cell;
 				platform.cellMeshes[i] = cell.GetComponent<MeshRenderer>();
-				platform.rubies[i] = Box("Ruby", cell.transform, QubelyLayers.RUBY, new Vector3(0f, 0.5f, 0f), new Vector3(0.5f, 0.5f, 0.5f), true);
+				platform.rubies[i] = Make.Box("Ruby", cell.transform, QubelyLayers.RUBY, new Vector3(0f, 0.5f, 0f), new Vector3(0.5f, 0.5f, 0.5f), true);
 				platform.rubies[i].SetActive(false);
 				i++;
 			}
 			foreach (int c in new[] { 1, 4 })
 			{
-				Box("TutorialMark", platform.cellSet.transform, QubelyLayers.TUTORIAL_COLLIDER, new Vector3(X(c), 0.5f, 0f), new Vector3(0.1f, 0.5f, 0.2f), true);
+				Make.Box("TutorialMark", platform.cellSet.transform, QubelyLayers.TUTORIAL_COLLIDER, new Vector3(X(c), 0.5f, 0f), new Vector3(0.1f, 0.5f, 0.2f), true);
 			}
 			return platform;
 		}
@@ -233,15 +233,15 @@ namespace Example
 					cell.gameObject.AddComponent<QubelyPlayerDirectionChanger>().platform = platform;
 					break;
 				case 'S':
-					GameObject spike = Box("Spike", cell, QubelyLayers.MOVING_SPIKE, Vector3.zero, new Vector3(1f, 0.6f, 1f), true);
+					GameObject spike = Make.Box("Spike", cell, QubelyLayers.MOVING_SPIKE, Vector3.zero, new Vector3(1f, 0.6f, 1f), true);
 					spike.AddComponent<QubelySpikeObstacle>().platform = platform;
 					break;
 				case 'X':
-					GameObject bomb = Box("Bomb", cell, QubelyLayers.BOOMB, new Vector3(0f, 0.5f, 0f), new Vector3(0.6f, 0.6f, 0.6f), true);
+					GameObject bomb = Make.Box("Bomb", cell, QubelyLayers.BOOMB, new Vector3(0f, 0.5f, 0f), new Vector3(0.6f, 0.6f, 0.6f), true);
 					bomb.AddComponent<QubelyBombObstacles>().platform = platform;
 					break;
 				case 'F':
-					GameObject block = Box("FallingBlock", set.transform, QubelyLayers.MOVING_SPIKE, Vector3.zero, new Vector3(0.8f, 0.8f, 0.8f), true);
+					GameObject block = Make.Box("FallingBlock", set.transform, QubelyLayers.MOVING_SPIKE, Vector3.zero, new Vector3(0.8f, 0.8f, 0.8f), true);
 					QubelyFallingObstacle falling = block.AddComponent<QubelyFallingObstacle>();
 					falling.firstPlatform = set.platforms[0];
 					falling.spawnedPlatform = platform;
@@ -294,22 +294,6 @@ namespace Example
 			main.duration = 0.5f;
 			particle.startLifetime = 0.5f;
 			return particle;
-		}
-
-		static GameObject Box(string name, Transform parent, int layer, Vector3 position, Vector3 size, bool trigger)
-		{
-			GameObject go = Make.Object(name, parent, typeof(BoxCollider));
-			go.layer = layer;
-			go.transform.localPosition = position;
-			BoxCollider collider = go.GetComponent<BoxCollider>();
-			collider.size = size;
-			collider.isTrigger = trigger;
-			return go;
-		}
-
-		static Material Material(string name)
-		{
-			return new Material((Shader)null) { name = name };
 		}
 	}
 }

@@ -44,7 +44,7 @@ namespace Example
 			rig.mainCamera.transform.rotation = Quaternion.Euler(45f, -45f, 0f);
 			Transform checkFalling = Make.Object("CheckFalling", rig.transform).transform;
 			checkFalling.localPosition = new Vector3(0f, -8f, 0f);
-			GameObject destroy = Box("DestroyCollider", rig.transform, StairwayLayers.DESTROY_COLLIDER, new Vector3(0f, -5f, 0f), new Vector3(80f, 1f, 80f), true);
+			GameObject destroy = Make.Box("DestroyCollider", rig.transform, StairwayLayers.DESTROY_COLLIDER, new Vector3(0f, -5f, 0f), new Vector3(80f, 1f, 80f), true);
 			destroy.AddComponent<StairwayDestroyCollider>();
 
 			Ball(checkFalling);
@@ -60,7 +60,7 @@ namespace Example
 			StairwayLevelManager levels = Make.Object<StairwayLevelManager>("LevelManager");
 			levels.levelStairBoxPrefabs = prefabs;
 			levels.levelCompletePrefab = Prefab("LevelComplete", 3);
-			StairwayLevelCompleteCollider goal = Box("Goal", levels.levelCompletePrefab.GetComponent<StairwayStairBox>().stairs[2].transform, StairwayLayers.LEVEL_COMPLETE_COLLIDER, Vector3.zero, new Vector3(L, 1f, L), true)
+			StairwayLevelCompleteCollider goal = Make.Box("Goal", levels.levelCompletePrefab.GetComponent<StairwayStairBox>().stairs[2].transform, StairwayLayers.LEVEL_COMPLETE_COLLIDER, Vector3.zero, new Vector3(L, 1f, L), true)
 				.AddComponent<StairwayLevelCompleteCollider>();
 			goal.levelCompleteParticle01 = Make.Object<ParticleSystem>("Particle01", goal.transform);
 			goal.levelCompleteParticle02 = Make.Object<ParticleSystem>("Particle02", goal.transform);
@@ -82,7 +82,7 @@ namespace Example
 			string name = item.transform.parent.name;
 			StairwayItemInfo info = item.AddComponent<StairwayItemInfo>();
 			info.bodyMesh = new Mesh { name = name + "_mesh" };
-			info.bodyMaterial = Material(name + "_material");
+			info.bodyMaterial = Make.Material(name + "_material");
 			info.ballEffect = Make.Object(name + "_trail", item.transform, typeof(TrailRenderer));
 			info.destroyEffect = Make.Object(name + "_destroy", item.transform, typeof(ParticleSystem));
 			info.isCharacter = isCharacter;
@@ -127,13 +127,13 @@ namespace Example
 			}
 
 			// The railing stands across the far edge of the next box's corner stair.
-			GameObject railing = Box("Railing", root.transform, StairwayLayers.RAILING_COLLIDER, new Vector3(-count * L - L / 2f, -count * H + 0.5f, 0f), new Vector3(0.4f, 1f, L), false);
+			GameObject railing = Make.Box("Railing", root.transform, StairwayLayers.RAILING_COLLIDER, new Vector3(-count * L - L / 2f, -count * H + 0.5f, 0f), new Vector3(0.4f, 1f, L), false);
 			box.railing = railing.AddComponent<StairwayRailingCollider>();
 			box.railing.stairBox = box;
 			box.railing.railingHolder = Make.Object("Holder", railing.transform).transform;
 			box.railing.meshRenderer = Make.Object<MeshRenderer>("Mesh", box.railing.railingHolder);
-			box.railing.matWithAlpha = Material("railing_alpha");
-			box.railing.matWithNoAlpha = Material("railing");
+			box.railing.matWithAlpha = Make.Material("railing_alpha");
+			box.railing.matWithNoAlpha = Make.Material("railing");
 			return root;
 		}
 
@@ -149,11 +149,11 @@ namespace Example
 			stair.stairBox = box;
 			stair.isBaseStair = index == 0;
 			stair.meshRenderer = Make.Object<MeshRenderer>("Mesh", go.transform);
-			stair.matWithAlpha = Material("stair_alpha");
-			stair.matWithNoAlpha = Material("stair");
+			stair.matWithAlpha = Make.Material("stair_alpha");
+			stair.matWithNoAlpha = Make.Material("stair");
 			if (isGap)
 			{
-				Box("Gap", go.transform, StairwayLayers.GAP_COLLIDER, Vector3.zero, new Vector3(L, 1f, L), true);
+				Make.Box("Gap", go.transform, StairwayLayers.GAP_COLLIDER, Vector3.zero, new Vector3(L, 1f, L), true);
 				return stair;
 			}
 
@@ -172,7 +172,7 @@ namespace Example
 
 			if (stair.isBaseStair)
 			{
-				Box("Tutorial", go.transform, StairwayLayers.TUTORIAL_COLLIDER, new Vector3(0f, R, 0f), new Vector3(0.3f, 0.5f, 0.3f), true);
+				Make.Box("Tutorial", go.transform, StairwayLayers.TUTORIAL_COLLIDER, new Vector3(0f, R, 0f), new Vector3(0.3f, 0.5f, 0.3f), true);
 				return stair;
 			}
 			if (isJump)
@@ -203,7 +203,7 @@ namespace Example
 			{
 				// A spike is its own collider: shown and hidden with it.
 				Vector3 lane = new Vector3(0f, 0.3f, lanes[c]);
-				GameObject spike = Box("Spike" + c, stair.obstacles.transform, StairwayLayers.SPIKE_COLLIDER, lane, new Vector3(0.4f, 0.5f, 0.4f), true);
+				GameObject spike = Make.Box("Spike" + c, stair.obstacles.transform, StairwayLayers.SPIKE_COLLIDER, lane, new Vector3(0.4f, 0.5f, 0.4f), true);
 				spike.AddComponent<StairwaySpikeCollider>().stairbox = box;
 				spike.SetActive(false);
 				stair.obstacles.obstacles[c] = stair.obstacles.colliders[c] = spike;
@@ -222,19 +222,19 @@ namespace Example
 		/// </summary>
 		static GameObject Pickup<T>(string name, Transform parent, int layer, Vector3 lane) where T : Component
 		{
-			GameObject go = Box(name, parent, layer, lane, new Vector3(0.4f, 0.5f, 0.4f), true);
+			GameObject go = Make.Box(name, parent, layer, lane, new Vector3(0.4f, 0.5f, 0.4f), true);
 			go.SetActive(false);
 			MeshRenderer renderer = Make.Object<MeshRenderer>("Mesh", Make.Object("Holder", go.transform).transform);
 			T pickup = go.AddComponent<T>();
 			Make.Set(pickup, "meshRenderer", renderer);
-			Make.Set(pickup, "fadeMaterial", Material(name + "_fade"));
-			renderer.material = Material(name);
+			Make.Set(pickup, "fadeMaterial", Make.Material(name + "_fade"));
+			renderer.material = Make.Material(name);
 			return go;
 		}
 
 		static GameObject Pad(Transform parent, int c)
 		{
-			GameObject go = Box("Pad" + c, parent, StairwayLayers.JUMP_COLLIDER, new Vector3(0f, 0.1f, lanes[c]), new Vector3(0.4f, 0.3f, 0.4f), true);
+			GameObject go = Make.Box("Pad" + c, parent, StairwayLayers.JUMP_COLLIDER, new Vector3(0f, 0.1f, lanes[c]), new Vector3(0.4f, 0.3f, 0.4f), true);
 			go.SetActive(false);
 			StairwayJumpCollider pad = go.AddComponent<StairwayJumpCollider>();
 			pad.jumpPointTransform = Make.Object("JumpPoint", go.transform).transform;
@@ -244,8 +244,8 @@ namespace Example
 			pad.meshParentTransform = Make.Object("MeshParent", go.transform).transform;
 			pad.meshRenderer = Make.Object<MeshRenderer>("Mesh", pad.meshParentTransform);
 			pad.meshTransform = pad.meshRenderer.transform;
-			pad.matWithAlpha = Material("pad_alpha");
-			pad.matWithNoAlpha = Material("pad");
+			pad.matWithAlpha = Make.Material("pad_alpha");
+			pad.matWithNoAlpha = Make.Material("pad");
 			return go;
 		}
 
@@ -276,22 +276,6 @@ namespace Example
 				}
 			}
 			return levels;
-		}
-
-		static GameObject Box(string name, Transform parent, int layer, Vector3 position, Vector3 size, bool trigger)
-		{
-			GameObject go = Make.Object(name, parent, typeof(BoxCollider));
-			go.layer = layer;
-			go.transform.localPosition = position;
-			BoxCollider collider = go.GetComponent<BoxCollider>();
-			collider.size = size;
-			collider.isTrigger = trigger;
-			return go;
-		}
-
-		static Material Material(string name)
-		{
-			return new Material((Shader)null) { name = name };
 		}
 	}
 

@@ -27,7 +27,7 @@ namespace Example
 			{
 				if (item.item.GetComponent<TunnelPlayerInfo>() == null)
 				{
-					item.item.AddComponent<TunnelPlayerInfo>().bodyMaterial = new Material((Shader)null) { name = item.storeId + "_material" };
+					item.item.AddComponent<TunnelPlayerInfo>().bodyMaterial = Make.Material(item.storeId + "_material");
 				}
 			}
 
@@ -90,7 +90,7 @@ namespace Example
 				lane.coins = new GameObject[4];
 				for (int c = 0; c < lane.coins.Length; c++)
 				{
-					lane.coins[c] = Box("Coin" + c, lane.transform, TunnelLayers.RUBY, new Vector3(R * Mathf.Sin(angle), -R * Mathf.Cos(angle), 2f + 4f * c), Vector3.one);
+					lane.coins[c] = Make.Box("Coin" + c, lane.transform, TunnelLayers.RUBY, new Vector3(R * Mathf.Sin(angle), -R * Mathf.Cos(angle), 2f + 4f * c), Vector3.one);
 				}
 				set.coinLanes[l] = lane;
 			}
@@ -103,7 +103,7 @@ namespace Example
 		static GameObject Blocks()
 		{
 			TunnelPlatformObstacleSet set = Segment("Blocks");
-			Box("Block", set.transform, TunnelLayers.OBSTACLE, new Vector3(0f, -3f, 18f), new Vector3(10f, 4f, 1f));
+			Make.Box("Block", set.transform, TunnelLayers.OBSTACLE, new Vector3(0f, -3f, 18f), new Vector3(10f, 4f, 1f));
 			return set.gameObject;
 		}
 
@@ -120,7 +120,7 @@ namespace Example
 				holder.localRotation = Quaternion.Euler(0f, 0f, 180f * i);
 				TunnelPillerObstacle pillar = Make.Object<TunnelPillerObstacle>("Pillar", holder);
 				pillar.anim = pillar.gameObject.AddComponent<Animator>();
-				Box("Body", pillar.transform, TunnelLayers.OBSTACLE, Vector3.zero, new Vector3(3f, 3f, 1f));
+				Make.Box("Body", pillar.transform, TunnelLayers.OBSTACLE, Vector3.zero, new Vector3(3f, 3f, 1f));
 			}
 			return set.gameObject;
 		}
@@ -134,18 +134,9 @@ namespace Example
 			TunnelCircleObstacle circle = Make.Object<TunnelCircleObstacle>("CircleObstacle", set.transform);
 			circle.transform.localPosition = new Vector3(0f, 0f, 18f);
 			circle.anim = circle.gameObject.AddComponent<Animator>();
-			Box("Rim", circle.transform, TunnelLayers.CIRCLE_OBSTACLE, new Vector3(0f, 3f, 0f), new Vector3(10f, 4f, 1f));
-			Box("Body", circle.transform, TunnelLayers.CIRCLE_OBSTACLE_BODY, new Vector3(-3f, 0f, 0f), new Vector3(4f, 10f, 1f));
+			Make.Box("Rim", circle.transform, TunnelLayers.CIRCLE_OBSTACLE, new Vector3(0f, 3f, 0f), new Vector3(10f, 4f, 1f));
+			Make.Box("Body", circle.transform, TunnelLayers.CIRCLE_OBSTACLE_BODY, new Vector3(-3f, 0f, 0f), new Vector3(4f, 10f, 1f));
 			return set.gameObject;
-		}
-
-		static GameObject Box(string name, Transform parent, int layer, Vector3 position, Vector3 size)
-		{
-			GameObject go = Make.Object(name, parent, typeof(BoxCollider));
-			go.layer = layer;
-			go.transform.localPosition = position;
-			go.GetComponent<BoxCollider>().size = size;
-			return go;
 		}
 	}
 }

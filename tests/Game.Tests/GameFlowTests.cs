@@ -76,8 +76,13 @@ namespace Game.Tests
 			Host.Load(Scenes.GameMode);
 			Engine.Run(0.5f);
 			Assert.Equal("9", Object.FindObjectsOfType<GameModeSelect>().Single(m => m.gameMode == GameMode.DUCKLING).bestScoreText.text);
+			Assert.True(GameModeView.Instance.selectedQubely.activeSelf);
+			Assert.False(GameModeView.Instance.selectedDuckling.activeSelf);
 
-			Click("DUCKLING", 1.5f);
+			Assert.True(Host.Click("DUCKLING"));
+			Assert.True(Host.Click("DOTZY"));
+			Assert.True(Navigation.isInLoading);
+			Engine.Run(1.5f);
 			Assert.Equal((int)GameMode.DUCKLING, PlayerPrefs.GetInt("key_current_game_mode"));
 			Assert.Equal(Game, Navigation.GetCurrentScene());
 		}
@@ -186,7 +191,11 @@ namespace Game.Tests
 		{
 			Host.Load(Scenes.Menu);
 			Engine.Run(1f);
+			Assert.True(Object.FindObjectOfType<MenuView>().menuCanvas.activeInHierarchy);
+			Assert.False(ViewManager.Instance.settingsView.settingsCanvas.activeSelf);
 			Click("SettingsButton");
+			Assert.True(ViewManager.Instance.settingsView.isOpen);
+			Assert.True(ViewManager.Instance.settingsView.holder.activeInHierarchy);
 			Click("MusicButton");
 			Assert.True(ViewManager.Instance.settingsView.backgroundMusicPanel.isOpen);
 
@@ -419,7 +428,11 @@ namespace Game.Tests
 		{
 			Host.Load(Scenes.Menu);
 			Engine.Run(1f);
+			Assert.True(Object.FindObjectOfType<MenuView>().menuCanvas.activeInHierarchy);
+			Assert.False(ViewManager.Instance.settingsView.settingsCanvas.activeSelf);
 			Click("SettingsButton");
+			Assert.True(ViewManager.Instance.settingsView.isOpen);
+			Assert.True(ViewManager.Instance.settingsView.holder.activeInHierarchy);
 			Click("MusicButton");
 			Click("Track3Button");
 			Assert.Equal(SoundManager.BACKGROUND_TRACK.TRACK_2, SoundManager.LAST_SELECTED_BACKGROUND_TRACK);

@@ -7,37 +7,6 @@ namespace Game.Tests
 	public class SceneTests : GameTest
 	{
 		[Fact]
-		public void MenuShowsItsViewAndTheSettingsButtonOpensSettings()
-		{
-			Host.Load(Scenes.Menu);
-			Engine.Run(1f);
-			Assert.True(Object.FindObjectOfType<MenuView>().menuCanvas.activeInHierarchy);
-			Assert.False(ViewManager.Instance.settingsView.settingsCanvas.activeSelf);
-
-			Assert.True(Host.Click("SettingsButton"));
-			Engine.Run(1f);
-
-			Assert.True(ViewManager.Instance.settingsView.isOpen);
-			Assert.True(ViewManager.Instance.settingsView.holder.activeInHierarchy);
-		}
-
-		[Fact]
-		public void ModeListMarksTheCurrentModeAndTheFirstModePressedIsSaved()
-		{
-			GameModeManager.SaveGameMode(GameMode.QUBELY);
-			Host.Load(Scenes.GameMode);
-			Engine.Run(1f);
-			Assert.True(GameModeView.Instance.selectedQubely.activeSelf);
-			Assert.False(GameModeView.Instance.selectedDuckling.activeSelf);
-
-			Assert.True(Host.Click("RINGLE"));
-			Assert.True(Host.Click("DOTZY"));
-
-			Assert.Equal(GameMode.RINGLE, GameModeManager.CURRENT_GAME_MODE);
-			Assert.True(Navigation.isInLoading);
-		}
-
-		[Fact]
 		public void FreeSpinTurnsTheWheelAndPaysOnePrize()
 		{
 			Host.Load(Scenes.FortuneWheel);
