@@ -42,6 +42,16 @@ namespace Example
 		}
 
 		/// <summary>
+		/// A GameObject with the given components under parent, made inactive.
+		/// </summary>
+		public static GameObject Inactive(string name, Transform parent, params Type[] components)
+		{
+			GameObject go = Object(name, parent, components);
+			go.SetActive(false);
+			return go;
+		}
+
+		/// <summary>
 		/// A prefab: an active object under the scene's inactive "Prefabs" holder, so it never runs
 		/// itself while Instantiate gives active clones (with their Awake and OnEnable).
 		/// </summary>

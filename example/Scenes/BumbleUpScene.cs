@@ -23,7 +23,7 @@ namespace Example
 		[SceneBuilder(Scenes.BumbleUp)]
 		public static void Build()
 		{
-			GameSceneCommon.Build();
+			GameSceneCommon.Build(GameMode.BUMBLE_UP);
 			Characters();
 			Blank = Make.Material("bumbleup_blank");
 
@@ -67,15 +67,11 @@ namespace Example
 		}
 
 		/// <summary>
-		/// The scene is BumbleUp's, so a direct start selects that mode; each character item gets
-		/// its BumbleUpItemInfo once (the default is a character, the others are textures).
+		/// Each character item gets its BumbleUpItemInfo once (the default is a character, the others
+		/// are textures).
 		/// </summary>
 		static void Characters()
 		{
-			if (GameModeManager.CURRENT_GAME_MODE != GameMode.BUMBLE_UP)
-			{
-				GameModeManager.SaveGameMode(GameMode.BUMBLE_UP);
-			}
 			foreach (ItemInfo item in Example.Characters.Items(GameMode.BUMBLE_UP))
 			{
 				if (item.item.GetComponent<BumbleUpItemInfo>() == null)

@@ -19,8 +19,7 @@ namespace Example
 		public static void Build()
 		{
 			// The scene belongs to the Degree360 mode (loading it directly picks that mode).
-			GameModeManager.SaveGameMode(GameMode.DEGREE360);
-			GameSceneCommon.Build();
+			GameSceneCommon.Build(GameMode.DEGREE360);
 			GameSceneCommon.Camera.orthographicSize = 7f;
 
 			GameObject game = Make.Object("Degree360", null, typeof(ThreeSixtySetLayerMatrix), typeof(ThreeSixtyReferences), typeof(ThreeSixtyClips),

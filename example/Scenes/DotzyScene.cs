@@ -66,16 +66,11 @@ namespace Example
 		}
 
 		/// <summary>
-		/// The mode list saves the mode before it loads this scene; started here directly, the
-		/// builder does. Each Dotzy character item shows its ball image, the skin both balls wear.
+		/// Each Dotzy character item shows its ball image, the skin both balls wear.
 		/// </summary>
 		static InternalViewManager Common()
 		{
-			if (GameModeManager.CURRENT_GAME_MODE != GameMode.DOTZY)
-			{
-				GameModeManager.SaveGameMode(GameMode.DOTZY);
-			}
-			InternalViewManager views = GameSceneCommon.Build();
+			InternalViewManager views = GameSceneCommon.Build(GameMode.DOTZY);
 			foreach (ItemInfo item in Characters.Items(GameMode.DOTZY))
 			{
 				if (item.item.GetComponent<ItemInfoDotzy>() == null)

@@ -26,7 +26,7 @@ namespace Example
 		[SceneBuilder(Scenes.Dropple)]
 		public static void Build()
 		{
-			GameSceneCommon.Build();
+			GameSceneCommon.Build(GameMode.DROPPLE);
 			Characters();
 			Blank = new Material(Shader.Find("Standard"));
 
@@ -118,15 +118,10 @@ namespace Example
 		}
 
 		/// <summary>
-		/// The scene is Dropple's, so a direct start selects that mode; each Dropple character item
-		/// gets its DroppleItemInfo (mesh, destroy effect and sounds) once.
+		/// Each Dropple character item gets its DroppleItemInfo (mesh, destroy effect and sounds) once.
 		/// </summary>
 		static void Characters()
 		{
-			if (GameModeManager.CURRENT_GAME_MODE != GameMode.DROPPLE)
-			{
-				GameModeManager.SaveGameMode(GameMode.DROPPLE);
-			}
 			foreach (ItemInfo item in Example.Characters.Items(GameMode.DROPPLE))
 			{
 				if (item.item.GetComponent<DroppleItemInfo>() == null)

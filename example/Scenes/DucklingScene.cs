@@ -25,11 +25,7 @@ namespace Example
 		[SceneBuilder(Scenes.Duckling)]
 		public static void Build()
 		{
-			if (GameModeManager.CURRENT_GAME_MODE != GameMode.DUCKLING)
-			{
-				GameModeManager.SaveGameMode(GameMode.DUCKLING);
-			}
-			GameSceneCommon.Build();
+			GameSceneCommon.Build(GameMode.DUCKLING);
 			GameSceneCommon.Camera.orthographicSize = 8f;
 			GameSceneCommon.Camera.gameObject.AddComponent<DucklingCameraShake>();
 			Physics2D.IgnoreLayerCollision(BarrierLayer, DuckLayer);
@@ -103,7 +99,7 @@ namespace Example
 			player.origin = new Vector3(9.7f, PlayerY, 0f);
 			Make.Object("Body", player.transform, typeof(SpriteRenderer));
 			Make.Object("Outline", player.transform, typeof(SpriteRenderer));
-			player.shield = Inactive("Shield", player.transform);
+			player.shield = Make.Inactive("Shield", player.transform);
 			Make.Object("Ring", player.shield.transform, typeof(SpriteRenderer));
 
 			DucklingPlayerParticle trail = Make.Object<DucklingPlayerParticle>("PlayerParticle", player.transform);
@@ -129,7 +125,7 @@ namespace Example
 			player.starCollectParticle = Make.Object<ParticleSystem>("StarCollect", art);
 			player.brokenParticle = Make.Object<ParticleSystem>("Broken", Make.Object("BrokenHolder", art).transform);
 			player.miniBrokeParticle = Make.Object<ParticleSystem>("MiniBroke", art);
-			player.celebrationParticleObj = Inactive("Celebration", art, typeof(ParticleSystem));
+			player.celebrationParticleObj = Make.Inactive("Celebration", art, typeof(ParticleSystem));
 			player.starUI = Make.Object("StarUI", art, typeof(SpriteRenderer));
 			player.starUI.transform.position = new Vector3(-3.5f, 7f, 0f);
 		}
@@ -201,13 +197,6 @@ namespace Example
 			hint.touch = Make.Image("Touch", hint.hand.transform);
 		}
 
-		static GameObject Inactive(string name, Transform parent, params System.Type[] components)
-		{
-			GameObject go = Make.Object(name, parent, components);
-			go.SetActive(false);
-			return go;
-		}
-	
 		/// <summary>
 		/// The barriers are long thin bars swung round, which the engine's axis-aligned bounds would
 		/// make wide boxes: each physics step this tests the duck's circle against each barrier

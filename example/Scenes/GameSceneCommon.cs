@@ -9,7 +9,7 @@ namespace Example
 	/// The part every game scene holds, built once for all game builders: the game camera (Camera.main
 	/// there, with CameraShake), InternalViewPrefabs, and InternalViewManager with its views: the
 	/// in-game menu with the character carousel, level select, level finish, the HUD and the tutorial
-	/// overlay. A game builder calls Build() first. Buttons are named after their
+	/// overlay. A game builder calls Build(mode) first, which selects the scene's mode. Buttons are named after their
 	/// script (Play, LevelSelect, TutorialStart, Back, BuyWithRuby, BuyWithCharUnlockToken,
 	/// BuySpecialCharacter, BuyWithVideo, Pause, TutorialEnd, LevelBack, EasyTab/MediumTab/HardTab,
 	/// Easy1..Hard16, PlayNextLevel, ReplayLevel, SkipLevelWithToken, SkipLevelWithVideo,
@@ -41,8 +41,9 @@ namespace Example
 			};
 		}
 
-		public static InternalViewManager Build()
+		public static InternalViewManager Build(GameMode mode)
 		{
+			GameModeManager.SaveGameMode(mode);
 			if (lasting == null)
 			{
 				lasting = Camera.main;

@@ -19,8 +19,7 @@ namespace Example
 		public static void Build()
 		{
 			// The scene belongs to the MadHead mode (loading it directly picks that mode).
-			GameModeManager.SaveGameMode(global::GameMode.MAD_HEAD);
-			GameSceneCommon.Build();
+			GameSceneCommon.Build(global::GameMode.MAD_HEAD);
 			GameSceneCommon.Camera.orthographicSize = 8f;
 
 			GameObject game = Make.Object("MadHead", null, typeof(MadHeadLayerManager), typeof(MadHeadStoreSprites), typeof(MadHeadSoundclips),
@@ -62,8 +61,8 @@ namespace Example
 			MadHeadManager manager = game.GetComponent<MadHeadManager>();
 			manager.maleChar = Player("MaleChar", root);
 			manager.femaleChar = Player("FemaleChar", root);
-			manager.playerShadow = Inactive("PlayerShadow", root, typeof(SpriteRenderer));
-			manager.tutorial = Inactive("Tutorial", root);
+			manager.playerShadow = Make.Inactive("PlayerShadow", root, typeof(SpriteRenderer));
+			manager.tutorial = Make.Inactive("Tutorial", root);
 
 			ObjectManager objects = game.GetComponent<ObjectManager>();
 			objects.item1 = Ball("Ball");
@@ -83,7 +82,7 @@ namespace Example
 			star.GetComponent<BoxCollider2D>().size = new Vector2(2f, 2f);
 			star.transform.position = new Vector3(-1000f, -1000f, 1f);
 			objects.star = star.transform;
-			objects.helmetIcon = Inactive("HelmetIcon", pickups, typeof(SpriteRenderer), typeof(BoxCollider2D), typeof(MadHeadTagManager));
+			objects.helmetIcon = Make.Inactive("HelmetIcon", pickups, typeof(SpriteRenderer), typeof(BoxCollider2D), typeof(MadHeadTagManager));
 			objects.helmetIcon.GetComponent<BoxCollider2D>().isTrigger = true;
 			objects.helmetIcon.GetComponent<MadHeadTagManager>().tagType = Tags.Helmet;
 			objects.leftEdge = Make.Object("LeftEdge", root);
@@ -93,10 +92,10 @@ namespace Example
 
 			objects.starUI = Make.Object("StarUI", root);
 			objects.starUI.transform.position = new Vector3(-4f, 7f, 0f);
-			objects.taphand = Inactive("TapHand", root);
-			objects.donttap = Inactive("DontTap", root);
-			objects.bombExplode = Inactive("BombExplode", root, typeof(ParticleSystem));
-			objects.letterParticle = Inactive("LetterParticle", root, typeof(ParticleSystem));
+			objects.taphand = Make.Inactive("TapHand", root);
+			objects.donttap = Make.Inactive("DontTap", root);
+			objects.bombExplode = Make.Inactive("BombExplode", root, typeof(ParticleSystem));
+			objects.letterParticle = Make.Inactive("LetterParticle", root, typeof(ParticleSystem));
 
 			MadHeadButtons buttons = game.GetComponent<MadHeadButtons>();
 			Transform canvas = Make.Canvas("MadHeadCanvas").transform;
@@ -187,13 +186,6 @@ namespace Example
 			border.transform.position = new Vector3(x, 0f, 0f);
 			border.GetComponent<BoxCollider2D>().size = new Vector2(1f, 30f);
 			return border.transform;
-		}
-
-		static GameObject Inactive(string name, Transform parent, params System.Type[] components)
-		{
-			GameObject go = Make.Object(name, parent, components);
-			go.SetActive(false);
-			return go;
 		}
 
 		/// <summary>

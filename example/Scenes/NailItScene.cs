@@ -23,11 +23,7 @@ namespace Example
 		[SceneBuilder(Scenes.NailIt)]
 		public static void Build()
 		{
-			if (GameModeManager.CURRENT_GAME_MODE != GameMode.NAIL_IT)
-			{
-				GameModeManager.SaveGameMode(GameMode.NAIL_IT);
-			}
-			GameSceneCommon.Build();
+			GameSceneCommon.Build(GameMode.NAIL_IT);
 			GameSceneCommon.Camera.orthographicSize = 5f;
 			RegisterSwing();
 
@@ -49,7 +45,7 @@ namespace Example
 			pins.starParticle = Make.Prefab("StarParticle", typeof(ParticleSystem));
 			pins.lifeParticle = Make.Prefab("LifeParticle", typeof(ParticleSystem));
 			pins.pwParticle = Make.Prefab("PowerupParticle", typeof(ParticleSystem));
-			pins.bombExplosion = Inactive("BombExplosion", board, typeof(ParticleSystem));
+			pins.bombExplosion = Make.Inactive("BombExplosion", board, typeof(ParticleSystem));
 			NailItEnd end = Make.Object<NailItEnd>("End", board);
 			end.transform.localPosition = new Vector3(5.5f, 0f, 0f);
 			Trigger(end.gameObject, new Vector3(0.5f, 2f, 1f));
@@ -120,7 +116,7 @@ namespace Example
 			head.localPosition = new Vector3(0f, HeadUp, 0f);
 			head.localScale = new Vector3(0.7f, 0.55f, 0.85f);
 			Trigger(head.gameObject, new Vector3(1.2f, 1.1f, 1.2f));
-			Inactive("BigHammer", hammer.transform);
+			Make.Inactive("BigHammer", hammer.transform);
 
 			hammer.shadow = Make.Object("Shadow");
 			hammer.shadow.transform.position = new Vector3(HammerX, -0.5f, 0f);
@@ -135,10 +131,10 @@ namespace Example
 
 			Transform art = Make.Object("NailItArt").transform;
 
-			hammer.hitParticle = Inactive("HitParticle", art, typeof(ParticleSystem));
-			hammer.brokenSprite = Inactive("BrokenSprite", art, typeof(SpriteRenderer));
-			hammer.celebrationParticleObj = Inactive("CelebrationParticle", art, typeof(ParticleSystem));
-			hammer.pe = Inactive("BrokenHammerEffect", art, typeof(NailItParticleEffects)).GetComponent<NailItParticleEffects>();
+			hammer.hitParticle = Make.Inactive("HitParticle", art, typeof(ParticleSystem));
+			hammer.brokenSprite = Make.Inactive("BrokenSprite", art, typeof(SpriteRenderer));
+			hammer.celebrationParticleObj = Make.Inactive("CelebrationParticle", art, typeof(ParticleSystem));
+			hammer.pe = Make.Inactive("BrokenHammerEffect", art, typeof(NailItParticleEffects)).GetComponent<NailItParticleEffects>();
 			Make.Object("Burst", hammer.pe.transform, typeof(ParticleSystem));
 			hammer.cameraOb = GameSceneCommon.Camera.gameObject;
 
@@ -174,7 +170,7 @@ namespace Example
 		/// </summary>
 		static GameObject Glass(GameObject item)
 		{
-			Make.Object("Shards", Inactive("Broken", item.transform).transform, typeof(MeshRenderer));
+			Make.Object("Shards", Make.Inactive("Broken", item.transform).transform, typeof(MeshRenderer));
 			return item;
 		}
 
@@ -189,10 +185,10 @@ namespace Example
 			{
 				NailItSinglePlatform slot = Make.Object<NailItSinglePlatform>("Slot" + i, row.transform);
 				slot.pin = Item("Pin", slot.transform, 15, Tags.Pin);
-				slot.tnt = Inactive("Tnt", slot.transform);
-				slot.life = Inactive("Life", slot.transform);
-				slot.star = Inactive("Star", slot.transform);
-				slot.powerup = Inactive("Powerup", slot.transform);
+				slot.tnt = Make.Inactive("Tnt", slot.transform);
+				slot.life = Make.Inactive("Life", slot.transform);
+				slot.star = Make.Inactive("Star", slot.transform);
+				slot.powerup = Make.Inactive("Powerup", slot.transform);
 				slot.crossyPlatform = Make.Object("CrossyPlatform", slot.transform).transform;
 				Make.Object("Platform0", slot.crossyPlatform);
 				slot.broken = Make.Object<SpriteRenderer>("Broken", slot.transform);
@@ -205,13 +201,6 @@ namespace Example
 			BoxCollider box = go.AddComponent<BoxCollider>();
 			box.isTrigger = true;
 			box.size = size;
-		}
-
-		static GameObject Inactive(string name, Transform parent, params System.Type[] components)
-		{
-			GameObject go = Make.Object(name, parent, components);
-			go.SetActive(false);
-			return go;
 		}
 
 		/// <summary>

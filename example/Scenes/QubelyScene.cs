@@ -36,8 +36,7 @@ namespace Example
 		public static void Build()
 		{
 			// The scene belongs to the Qubely mode; started on its own it selects that mode.
-			GameModeManager.SaveGameMode(GameMode.QUBELY);
-			GameSceneCommon.Build();
+			GameSceneCommon.Build(GameMode.QUBELY);
 			ItemInfo[] items = Characters.Items(GameMode.QUBELY);
 			for (int i = 0; i < items.Length; i++)
 			{

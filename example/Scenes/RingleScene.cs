@@ -22,8 +22,7 @@ namespace Example
 		public static void Build()
 		{
 			// The scene belongs to the Ringle mode (loading it directly picks that mode).
-			GameModeManager.SaveGameMode(GameMode.RINGLE);
-			GameSceneCommon.Build();
+			GameSceneCommon.Build(GameMode.RINGLE);
 
 			GameObject managers = Make.Object("RingleManagers", null, typeof(RingleSetLayerMatrix), typeof(RingleThemeManager), typeof(RingleSliceManager),
 				typeof(RingleGameManager), typeof(RingleLevelManger), typeof(RingleDifficulty), typeof(RingleSoundClips), typeof(RinglePowerupManager),

@@ -18,8 +18,7 @@ namespace Example
 		public static void Build()
 		{
 			// The scene belongs to the Stairway mode; started on its own it selects that mode.
-			GameModeManager.SaveGameMode(GameMode.STAIRWAY);
-			GameSceneCommon.Build();
+			GameSceneCommon.Build(GameMode.STAIRWAY);
 			ItemInfo[] items = Characters.Items(GameMode.STAIRWAY);
 			for (int i = 0; i < items.Length; i++)
 			{

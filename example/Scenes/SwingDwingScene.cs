@@ -20,8 +20,7 @@ namespace Example
 		public static void Build()
 		{
 			// The scene belongs to the SwingDwing mode (loading it directly picks that mode).
-			GameModeManager.SaveGameMode(GameMode.SWING_DWING);
-			GameSceneCommon.Build();
+			GameSceneCommon.Build(GameMode.SWING_DWING);
 			GameSceneCommon.Camera.orthographicSize = 8f;
 			GameSceneCommon.Camera.gameObject.AddComponent<SwingDwingCameraShake>();
 
@@ -53,12 +52,12 @@ namespace Example
 			SwingDwingManager manager = game.GetComponent<SwingDwingManager>();
 			manager.eventFilter = Make.Object("EventFilter", root);
 			manager.circleObject = Swing(root, colors);
-			manager.deadSprite = Inactive("DeadSprite", root);
+			manager.deadSprite = Make.Inactive("DeadSprite", root);
 			for (int i = 0; i < 3; i++)
 			{
 				Make.Object("Piece" + i, manager.deadSprite.transform, typeof(SpriteRenderer));
 			}
-			manager.treeAnim = Inactive("Tree", root, typeof(SpriteRenderer), typeof(TreeAnime)).GetComponent<TreeAnime>();
+			manager.treeAnim = Make.Inactive("Tree", root, typeof(SpriteRenderer), typeof(TreeAnime)).GetComponent<TreeAnime>();
 			manager.treeAnim.transform.position = new Vector3(-2.5f, -1f, 0f);
 
 			Box("Trigger", root, At(240f), new Vector2(1f, 1f)).AddComponent<SwingDwingTagManager>().tagType = Tags.Trigger;
@@ -100,7 +99,7 @@ namespace Example
 		/// </summary>
 		static CircleObject Swing(Transform parent, Color[] colors)
 		{
-			GameObject swing = Inactive("Swing", parent, typeof(CircleObject), typeof(Hinge));
+			GameObject swing = Make.Inactive("Swing", parent, typeof(CircleObject), typeof(Hinge));
 			swing.transform.position = Pivot;
 			CircleObject circle = swing.GetComponent<CircleObject>();
 			circle.point = Make.Object("Point", swing.transform, typeof(SpriteRenderer));
@@ -122,7 +121,7 @@ namespace Example
 			cutter.GetComponent<CircleCollider2D>().radius = 0.125f;
 			cutter.GetComponent<CircleCollider2D>().isTrigger = true;
 			cutter.GetComponent<SwingDwingTagManager>().tagType = Tags.Circle;
-			circle.star = Inactive("Star", end, typeof(SpriteRenderer), typeof(BoxCollider2D), typeof(SwingDwingTagManager));
+			circle.star = Make.Inactive("Star", end, typeof(SpriteRenderer), typeof(BoxCollider2D), typeof(SwingDwingTagManager));
 			circle.star.GetComponent<BoxCollider2D>().size = new Vector2(1.25f, 1.25f);
 			circle.star.GetComponent<BoxCollider2D>().isTrigger = true;
 			circle.star.GetComponent<SwingDwingTagManager>().tagType = Tags.Star;
@@ -149,7 +148,7 @@ namespace Example
 			player.characters = new SwingDwingCharacter[10];
 			for (int i = 0; i < player.characters.Length; i++)
 			{
-				player.characters[i] = Inactive("Character" + i, player.transform, typeof(SpriteRenderer), typeof(SwingDwingCharacter)).GetComponent<SwingDwingCharacter>();
+				player.characters[i] = Make.Inactive("Character" + i, player.transform, typeof(SpriteRenderer), typeof(SwingDwingCharacter)).GetComponent<SwingDwingCharacter>();
 				float shade = i / 10f;
 				player.characters[i].skinColors = new[] { new Color(1f, 0.8f, shade), new Color(0.9f, shade, 0.5f), new Color(shade, 0.4f, 0.9f) };
 			}
@@ -163,13 +162,6 @@ namespace Example
 			box.GetComponent<BoxCollider2D>().size = size;
 			box.GetComponent<BoxCollider2D>().isTrigger = true;
 			return box;
-		}
-
-		static GameObject Inactive(string name, Transform parent, params System.Type[] components)
-		{
-			GameObject go = Make.Object(name, parent, components);
-			go.SetActive(false);
-			return go;
 		}
 
 		/// <summary>

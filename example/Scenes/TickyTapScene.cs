@@ -14,8 +14,7 @@ namespace Example
 		public static void Build()
 		{
 			// The scene belongs to the TickyTap mode (loading it directly picks that mode).
-			GameModeManager.SaveGameMode(GameMode.TICKY_TAP);
-			GameSceneCommon.Build();
+			GameSceneCommon.Build(GameMode.TICKY_TAP);
 			GameSceneCommon.Camera.orthographicSize = 8f;
 
 			GameObject game = Make.Object("TickyTap", null, typeof(TickyTapManager), typeof(TickyTapButtons));

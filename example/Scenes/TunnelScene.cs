@@ -17,12 +17,7 @@ namespace Example
 		[SceneBuilder(Scenes.Tunnel)]
 		public static void Build()
 		{
-			// The scene belongs to the Tunnel mode; started on its own it selects that mode.
-			if (GameModeManager.CURRENT_GAME_MODE != GameMode.TUNNEL)
-			{
-				GameModeManager.SaveGameMode(GameMode.TUNNEL);
-			}
-			GameSceneCommon.Build();
+			GameSceneCommon.Build(GameMode.TUNNEL);
 			foreach (ItemInfo item in Characters.Items(GameMode.TUNNEL))
 			{
 				if (item.item.GetComponent<TunnelPlayerInfo>() == null)

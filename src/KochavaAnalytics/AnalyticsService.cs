@@ -545,11 +545,9 @@ namespace KochavaAnalytics
         {
             CustomEvent customEvent = new CustomEvent(CustomEventType.UsedRate);
             customEvent.Scene = Navigation.GetCurrentScene();
-            {
-                customEvent.Mode = GameModeManager.CURRENT_GAME_MODE;
-                customEvent.LevelType = GetLevelType();
-                customEvent.LevelNumber = GetLevelNumber();
-            }
+            customEvent.Mode = GameModeManager.CURRENT_GAME_MODE;
+            customEvent.LevelType = GetLevelType();
+            customEvent.LevelNumber = GetLevelNumber();
             customEvent.RateType = rateType;
             SendCustomEvent(customEvent);
         }

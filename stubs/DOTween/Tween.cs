@@ -148,10 +148,10 @@ namespace DG.Tweening
 		}
 	}
 
-	/// Tweens and callbacks placed on one timeline; the tweens put in it are played by it only.
+	/// Tweens placed on one timeline; the tweens put in it are played by it only.
 	public sealed class Sequence : Tween
 	{
-		readonly List<(float at, Tween tween, TweenCallback callback)> items = new List<(float, Tween, TweenCallback)>();
+		readonly List<(float at, Tween tween)> items = new List<(float, Tween)>();
 		float lastStart, lastLocal = -1f;
 		int lastLoop;
 
@@ -171,23 +171,9 @@ namespace DG.Tweening
 			TweenManager.tweens.Remove(t);
 			t.parent = this;
 			lastStart = atPosition;
-			items.Add((atPosition + t.delay, t, null));
+			items.Add((atPosition + t.delay, t));
 			duration = Math.Max(duration, atPosition + t.delay + t.Full);
 			t.delay = 0f;
-			return this;
-		}
-
-		public Sequence AppendInterval(float interval)
-		{
-			lastStart = duration;
-			duration += interval;
-			return this;
-		}
-
-		public Sequence AppendCallback(TweenCallback callback)
-		{
-			lastStart = duration;
-			items.Add((duration, null, callback));
 			return this;
 		}
 
@@ -208,7 +194,7 @@ namespace DG.Tweening
 				{
 					for (int i = items.Count - 1; i >= 0; i--)
 					{
-						if (items[i].tween != null && items[i].tween.started && !items[i].tween.Goto(0f))
+						if (items[i].tween.started && !items[i].tween.Goto(0f))
 						{
 							return false;
 						}
@@ -220,21 +206,14 @@ namespace DG.Tweening
 			return Play(eased * duration);
 		}
 
-		/// Moves the timeline to local; forwards runs the items in order and fires the callbacks passed.
+		/// Moves the timeline to local; forwards runs the items in order.
 		bool Play(float local)
 		{
 			bool forward = local >= lastLocal;
 			for (int n = 0; n < items.Count; n++)
 			{
-				var (at, tween, callback) = items[forward ? n : items.Count - 1 - n];
-				if (tween == null)
-				{
-					if (forward && lastLocal < at && at <= local)
-					{
-						callback();
-					}
-				}
-				else if (tween.started || local >= at)
+				var (at, tween) = items[forward ? n : items.Count - 1 - n];
+				if (tween.started || local >= at)
 				{
 					float p = Math.Clamp(local - at, 0f, tween.Full);
 					if ((p != tween.position || !tween.started) && !tween.Goto(p))
@@ -256,7 +235,7 @@ namespace DG.Tweening
 			base.KillNow();
 			foreach (var item in items)
 			{
-				item.tween?.KillNow();
+				item.tween.KillNow();
 			}
 		}
 	}
@@ -338,8 +317,6 @@ namespace DG.Tweening
 
 		/// Targets match by reference, as the tween's target was given.
 		public static int Kill(object targetOrId, bool complete = false) => TweenManager.Each(targetOrId, false, t => t.Kill(complete));
-
-		public static int KillAll(bool complete = false) => TweenManager.Each(null, true, t => t.Kill(complete));
 
 		public static int Pause(object targetOrId) => TweenManager.Each(targetOrId, false, t => t.Pause());
 
@@ -473,8 +450,6 @@ namespace DG.Tweening
 		}
 
 		public static bool IsActive(this Tween t) => t != null && t.active;
-
-		public static bool IsPlaying(this Tween t) => t.IsActive() && t.playing;
 
 		/// 0..1 through the current loop (1..0 on a yoyo's way back); 0 when null or killed.
 		public static float ElapsedDirectionalPercentage(this Tween t) => t.IsActive() ? t.Local(t.position, out _) : 0f;

@@ -28,11 +28,6 @@ namespace UnityEngine.Advertisements
         /// </summary>
         public static bool ReadyForTests = true;
 
-        /// <summary>
-        /// Test-only: how a shown ad ends.
-        /// </summary>
-        public static ShowResult ResultForTests = ShowResult.Finished;
-
         public static bool isInitialized { get; private set; }
 
         static Advertisement()
@@ -41,7 +36,6 @@ namespace UnityEngine.Advertisements
             {
                 Shown.Clear();
                 ReadyForTests = true;
-                ResultForTests = ShowResult.Finished;
             };
         }
 
@@ -65,7 +59,7 @@ namespace UnityEngine.Advertisements
             Shown.Add(placementId);
             if (showOptions != null && showOptions.resultCallback != null)
             {
-                showOptions.resultCallback(ReadyForTests ? ResultForTests : ShowResult.Failed);
+                showOptions.resultCallback(ReadyForTests ? ShowResult.Finished : ShowResult.Failed);
             }
         }
     }

@@ -35,7 +35,6 @@ namespace UnityEngine
         }
         public void SetTrigger(int id) => SetTrigger(Name(id));
         public void SetInteger(string name, int value) => integers[name] = value;
-        public int GetInteger(string name) => integers.TryGetValue(name, out int v) ? v : 0;
         public void Play(string stateName)
         {
             CurrentState = stateName;

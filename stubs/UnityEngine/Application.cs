@@ -83,7 +83,6 @@ namespace UnityEngine
         static readonly bool verbose = Environment.GetEnvironmentVariable("UNITY_STANDIN_LOG") != null;
 
         public static void Log(object message) { if (verbose) Console.Error.WriteLine(message); }
-        public static void LogWarning(object message) => Log(message);
         public static void LogError(object message) => Log(message);
         public static void LogException(Exception exception) => Console.Error.WriteLine(exception);
         public static void DrawRay(Vector3 start, Vector3 dir, Color color, float duration) { }

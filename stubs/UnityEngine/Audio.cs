@@ -14,7 +14,6 @@ namespace UnityEngine
         public AudioClip clip { get; set; }
         public float volume { get; set; } = 1f;
         public bool loop { get; set; }
-        public bool mute { get; set; }
         /// The last clip passed to PlayOneShot.
         public AudioClip lastOneShot { get; private set; }
 

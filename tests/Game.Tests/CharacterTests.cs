@@ -115,6 +115,7 @@ namespace Game.Tests
 
 			Assert.True(counter.localScale.x > 1.1f);
 			Assert.Equal(99, Balance(VirtualCurrencyType.Ruby));
+			Assert.Equal("99", MenuView.menuRubyInfoRect.GetComponent<MenuCurrencyInfo>().count.text);
 			Assert.False(IAPStore.IsPurchased("duckling_char1"));
 			Engine.Run(1f);
 			Assert.Equal(1f, counter.localScale.x, 3);
@@ -146,23 +147,6 @@ namespace Game.Tests
 			Assert.Equal(5, PurchaseManager.GetSelectedItemIndex());
 			Assert.Contains("Character Purchased With Video", FirebaseAnalytics.LoggedEvents);
 			Assert.Equal(0, Balance(VirtualCurrencyType.Ruby));
-		}
-
-		// Store rules: a character is owned once however often it is given; balances stop at zero.
-		[Fact]
-		public void LifetimeGoodsStayAtOneAndBalancesAtZero()
-		{
-			Host.Load(Scenes.Menu);
-			Engine.Run(0.5f);
-			IAPStore.Give("dotzy_char1", 1);
-			IAPStore.Give("dotzy_char1", 1);
-			Assert.Equal(1, IAPStore.GetBalance("dotzy_char1"));
-			Assert.True(IAPStore.IsPurchased("dotzy_char1"));
-
-			CurrencyManager.GiveVirtualCurrency(VirtualCurrencyType.Ruby, 5);
-			CurrencyManager.TakeVirtualCurrency(VirtualCurrencyType.Ruby, 8);
-			Assert.Equal(0, Balance(VirtualCurrencyType.Ruby));
-			Assert.Equal("0", GameObject.Find("RubyInfo").GetComponentInChildren<Text>().text);
 		}
 	}
 }

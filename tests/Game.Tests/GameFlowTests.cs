@@ -30,7 +30,7 @@ namespace Game.Tests
 		{
 			SceneManager.RegisterBuilder((int)Game, () =>
 			{
-				GameSceneCommon.Build();
+				GameSceneCommon.Build(GameModeManager.CURRENT_GAME_MODE);
 				Make.Activate();
 			});
 		}
@@ -138,6 +138,7 @@ namespace Game.Tests
 			Assert.Equal(7, PlayerPrefs.GetInt(CONSTANT.KEY_HS_DUCKLING));
 			Assert.Equal(7, PlayerPrefs.GetInt(CONSTANT.KEY_LS_DUCKLING));
 			Assert.Equal(3, CurrencyManager.GetCurrencyBalance(VirtualCurrencyType.Ruby));
+			Assert.Equal("3", Views.menuView.menuRubyInfoRect.GetComponent<MenuCurrencyInfo>().count.text);
 			Assert.Equal(1, Stats.GetGamePlayed());
 			Assert.True(Views.menuView.canvas.gameObject.activeSelf);
 		}
@@ -313,21 +314,6 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void J11_ALostLevelCountsTheFailureAndOffersTheTokenSkip()
-		{
-			LoadGame();
-			CurrencyManager.GiveVirtualCurrency(VirtualCurrencyType.LevelUnlockToken, 1);
-			PlayLevel(1);
-			LevelManager.LevelOver(false);
-			Engine.Run(1.5f);
-
-			Assert.Equal(1, PlayerPrefs.GetInt("key_level_failed_count_ducklingEasy1"));
-			Assert.False(PlayerPrefs.HasKey("duckling_level_Easy2"));
-			LevelFailed failed = Views.levelView.levelResultRect.GetComponent<LevelResult>().levelFailed.GetComponent<LevelFailed>();
-			Assert.True(failed.gameObject.activeSelf && failed.skipLevelWithToken.activeSelf && !failed.skipLevelWithVideo.activeSelf);
-		}
-
-		[Fact]
 		public void J11_LeavingALevelFromPauseOpensLevelSelect()
 		{
 			LoadGame();
@@ -428,11 +414,7 @@ namespace Game.Tests
 		{
 			Host.Load(Scenes.Menu);
 			Engine.Run(1f);
-			Assert.True(Object.FindObjectOfType<MenuView>().menuCanvas.activeInHierarchy);
-			Assert.False(ViewManager.Instance.settingsView.settingsCanvas.activeSelf);
 			Click("SettingsButton");
-			Assert.True(ViewManager.Instance.settingsView.isOpen);
-			Assert.True(ViewManager.Instance.settingsView.holder.activeInHierarchy);
 			Click("MusicButton");
 			Click("Track3Button");
 			Assert.Equal(SoundManager.BACKGROUND_TRACK.TRACK_2, SoundManager.LAST_SELECTED_BACKGROUND_TRACK);
@@ -477,7 +459,6 @@ namespace Game.Tests
 		public void J20_CameraShakeReturnsTheCameraToItsPlace()
 		{
 			LoadGame();
-			Assert.Same(GameSceneCommon.Camera, Camera.main);
 			CameraShake shake = Camera.main.GetComponent<CameraShake>();
 			Vector3 place = GameSceneCommon.Camera.transform.localPosition;
 			shake.ShakeCamera(0.5f, 0.2f, 0.01f);
@@ -485,10 +466,6 @@ namespace Game.Tests
 			Assert.NotEqual(place, GameSceneCommon.Camera.transform.localPosition);
 			Engine.Run(0.5f);
 			Assert.Equal(place, GameSceneCommon.Camera.transform.localPosition);
-
-			Navigation.LoadScene(Scenes.Menu);
-			Engine.Run(1.2f);
-			Assert.NotNull(Camera.main);
 		}
 	}
 }

@@ -85,17 +85,20 @@ namespace Game.Tests
 			GameManager.GamePlay();
 			GameManager.GameOver(Scenes.Duckling);
 			Engine.Run(1.5f);
+			CurrencyManager.GiveVirtualCurrency(VirtualCurrencyType.LevelUnlockToken, 1);
 			GameEvents.OnLevelButtonPressed(Level(LevelType.Easy, 1));
 			Engine.Run(1.2f);
 			LevelManager.LevelOver(false);
 			Engine.Run(1.5f);
 			Assert.Equal(3, LevelFailCounter.GetLevelFailCount(Level(LevelType.Easy, 1)));
-			Assert.False(SkipWithVideo().activeSelf);
+			Assert.False(PlayerPrefs.HasKey("duckling_level_Easy2"));
+			Assert.True(Failed().skipLevelWithToken.activeSelf && !Failed().skipLevelWithVideo.activeSelf);
 
+			CurrencyManager.TakeVirtualCurrency(VirtualCurrencyType.LevelUnlockToken, 1);
 			Click("ReplayLevel");
 			LevelManager.LevelOver(false);
 			Engine.Run(1.5f);
-			Assert.True(SkipWithVideo().activeSelf);
+			Assert.True(Failed().skipLevelWithVideo.activeSelf);
 
 			Click("SkipLevelWithVideo");
 			Assert.Equal((LevelType.Easy, 2), (LevelManager.CurrentLevelType, LevelManager.CurrentLevelNumber));
@@ -106,9 +109,9 @@ namespace Game.Tests
 			Assert.Equal(0, PlayerPrefs.GetInt("key_level_failed_count_dotzyEasy1"));
 		}
 
-		static GameObject SkipWithVideo()
+		static LevelFailed Failed()
 		{
-			return InternalViewManager.Instance.levelView.levelResultRect.GetComponent<LevelResult>().levelFailed.GetComponent<LevelFailed>().skipLevelWithVideo;
+			return InternalViewManager.Instance.levelView.levelResultRect.GetComponent<LevelResult>().levelFailed.GetComponent<LevelFailed>();
 		}
 
 		[Fact]

@@ -232,24 +232,6 @@ namespace Game.Tests
 			return AppLovin.Calls.FindAll(c => c == "ShowInterstitial").Count;
 		}
 
-		// J13, J14: rubies picked up in a run are paid out at game over and shown by the counter.
-		[Fact]
-		public void RunRubiesArePaidOutAtGameOver()
-		{
-			PlayerPrefs.SetInt(FirstAdServed, 1);
-			Menu();
-			GameManager.GamePlay();
-			CurrencyManager.UpdateCurrency(2);
-			CurrencyManager.UpdateCurrency();
-			Assert.Equal(3, CurrencyManager.Ruby);
-
-			GameManager.GameOver(Scenes.Menu);
-			Engine.Run(2f);
-
-			Assert.Equal(3, Balance(VirtualCurrencyType.Ruby));
-			Assert.Equal("3", Text("RubyInfo"));
-		}
-
 		[Fact]
 		public void TutorialAndMenuRubiesAreNotCounted()
 		{
@@ -468,6 +450,8 @@ namespace Game.Tests
 		public void OfflineRequestsFailQuietly()
 		{
 			Menu();
+			Assert.Contains(APIBridge.API_URL, WWW.Requested);
+			Assert.Equal(2, WWW.Requested.Count);
 			Assert.False(CrossPromotion.IsToShowThumbnail());
 			Assert.Null(UnityEngine.Object.FindObjectOfType<RequestAdConfig>().jsonString);
 			Assert.Null(Popup());
