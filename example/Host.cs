@@ -174,7 +174,7 @@ namespace Example
 
 		/// <summary>
 		/// Scene, game mode, GlobalData flags, score, high score, run rubies, store balances, the
-		/// open pop-up and, in a game scene, the open in-game view and level.
+		/// open pop-up and, in a game scene, the open in-game view and level and the focused and selected characters.
 		/// </summary>
 		public static void State(TextWriter output)
 		{
@@ -193,6 +193,7 @@ namespace Example
 			{
 				output.WriteLine("in-game view: " + (views.levelView.isLevelSelectViewOpen ? "level select" : views.levelView.isLevelFinishViewOpen ? "level finish"
 					: views.gameView.canvas.gameObject.activeSelf ? "game" : "menu") + ", level: " + (LevelManager.IsInLevel ? LevelManager.CurrentLevelType + " " + LevelManager.CurrentLevelNumber : "none"));
+				output.WriteLine("character: focused " + (PurchaseView.currentFocusedItemInfo ? PurchaseView.currentFocusedItemInfo.storeId : "none") + ", selected " + PurchaseManager.GetSelectedItemStoreId());
 			}
 		}
 

@@ -1,4 +1,4 @@
-// Part of the stand-in for the Unity engine: UnityEngine.UI components (state; Button clicks).
+// Part of the stand-in for the Unity engine: UnityEngine.UI components (state; Button clicks, ScrollRect drag).
 using UnityEngine.Events;
 using UnityEngine.EventSystems;
 
@@ -59,6 +59,27 @@ namespace UnityEngine.UI
         public MovementType movementType { get; set; } = MovementType.Elastic;
         public Vector2 velocity { get; set; }
         public float verticalNormalizedPosition { get; set; }
+        bool dragging;
+        Vector2 last;
+
+        /// The engine's drag: a pointer pressed over the rect moves content by the pointer's movement until
+        /// released (canvas units are screen pixels from the screen's centre).
+        void Update()
+        {
+            Vector2 pointer = Input.mousePosition;
+            if (Input.GetMouseButtonDown(0))
+            {
+                Vector3 p = transform.InverseTransformPoint(GetComponentInParent<Canvas>().transform.TransformPoint(pointer - new Vector2(Screen.width, Screen.height) / 2f));
+                Vector2 size = ((RectTransform)transform).sizeDelta;
+                dragging = Mathf.Abs(p.x) <= size.x / 2f && Mathf.Abs(p.y) <= size.y / 2f;
+                last = pointer;
+            }
+            if (dragging && Input.GetMouseButton(0))
+            {
+                content.anchoredPosition += new Vector2(horizontal ? pointer.x - last.x : 0f, vertical ? pointer.y - last.y : 0f);
+            }
+            last = pointer;
+        }
 
         public enum MovementType { Unrestricted, Elastic, Clamped }
     }

@@ -21,9 +21,7 @@ namespace Game.Tests
 		static void Focus(int index)
 		{
 			GameFlowTests.LoadGame();
-			ScrollRectSnap snap = Object.FindObjectOfType<ScrollRectSnap>();
-			snap.scrollPanel.anchoredPosition = new Vector2(-snap.paddingX * index, 0f);
-			Engine.Run(1f);
+			GameFlowTests.Swipe(index);
 			Assert.Equal("duckling_char" + index, PurchaseView.currentFocusedItemInfo.storeId);
 		}
 
@@ -56,8 +54,8 @@ namespace Game.Tests
 			Assert.Equal(0, PlayerPrefs.GetInt(PurchaseManager.KEY_SELECTED_ITEM_INDEX(GameMode.QUBELY)));
 		}
 
-		// J8: the carousel opens on the saved character; an owned one becomes the selection when
-		// focused, an unowned one is only focused and keeps its lock.
+		// J8, J13: the carousel opens on the saved character; swiped to, an owned one becomes the
+		// selection and shows Play, an unowned one is only focused, keeps its lock and shows the buy buttons.
 		[Fact]
 		public void CarouselSelectsOwnedCharactersOnly()
 		{
@@ -69,13 +67,14 @@ namespace Game.Tests
 
 			GameFlowTests.LoadGame();
 			Assert.Equal("duckling_char2", PurchaseView.currentFocusedItemInfo.storeId);
-			ScrollRectSnap snap = Object.FindObjectOfType<ScrollRectSnap>();
-			snap.scrollPanel.anchoredPosition = new Vector2(-snap.paddingX * 3, 0f);
-			Engine.Run(1f);
+			Assert.Equal(0f, MenuView.playButtonRect.localPosition.x, 1);
+			GameFlowTests.Swipe(1);
 
 			Assert.Equal("duckling_char3", PurchaseView.currentFocusedItemInfo.storeId);
 			Assert.True(PurchaseView.currentFocusedItemInfo.locker.activeSelf);
-			Assert.False(snap.itemObjectsInfo[2].locker.activeSelf);
+			Assert.False(Object.FindObjectOfType<ScrollRectSnap>().itemObjectsInfo[2].locker.activeSelf);
+			Assert.Equal(0f, MenuView.buyWithRubyRect.localPosition.x, 1);
+			Assert.Equal(-1400f, MenuView.playButtonRect.localPosition.x, 1);
 			Assert.Equal(2, PurchaseManager.GetSelectedItemIndex());
 		}
 

@@ -41,6 +41,24 @@ namespace Game.Tests
 			Engine.Run(seconds);
 		}
 
+		/// <summary>
+		/// Swipes the carousel on by the given number of characters, one 350-pixel drag each, as
+		/// typed hold, hold, release; then lets it snap.
+		/// </summary>
+		internal static void Swipe(int items)
+		{
+			for (int i = 0; i < items; i++)
+			{
+				Engine.SetPointer(true, new Vector2(900f, 910f));
+				Engine.Tick();
+				Engine.SetPointer(true, new Vector2(550f, 910f));
+				Engine.Tick();
+				Engine.SetPointer(false, new Vector2(550f, 910f));
+				Engine.Tick();
+			}
+			Engine.Run(1f);
+		}
+
 		internal static void Escape()
 		{
 			Engine.PressKey(KeyCode.Escape);
@@ -382,27 +400,10 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void J13_TheCarouselShowsPlayForAnOwnedCharacterAndBuyButtonsForAnother()
-		{
-			LoadGame();
-			Assert.Equal("duckling_char0", PurchaseView.currentFocusedItemInfo.storeId);
-			Assert.Equal(0f, Views.menuView.playButtonRect.localPosition.x, 1);
-
-			ScrollRectSnap snap = Object.FindObjectOfType<ScrollRectSnap>();
-			snap.scrollPanel.anchoredPosition = new Vector2(-snap.paddingX, 0f);
-			Engine.Run(1f);
-			Assert.Equal("duckling_char1", PurchaseView.currentFocusedItemInfo.storeId);
-			Assert.Equal(0f, Views.menuView.buyWithRubyRect.localPosition.x, 1);
-			Assert.Equal(-1400f, Views.menuView.playButtonRect.localPosition.x, 1);
-		}
-
-		[Fact]
 		public void J13_ASpecialCharacterTellsWhatIsLeftToDo()
 		{
 			LoadGame(GameMode.QUBELY);
-			ScrollRectSnap snap = Object.FindObjectOfType<ScrollRectSnap>();
-			snap.scrollPanel.anchoredPosition = new Vector2(-snap.paddingX * 10, 0f);
-			Engine.Run(1f);
+			Swipe(10);
 			DidNotCompleteSpecialCharacterCondition condition = Views.menuView.didNotCompleteSpecialCharacterCondition.GetComponent<DidNotCompleteSpecialCharacterCondition>();
 			Assert.Equal("1/12", condition.currentStatus.text);
 			Assert.Equal(0f, Views.menuView.didNotCompleteSpecialCharacterCondition.localPosition.x, 1);
