@@ -147,11 +147,13 @@ namespace Example
 
 		/// <summary>
 		/// Invokes onClick of the active, interactable Button on the active GameObject with that
-		/// name (an instantiated one's name ends in "(Clone)"); false when there is none.
+		/// name (an instantiated one's name ends in "(Clone)") whose canvas's GraphicRaycaster, if it has
+		/// one, is enabled, as a tap needs; false when there is none.
 		/// </summary>
 		public static bool Click(string name)
 		{
-			Button button = UnityEngine.Object.FindObjectsOfType<Button>().FirstOrDefault(b => (b.gameObject.name == name || b.gameObject.name == name + "(Clone)") && b.gameObject.activeInHierarchy && b.enabled && b.interactable);
+			Button button = UnityEngine.Object.FindObjectsOfType<Button>().FirstOrDefault(b => (b.gameObject.name == name || b.gameObject.name == name + "(Clone)") && b.gameObject.activeInHierarchy && b.enabled && b.interactable
+				&& (b.GetComponentInParent<Canvas>()?.GetComponent<GraphicRaycaster>()?.enabled ?? true));
 			if (button == null)
 			{
 				return false;

@@ -256,7 +256,7 @@ namespace Game.Tests
 			Navigation.FadeInOut(() => order.Add(1));
 			Navigation.FadeInOut(() => order.Add(2));
 			Engine.Run(0.3f);
-			Assert.False(Views.menuView.canvas.GetComponent<GraphicRaycaster>().enabled);
+			Assert.False(Host.Click("Play"));
 			Engine.Run(2.5f);
 			Assert.Equal(new[] { 1, 2 }, order);
 			Assert.True(Views.menuView.canvas.GetComponent<GraphicRaycaster>().enabled);
