@@ -147,11 +147,13 @@ namespace Example
 
 		/// <summary>
 		/// Invokes onClick of the active, interactable Button on the active GameObject with that
-		/// name (an instantiated one's name ends in "(Clone)"); false when there is none.
+		/// name (an instantiated one's name ends in "(Clone)") whose canvas's GraphicRaycaster, if it has
+		/// one, is enabled, as a tap needs; false when there is none.
 		/// </summary>
 		public static bool Click(string name)
 		{
-			Button button = UnityEngine.Object.FindObjectsOfType<Button>().FirstOrDefault(b => (b.gameObject.name == name || b.gameObject.name == name + "(Clone)") && b.gameObject.activeInHierarchy && b.enabled && b.interactable);
+			Button button = UnityEngine.Object.FindObjectsOfType<Button>().FirstOrDefault(b => (b.gameObject.name == name || b.gameObject.name == name + "(Clone)") && b.gameObject.activeInHierarchy && b.enabled && b.interactable
+				&& (b.GetComponentInParent<Canvas>()?.GetComponent<GraphicRaycaster>()?.enabled ?? true));
 			if (button == null)
 			{
 				return false;
@@ -174,7 +176,7 @@ namespace Example
 
 		/// <summary>
 		/// Scene, game mode, GlobalData flags, score, high score, run rubies, store balances, the
-		/// open pop-up and, in a game scene, the open in-game view and level.
+		/// open pop-up and, in a game scene, the open in-game view and level and the focused and selected characters.
 		/// </summary>
 		public static void State(TextWriter output)
 		{
@@ -193,6 +195,7 @@ namespace Example
 			{
 				output.WriteLine("in-game view: " + (views.levelView.isLevelSelectViewOpen ? "level select" : views.levelView.isLevelFinishViewOpen ? "level finish"
 					: views.gameView.canvas.gameObject.activeSelf ? "game" : "menu") + ", level: " + (LevelManager.IsInLevel ? LevelManager.CurrentLevelType + " " + LevelManager.CurrentLevelNumber : "none"));
+				output.WriteLine("character: focused " + (PurchaseView.currentFocusedItemInfo ? PurchaseView.currentFocusedItemInfo.storeId : "none") + ", selected " + PurchaseManager.GetSelectedItemStoreId());
 			}
 		}
 

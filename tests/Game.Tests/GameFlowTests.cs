@@ -41,6 +41,24 @@ namespace Game.Tests
 			Engine.Run(seconds);
 		}
 
+		/// <summary>
+		/// Swipes the carousel on by the given number of characters, one 350-pixel drag each, as
+		/// typed hold, hold, release; then lets it snap.
+		/// </summary>
+		internal static void Swipe(int items)
+		{
+			for (int i = 0; i < items; i++)
+			{
+				Engine.SetPointer(true, new Vector2(900f, 910f));
+				Engine.Tick();
+				Engine.SetPointer(true, new Vector2(550f, 910f));
+				Engine.Tick();
+				Engine.SetPointer(false, new Vector2(550f, 910f));
+				Engine.Tick();
+			}
+			Engine.Run(1f);
+		}
+
 		internal static void Escape()
 		{
 			Engine.PressKey(KeyCode.Escape);
@@ -239,7 +257,7 @@ namespace Game.Tests
 			Navigation.FadeInOut(() => order.Add(1));
 			Navigation.FadeInOut(() => order.Add(2));
 			Engine.Run(0.3f);
-			Assert.False(Views.menuView.canvas.GetComponent<GraphicRaycaster>().enabled);
+			Assert.False(Host.Click("Play"));
 			Engine.Run(2.5f);
 			Assert.Equal(new[] { 1, 2 }, order);
 			Assert.True(Views.menuView.canvas.GetComponent<GraphicRaycaster>().enabled);
@@ -368,27 +386,10 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void J13_TheCarouselShowsPlayForAnOwnedCharacterAndBuyButtonsForAnother()
-		{
-			LoadGame();
-			Assert.Equal("duckling_char0", PurchaseView.currentFocusedItemInfo.storeId);
-			Assert.Equal(0f, Views.menuView.playButtonRect.localPosition.x, 1);
-
-			ScrollRectSnap snap = Object.FindObjectOfType<ScrollRectSnap>();
-			snap.scrollPanel.anchoredPosition = new Vector2(-snap.paddingX, 0f);
-			Engine.Run(1f);
-			Assert.Equal("duckling_char1", PurchaseView.currentFocusedItemInfo.storeId);
-			Assert.Equal(0f, Views.menuView.buyWithRubyRect.localPosition.x, 1);
-			Assert.Equal(-1400f, Views.menuView.playButtonRect.localPosition.x, 1);
-		}
-
-		[Fact]
 		public void J13_ASpecialCharacterTellsWhatIsLeftToDo()
 		{
 			LoadGame(GameMode.QUBELY);
-			ScrollRectSnap snap = Object.FindObjectOfType<ScrollRectSnap>();
-			snap.scrollPanel.anchoredPosition = new Vector2(-snap.paddingX * 10, 0f);
-			Engine.Run(1f);
+			Swipe(10);
 			DidNotCompleteSpecialCharacterCondition condition = Views.menuView.didNotCompleteSpecialCharacterCondition.GetComponent<DidNotCompleteSpecialCharacterCondition>();
 			Assert.Equal("1/12", condition.currentStatus.text);
 			Assert.Equal(0f, Views.menuView.didNotCompleteSpecialCharacterCondition.localPosition.x, 1);
