@@ -31,6 +31,15 @@ public class DailyFreeSpin : MonoBehaviour
         return DateTime.UtcNow >= lastFreeSpinDateTime.AddHours(FREE_SPIN_INTERVAL_HOURS);
     }
 
+    /// <summary>
+    /// Time left until the next free spin, as hh:mm:ss (GiftManager's form for the gift).
+    /// </summary>
+    public string GetTimeLeftToNextFreeSpin()
+    {
+        TimeSpan timeLeft = new DateTime(long.Parse(PlayerPrefs.GetString(KEY_LAST_FREE_SPIN_DATE_TIME)), DateTimeKind.Utc).AddHours(FREE_SPIN_INTERVAL_HOURS) - DateTime.UtcNow;
+        return string.Format("{0:00}:{1:00}:{2:00}", (int)timeLeft.TotalHours, timeLeft.Minutes, timeLeft.Seconds);
+    }
+
     public void SaveLastFreeSpinDateTime()
     {
         PlayerPrefs.SetString(KEY_LAST_FREE_SPIN_DATE_TIME, DateTime.UtcNow.Ticks.ToString());

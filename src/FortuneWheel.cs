@@ -75,6 +75,10 @@ public class FortuneWheel : MonoBehaviour
             }
         }
 
+        // While no free spin is offered, the count-down text tells the time left to the next one.
+        if (!DailyFreeSpin.Instance.IsToOfferFreeSpin())
+            FortuneWheelScene.Instance.countDownText.text = Localize.Instance.GetTextValue(Localize.GetMemberName(() => Messages.daily_free_spin_available_in)) + " " + DailyFreeSpin.Instance.GetTimeLeftToNextFreeSpin();
+
         //return the hook position to the default smoothly
         hook.transform.localRotation = Quaternion.Slerp(hook.transform.localRotation, Quaternion.Euler(Vector3.zero), Time.deltaTime / 0.1f);
     }

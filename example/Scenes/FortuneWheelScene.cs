@@ -70,7 +70,8 @@ namespace Example
 				part.layer = global::FortuneWheelScene.WHEEL;
 				part.transform.localPosition = Quaternion.Euler(0f, 0f, angle) * new Vector3(0f, Radius, 0f);
 				part.transform.localRotation = Quaternion.Euler(0f, 0f, angle);
-				part.GetComponent<BoxCollider2D>().size = new Vector2(0.5f, 0.5f);
+				// A thin strip as wide as its 45 degree slice at the rim: the hook is over a part at every stop.
+				part.GetComponent<BoxCollider2D>().size = new Vector2(2f * Radius * Mathf.Sin(Mathf.PI / prizes.Length), 0.1f);
 				part.GetComponent<BoxCollider2D>().isTrigger = true;
 				WheelPart wheelPart = part.GetComponent<WheelPart>();
 				wheelPart.virtualCurrencyType = prizes[i].type;

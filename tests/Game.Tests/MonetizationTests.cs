@@ -347,28 +347,43 @@ namespace Game.Tests
 			Assert.StartsWith(countDown, GiftManager.giftCountDownTime);
 		}
 
-		// J17 with a token: the token pays the spin and the stopped part's prize is paid.
+		// J17: the free spin, then a token spin; each pays the part stopped under the hook, and the
+		// count-down tells the time to the next free spin.
 		[Fact]
-		public void TokenSpinPaysThePartUnderTheHook()
+		public void FreeAndTokenSpinsPayThePartUnderTheHook()
 		{
-			PlayerPrefs.SetString(LastFreeSpin, DateTime.UtcNow.Ticks.ToString());
 			Menu();
 			CurrencyManager.GiveVirtualCurrency(VirtualCurrencyType.SpinToken, 1);
 			Host.Load(Scenes.FortuneWheel);
 			Engine.Run(0.5f);
-			Assert.False(FortuneWheelScene.Instance.freeSpinButton.gameObject.activeSelf);
-			int[] before = Balances();
+			Assert.False(FortuneWheelScene.Instance.tokenSpinButton.gameObject.activeSelf);
 
-			Click("TokenSpinButton");
+			// With this seed the free spin stops 16 degrees off a part's centre, still inside its slice.
+			UnityEngine.Random.InitState(1);
+			Spin("FreeSpinButton", 0);
+			Assert.StartsWith("daily free spin available in 23:59:", Text("CountDownMessage"));
+			Click("ResultOkButton");
+			Spin("TokenSpinButton", 1);
 			Assert.Equal("0", Text("SpinTokenInfo"));
+			Assert.Contains("Used Spin By Rubies", FirebaseAnalytics.LoggedEvents);
+		}
+
+		/// <summary>
+		/// Spins from the button until the wheel stops; the part under the hook is paid, the tokens
+		/// taken, and the back button opens again.
+		/// </summary>
+		static void Spin(string button, int tokens)
+		{
+			int[] before = Balances();
+			Click(button);
 			Engine.Run(12f);
 
 			WheelPart part = PartUnderHook();
 			int[] after = Balances();
 			after[(int)part.virtualCurrencyType - 1] -= part.prizeAmount;
-			before[(int)VirtualCurrencyType.SpinToken - 1] -= 1;
+			before[(int)VirtualCurrencyType.SpinToken - 1] -= tokens;
 			Assert.Equal(before, after);
-			Assert.Contains("Used Spin By Rubies", FirebaseAnalytics.LoggedEvents);
+			Assert.True(FortuneWheelScene.Instance.backToHomeButton.interactable);
 		}
 
 		static int[] Balances()
