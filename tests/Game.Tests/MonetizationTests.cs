@@ -269,6 +269,8 @@ namespace Game.Tests
 
 			Click("GiftButton");
 			Assert.Same(Notification.Instance.giftPopup.gameObject, Popup());
+			Assert.Equal("DAILY GIFT", Notification.Instance.giftPopup.titleText.text);
+			Assert.Equal("Enjoy your free gift!", Notification.Instance.giftPopup.descriptionText.text);
 			Click("OpenGiftButton");
 			Assert.Equal("You receive 25 Rubies", Text("FreeGiftPopup"));
 			Click("CollectButton");
