@@ -35,6 +35,7 @@ namespace Example
 			SoundManager sound = Make.Object<SoundManager>("SoundManager", root);
 			sound.fxSource = sound.gameObject.AddComponent<AudioSource>();
 			sound.musicSource = sound.gameObject.AddComponent<AudioSource>();
+			sound.musicSource.loop = true;
 			sound.backgroundTracks = new[] { Make.Clip("track_0"), Make.Clip("track_1"), Make.Clip("track_2"), Make.Clip("track_3") };
 			sound.sound_ButtonClick = Make.Clip("button_click");
 			sound.sound_CurrencyGet = Make.Clip("currency_get");

@@ -4,6 +4,8 @@ public class NewsManager : MonoBehaviour
 {
     void Start()
     {
+        // As Test.Start opens its news pop-up: three seconds after Start, found by name.
+        Invoke("ShowNewsPopup", 3f);
     }
 
     void ShowNewsPopup()

@@ -7,7 +7,7 @@ namespace Example
 	/// <summary>
 	/// The Menu scene: the menu canvas (logo, mode list, fortune wheel, gift and settings buttons,
 	/// ruby and spin-token counters), the settings panel with its music-track panel, and the
-	/// language panel, held by ViewManager; NewsManager (whose empty Start opens nothing).
+	/// language panel, held by ViewManager; NewsManager (the news pop-up, once per version).
 	/// </summary>
 	public static class MenuScene
 	{
@@ -73,16 +73,16 @@ namespace Example
 			// The title's GameObject name is its language key.
 			Make.Text("settings", view.holder.transform, Messages.settings).gameObject.AddComponent<UILocalization>();
 			view.buttonHolder = Make.Rect("ButtonHolder", view.holder.transform);
-			view.languageIcon = SettingsButton(view, "LanguageButton", out view.languageBackground, language.OpenLanguagePanel);
+			view.languageIcon = SettingsButton(view, "LanguageButton", out view.languageBackground, language.OpenLanguagePanel, () => GameEvents.OnButtonPressed(MenuButtonType.Language));
 			view.fxIcon = SettingsButton(view, "FxButton", out view.fxBackground, SoundManager.ToggleFX);
 			view.musicIcon = SettingsButton(view, "MusicButton", out view.musicBackground, () => view.backgroundMusicPanel.OpenMusicPanel(0.5f));
 			view.vibrationIcon = SettingsButton(view, "VibrationButton", out view.vibrationBackground, VibrationManager.ToggleVibration);
-			view.leaderboardIcon = SettingsButton(view, "LeaderboardButton", out view.leaderboardBackground);
-			view.achivementIcon = SettingsButton(view, "AchievementButton", out view.achivementBackground);
+			view.leaderboardIcon = SettingsButton(view, "LeaderboardButton", out view.leaderboardBackground, () => GameEvents.OnButtonPressed(MenuButtonType.Leaderboard));
+			view.achivementIcon = SettingsButton(view, "AchievementButton", out view.achivementBackground, () => GameEvents.OnButtonPressed(MenuButtonType.Achievement));
 			view.removeadsIcon = SettingsButton(view, "RemoveAdButton", out view.removeadsBackground);
 			view.restoreIcon = SettingsButton(view, "RestoreButton", out view.restoreBackground, IAPStore.Restore);
-			view.likeIcon = SettingsButton(view, "LikeButton", out view.likeBackground);
-			view.rateusIcon = SettingsButton(view, "RateButton", out view.rateusBackground);
+			view.likeIcon = SettingsButton(view, "LikeButton", out view.likeBackground, GiftManager.Like, () => GameEvents.OnButtonPressed(MenuButtonType.Like));
+			view.rateusIcon = SettingsButton(view, "RateButton", out view.rateusBackground, () => RateApp.Rate(RateType.MenuRate));
 			Make.Button("CloseButton", view.holder.transform, view.CloseSettingsPanel);
 
 			VibrationToggle vibration = view.vibrationIcon.gameObject.AddComponent<VibrationToggle>();

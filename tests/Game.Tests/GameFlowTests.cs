@@ -1,5 +1,6 @@
 using System.Linq;
 using Example;
+using Firebase.Analytics;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -189,6 +190,8 @@ namespace Game.Tests
 		[Fact]
 		public void J7_EscapeClosesTheOpenPanelFirstThenAsksToQuitFromTheMenu()
 		{
+			// This version's news pop-up was seen, so it does not open 3 s into the Menu.
+			PlayerPrefs.SetInt("key_prefix_news" + CONSTANT.BUNDLE_VERSION, 1);
 			Host.Load(Scenes.Menu);
 			Engine.Run(1f);
 			Assert.True(Object.FindObjectOfType<MenuView>().menuCanvas.activeInHierarchy);
@@ -416,6 +419,7 @@ namespace Game.Tests
 			Click("SettingsButton");
 			Click("LanguageButton");
 			Click("German");
+			Assert.Contains("Used Language Settings", FirebaseAnalytics.LoggedEvents);
 			Assert.Equal("German", PlayerPrefs.GetString("key_current_language"));
 			Assert.Equal("German", Localize.currentLanguage);
 			Click("English");
@@ -424,8 +428,11 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void J15_SettingsOpenTheMusicPanelPickATrackAndToggleVibration()
+		public void J15_SettingsOpenTheMusicPanelPickATrackToggleVibrationLikeAndRate()
 		{
+			PlayerPrefs.SetInt("key_prefix_news" + CONSTANT.BUNDLE_VERSION, 1);
+			RateType rated = RateType.None;
+			GameEvents.OnRateDone += t => rated = t;
 			Host.Load(Scenes.Menu);
 			Engine.Run(1f);
 			Assert.True(Object.FindObjectOfType<MenuView>().menuCanvas.activeInHierarchy);
@@ -440,10 +447,19 @@ namespace Game.Tests
 			Assert.Equal(panel.track3SelectedBgColor, panel.track3Background.color);
 			Click("MusicPanelCloseButton");
 			Assert.False(panel.isOpen);
+			Assert.True(SoundManager.Instance.musicSource.isPlaying);
 
 			Click("VibrationButton");
 			Assert.False(VibrationManager.isVibrationOn);
 			Assert.Equal(VibrationManager.Instance.vibrationOffSprite, ViewManager.Instance.settingsView.vibrationIcon.GetComponent<Image>().sprite);
+
+			foreach (string button in new[] { "LikeButton", "RateButton", "LeaderboardButton", "AchievementButton" })
+			{
+				Click(button, 0.1f);
+			}
+			Assert.Equal(new[] { CONSTANT.FB_PAGE_LINK, CONSTANT.RATE_URL }, Application.OpenedURLs);
+			Assert.Equal(RateType.MenuRate, rated);
+			Assert.Equal(new[] { "Used Track Three", "Used Like", "Used Rate", "Used Leaderboard", "Used Achievement" }, FirebaseAnalytics.LoggedEvents.Where(e => e.StartsWith("Used ")));
 			Click("CloseButton");
 			Assert.False(ViewManager.Instance.settingsView.isOpen);
 		}

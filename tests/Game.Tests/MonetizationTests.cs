@@ -444,35 +444,30 @@ namespace Game.Tests
 			Assert.Equal(offered, FortuneWheelScene.Instance.freeSpinButton.gameObject.activeSelf);
 		}
 
-		// J18: the news pop-up opens once per version; its buttons open the new mode.
-		[Fact]
-		public void NewsPopupOpensOnceAndPlaysTheNewMode()
+		// J18: the news pop-up opens 3 s into the Menu, once per version; its buttons open the new
+		// mode, or the level select of the mode with new levels.
+		[Theory]
+		[InlineData("NewModeButton", "New Mode", GameMode.SWING_DWING, Scenes.SwingDwing, false)]
+		[InlineData("NewLevelButton", "New Level", GameMode.DOTZY, Scenes.Dotzy, true)]
+		public void NewsPopupOpensOnceAndPlaysTheNewModeOrLevel(string button, string label, GameMode mode, Scenes scene, bool levelSelect)
 		{
-			SceneManager_Register(Scenes.SwingDwing);
+			SceneManager_Register(scene);
 			Menu();
-			News();
+			Assert.Null(Popup());
+			Engine.Run(3f);
 			Assert.Same(Notification.Instance.newsPopup.gameObject, Popup());
-			Assert.Equal(Messages.new_mode, GameObject.Find("NewModeButton").transform.Find("NewText").GetComponent<Text>().text);
+			Assert.Equal(label, GameObject.Find(button).transform.Find("NewText").GetComponent<Text>().text);
 
-			Click("NewModeButton");
+			Click(button);
 			Engine.Run(1.5f);
 
-			Assert.Equal(GameMode.SWING_DWING, GameModeManager.CURRENT_GAME_MODE);
-			Assert.Equal(Scenes.SwingDwing, Navigation.GetCurrentScene());
+			Assert.Equal(mode, GameModeManager.CURRENT_GAME_MODE);
+			Assert.Equal(scene, Navigation.GetCurrentScene());
+			Assert.Equal(levelSelect, GlobalData.isToShowLevelSelectView);
 			Click("CloseButton");
 			Menu();
-			News();
+			Engine.Run(3f);
 			Assert.Null(Popup());
-		}
-
-		/// <summary>
-		/// NewsManager.ShowNewsPopup is private and its Start empty; it is reached by name, as
-		/// Test.Start does with its own.
-		/// </summary>
-		static void News()
-		{
-			GameObject.Find("NewsManager").SendMessage("ShowNewsPopup");
-			Engine.Run(0.5f);
 		}
 
 		static void SceneManager_Register(Scenes scene)
