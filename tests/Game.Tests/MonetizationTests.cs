@@ -251,6 +251,8 @@ namespace Game.Tests
 
 			Click("GiftButton");
 			Assert.Same(Notification.Instance.giftPopup.gameObject, Popup());
+			Assert.Equal("DAILY GIFT", Notification.Instance.giftPopup.titleText.text);
+			Assert.Equal("Enjoy your free gift!", Notification.Instance.giftPopup.descriptionText.text);
 			Click("OpenGiftButton");
 			Assert.Equal("You receive 25 Rubies", Text("FreeGiftPopup"));
 			Click("CollectButton");
@@ -329,28 +331,43 @@ namespace Game.Tests
 			Assert.StartsWith(countDown, GiftManager.giftCountDownTime);
 		}
 
-		// J17 with a token: the token pays the spin and the stopped part's prize is paid.
+		// J17: the free spin, then a token spin; each pays the part stopped under the hook, and the
+		// count-down tells the time to the next free spin.
 		[Fact]
-		public void TokenSpinPaysThePartUnderTheHook()
+		public void FreeAndTokenSpinsPayThePartUnderTheHook()
 		{
-			PlayerPrefs.SetString(LastFreeSpin, DateTime.UtcNow.Ticks.ToString());
 			Menu();
 			CurrencyManager.GiveVirtualCurrency(VirtualCurrencyType.SpinToken, 1);
 			Host.Load(Scenes.FortuneWheel);
 			Engine.Run(0.5f);
-			Assert.False(FortuneWheelScene.Instance.freeSpinButton.gameObject.activeSelf);
-			int[] before = Balances();
+			Assert.False(FortuneWheelScene.Instance.tokenSpinButton.gameObject.activeSelf);
 
-			Click("TokenSpinButton");
+			// With this seed the free spin stops 16 degrees off a part's centre, still inside its slice.
+			UnityEngine.Random.InitState(1);
+			Spin("FreeSpinButton", 0);
+			Assert.StartsWith("daily free spin available in 23:59:", Text("CountDownMessage"));
+			Click("ResultOkButton");
+			Spin("TokenSpinButton", 1);
 			Assert.Equal("0", Text("SpinTokenInfo"));
+			Assert.Contains("Used Spin By Rubies", FirebaseAnalytics.LoggedEvents);
+		}
+
+		/// <summary>
+		/// Spins from the button until the wheel stops; the part under the hook is paid, the tokens
+		/// taken, and the back button opens again.
+		/// </summary>
+		static void Spin(string button, int tokens)
+		{
+			int[] before = Balances();
+			Click(button);
 			Engine.Run(12f);
 
 			WheelPart part = PartUnderHook();
 			int[] after = Balances();
 			after[(int)part.virtualCurrencyType - 1] -= part.prizeAmount;
-			before[(int)VirtualCurrencyType.SpinToken - 1] -= 1;
+			before[(int)VirtualCurrencyType.SpinToken - 1] -= tokens;
 			Assert.Equal(before, after);
-			Assert.Contains("Used Spin By Rubies", FirebaseAnalytics.LoggedEvents);
+			Assert.True(FortuneWheelScene.Instance.backToHomeButton.interactable);
 		}
 
 		static int[] Balances()
@@ -409,35 +426,30 @@ namespace Game.Tests
 			Assert.Equal(offered, FortuneWheelScene.Instance.freeSpinButton.gameObject.activeSelf);
 		}
 
-		// J18: the news pop-up opens once per version; its buttons open the new mode.
-		[Fact]
-		public void NewsPopupOpensOnceAndPlaysTheNewMode()
+		// J18: the news pop-up opens 3 s into the Menu, once per version; its buttons open the new
+		// mode, or the level select of the mode with new levels.
+		[Theory]
+		[InlineData("NewModeButton", "New Mode", GameMode.SWING_DWING, Scenes.SwingDwing, false)]
+		[InlineData("NewLevelButton", "New Level", GameMode.DOTZY, Scenes.Dotzy, true)]
+		public void NewsPopupOpensOnceAndPlaysTheNewModeOrLevel(string button, string label, GameMode mode, Scenes scene, bool levelSelect)
 		{
-			SceneManager_Register(Scenes.SwingDwing);
+			SceneManager_Register(scene);
 			Menu();
-			News();
+			Assert.Null(Popup());
+			Engine.Run(3f);
 			Assert.Same(Notification.Instance.newsPopup.gameObject, Popup());
-			Assert.Equal(Messages.new_mode, GameObject.Find("NewModeButton").transform.Find("NewText").GetComponent<Text>().text);
+			Assert.Equal(label, GameObject.Find(button).transform.Find("NewText").GetComponent<Text>().text);
 
-			Click("NewModeButton");
+			Click(button);
 			Engine.Run(1.5f);
 
-			Assert.Equal(GameMode.SWING_DWING, GameModeManager.CURRENT_GAME_MODE);
-			Assert.Equal(Scenes.SwingDwing, Navigation.GetCurrentScene());
+			Assert.Equal(mode, GameModeManager.CURRENT_GAME_MODE);
+			Assert.Equal(scene, Navigation.GetCurrentScene());
+			Assert.Equal(levelSelect, GlobalData.isToShowLevelSelectView);
 			Click("CloseButton");
 			Menu();
-			News();
+			Engine.Run(3f);
 			Assert.Null(Popup());
-		}
-
-		/// <summary>
-		/// NewsManager.ShowNewsPopup is private and its Start empty; it is reached by name, as
-		/// Test.Start does with its own.
-		/// </summary>
-		static void News()
-		{
-			GameObject.Find("NewsManager").SendMessage("ShowNewsPopup");
-			Engine.Run(0.5f);
 		}
 
 		static void SceneManager_Register(Scenes scene)
