@@ -269,6 +269,7 @@ namespace UnityEngine
     public static class Random
     {
         static System.Random rng = new System.Random(0);
+        public static void InitState(int seed) { rng = new System.Random(seed); }
         internal static void Reset() { rng = new System.Random(0); }
         /// int: max exclusive; float: max inclusive.
         public static int Range(int min, int max) => max <= min ? min : rng.Next(min, max);

@@ -345,6 +345,7 @@ namespace Game.Tests
 			// With this seed the free spin stops 16 degrees off a part's centre, still inside its slice.
 			UnityEngine.Random.InitState(1);
 			Spin("FreeSpinButton", 0);
+			Assert.False(FortuneWheelScene.Instance.freeSpinButton.gameObject.activeSelf);
 			Assert.StartsWith("daily free spin available in 23:59:", Text("CountDownMessage"));
 			Click("ResultOkButton");
 			Spin("TokenSpinButton", 1);
@@ -360,6 +361,7 @@ namespace Game.Tests
 		{
 			int[] before = Balances();
 			Click(button);
+			Assert.False(FortuneWheelScene.Instance.backToHomeButton.interactable);
 			Engine.Run(12f);
 
 			WheelPart part = PartUnderHook();
