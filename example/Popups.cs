@@ -51,11 +51,12 @@ namespace Example
 		}
 
 		/// <summary>
-		/// A news pop-up button that plays a new mode, or opens the level select of a mode with new levels.
+		/// A news pop-up button that plays a new mode, or opens the level select of a mode with new levels;
+		/// like the pop-up's other buttons it closes the pop-up.
 		/// </summary>
 		static NewsPlayButton News(Transform popup, string name, NewsPlayButton.ButtonType type, GameMode mode)
 		{
-			NewsPlayButton news = Make.Button(name, popup).gameObject.AddComponent<NewsPlayButton>();
+			NewsPlayButton news = Make.Button(name, popup, () => Notification.ButtonPressed(NotificationButtonType.Negetive)).gameObject.AddComponent<NewsPlayButton>();
 			news.buttonType = type;
 			news.gameMode = mode;
 			news.buttonBackground = news.GetComponent<Image>();

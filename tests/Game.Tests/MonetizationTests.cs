@@ -448,7 +448,7 @@ namespace Game.Tests
 			Assert.Equal(mode, GameModeManager.CURRENT_GAME_MODE);
 			Assert.Equal(scene, Navigation.GetCurrentScene());
 			Assert.Equal(levelSelect, GlobalData.isToShowLevelSelectView);
-			Click("CloseButton");
+			Assert.Null(Popup());
 			Menu();
 			Engine.Run(3f);
 			Assert.Null(Popup());
