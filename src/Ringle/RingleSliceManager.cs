@@ -39,6 +39,11 @@ namespace Ringle
 
         public void Slide(RingleSlice slice)
         {
+            // Only a slice that can slide out (lit, not out yet, not paused) is taken.
+            if (slice.isOutSide || !slice.isHighlighted || GlobalData.isInPause)
+            {
+                return;
+            }
             // At most numberOfActivePlayers slices stay out at once; the oldest one slides back in
             // before the new one goes out.
             if ((previousSlices.Count > RingleDifficulty.instance.numberOfActivePlayers - 1))
