@@ -5,7 +5,7 @@ using UnityEngine.UI;
 namespace Example
 {
 	/// <summary>
-	/// The Ringle scene: three pillars of ring slices one unit apart, three balls (the second and
+	/// The Ringle scene: three pillars of ring slices half a unit apart, three balls (the second and
 	/// third wait inactive), the camera rig carrying the faller, the three recyclers and the drop
 	/// points, the ruby and boost pickups, the tutorial trigger and hand, and a level's finish
 	/// platform. World x of the pillars: -2, 0.4, 2.3; the balls fly at z -2, which only a slid-out
@@ -13,8 +13,9 @@ namespace Example
 	/// </summary>
 	public static class RingleScene
 	{
-		public const int SlicesPerPillar = 24;
+		public const int SlicesPerPillar = 48;
 		public const float LowestSliceY = -10f;
+		public const float SliceToSliceDistance = 0.5f;
 		public static readonly float[] PillarX = { -2f, 0.4f, 2.3f };
 		static readonly float[] PillarWidth = { 1.8f, 1.6f, 1.6f };
 
@@ -141,13 +142,13 @@ namespace Example
 		{
 			RinglePiller piller = Make.Object<RinglePiller>("Piller" + p);
 			piller.totalSlice = SlicesPerPillar;
-			piller.sliceToSliceDistance = 1f;
-			piller.lastSliceY = LowestSliceY + SlicesPerPillar - 1;
+			piller.sliceToSliceDistance = SliceToSliceDistance;
+			piller.lastSliceY = LowestSliceY + (SlicesPerPillar - 1) * SliceToSliceDistance;
 			piller.sliceScripts = new RingleSlice[SlicesPerPillar];
 			for (int i = 0; i < SlicesPerPillar; i++)
 			{
 				RingleSlice slice = Make.Object<RingleSlice>("Slice" + i, piller.transform);
-				slice.transform.localPosition = new Vector3(PillarX[p], LowestSliceY + i, 0f);
+				slice.transform.localPosition = new Vector3(PillarX[p], LowestSliceY + i * SliceToSliceDistance, 0f);
 				slice._transform = slice.transform;
 				slice.slicePosition = (SlicePosition)p;
 				slice.components = new GameObject("Components").transform;

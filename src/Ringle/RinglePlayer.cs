@@ -368,9 +368,10 @@ namespace Ringle
 				}
 			}
 
-			// Landing on the finish platform marks the level won and starts one last jump.
+			// Landing on the finish platform (not rising through it) marks the level won and starts
+			// one last jump.
 			Physics.Raycast (_transform.position, PV.DOWN, out hit, 0.5f, (int)finshLevelPlatformLayerMask);
-			if (hit.collider != null) {
+			if (hit.collider != null && !isJumpingUp) {
 				if (hit.collider.gameObject.layer == RingleLayers.FINISH_LEVEL_PlATFORM) {
 					isLevelFinished = true;
 					RingleGameManager.Instance.isLevelSuccessfullyFinish = true;

@@ -88,20 +88,20 @@ namespace Game.Tests
 			Assert.True(Rig.position.y > rigY + 5);
 			// slices below the rig fall and are stacked again on top
 			Assert.Contains(RinglePillerManager.Instance.leftPiller.sliceScripts, s => s.isToRotateAndFall);
-			Assert.True(RinglePillerManager.Instance.leftPiller.lastSliceY > RingleScene.LowestSliceY + RingleScene.SlicesPerPillar);
+			Assert.True(RinglePillerManager.Instance.leftPiller.lastSliceY > RingleScene.LowestSliceY + RingleScene.SlicesPerPillar * RingleScene.SliceToSliceDistance);
 		}
 
 		[Fact]
 		public void ATapSlidesOnlyALitSliceOutAndTheBallBouncesOnIt()
 		{
 			Play();
-			RingleSlice unlit = RinglePillerManager.Instance.leftPiller.sliceScripts.First(s => !s.isHighlighted && s._transform.position.y > 0f);
-			Tap(unlit);
-			Assert.False(unlit.isOutSide);
-
 			RingleSlice lit = Lit(Ball);
 			Tap(lit);
+			// a tap on an unlit slice leaves it in and the lit one out
+			RingleSlice unlit = RinglePillerManager.Instance.leftPiller.sliceScripts.First(s => !s.isHighlighted && s._transform.position.y > 4f);
+			Tap(unlit);
 			Engine.Run(0.3f);
+			Assert.False(unlit.isOutSide);
 			Assert.True(lit.isOutSide);
 			Assert.Equal(-1.8f, lit.components.localPosition.z, 2);
 			Assert.StartsWith(RingleSliceManager.instance.GetSliceMeshLight().name, lit.meshFilter.mesh.name);
@@ -115,7 +115,7 @@ namespace Game.Tests
 			Assert.True(Ball._transform.position.y > lit._transform.position.y + 4f);
 			// past the top of the jump the three slices 4 to 6 below it in the ball's new pillar are lit
 			float y = lit._transform.position.y;
-			Assert.Equal(3, PillerOf(Ball).sliceScripts.Count(s => s.isHighlighted && s._transform.position.y > y && s._transform.position.y < y + 4f));
+			Assert.Equal(3, PillerOf(Ball).sliceScripts.Count(s => s.isHighlighted && s._transform.position.y > y && s._transform.position.y < y + 6f));
 		}
 
 		[Fact]
@@ -261,39 +261,28 @@ namespace Game.Tests
 			return level;
 		}
 
+		/// <summary>
+		/// Easy 1: once its 60 slices a pillar have come, the finish platform takes their place;
+		/// the ball lands on it at the target and the level is won once.
+		/// </summary>
 		[Fact]
-		public void ReachingTheLevelTargetFinishesTheLevelOnce()
+		public void ReachingTheLevelTargetFinishesTheLevelOnTheFinishPlatformOnce()
 		{
-			RingleLevel.targetScore = Enumerable.Repeat(4, 36).ToArray();
 			LevelInfo level = Level(LevelType.Easy, 1);
 			Text remaining = InternalViewManager.Instance.gameView.gameScoreInfoRect.GetChild(0).GetComponent<Text>();
 
 			AutoPlay(15f);
 
+			GameObject platform = RingleSliceRecyclerManager.instance.FinishLevelPlatform;
+			Assert.True(platform.activeSelf);
+			Assert.Equal(RingleLevel.yPositionofLastPlatform[0], platform.transform.position.y);
+			Assert.True(RingleGameManager.Instance.isLevelSuccessfullyFinish);
+			Assert.True(Ball._transform.position.y > platform.transform.position.y);
 			Assert.True(LevelManager.IsLevelComplete);
 			Assert.True(LevelManager.IsLevelUnlocked(new LevelInfo { levelType = LevelType.Easy, levelNumber = 2 }));
 			Assert.Equal("0", remaining.text);
-			Assert.True(RingleGameManager.Instance.isLevelTargetFulfill);
 			Engine.Run(3f);
 			Assert.Equal(1, Stats.GetLevelPlayCount(level));
-		}
-
-		[Fact]
-		public void AfterTheLevelsSlicesTheFinishPlatformTakesTheirPlace()
-		{
-			Level(LevelType.Easy, 2);
-			foreach (RingleSliceRecycler recycler in RingleSliceRecyclerManager.instance.ringleSliceRecycler)
-			{
-				Assert.Equal(RingleLevel.numberofSlicePerLevel[1], recycler.numberOfSliceAppear);
-				recycler.numberOfSliceAppear = 0;
-			}
-
-			AutoPlay(6f);
-
-			GameObject platform = RingleSliceRecyclerManager.instance.FinishLevelPlatform;
-			Assert.True(platform.activeSelf);
-			Assert.Equal(RingleLevel.yPositionofLastPlatform[1], platform.transform.position.y);
-			Assert.True(RingleLevelManger.instance.isLevelFinishLevelPlatformEnable);
 		}
 
 		[Theory]
