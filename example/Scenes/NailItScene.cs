@@ -151,12 +151,13 @@ namespace Example
 		}
 
 		/// <summary>
-		/// A pooled item (inactive) on the board's line: a layer, a trigger box, a kinematic body
-		/// and its model as child 0.
+		/// A pooled item (inactive) on the board's line: a layer, a trigger box, a kinematic body,
+		/// a material and its model as child 0.
 		/// </summary>
 		static GameObject Item(string name, Transform parent, int layer, Tags? tag = null)
 		{
 			GameObject item = Make.Object(name, parent, typeof(Rigidbody), typeof(MeshRenderer));
+			item.GetComponent<MeshRenderer>().sharedMaterial = Make.Material(name);
 			item.layer = layer;
 			item.GetComponent<Rigidbody>().isKinematic = true;
 			Trigger(item, new Vector3(0.4f, 0.6f, 0.4f));

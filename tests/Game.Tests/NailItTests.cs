@@ -107,14 +107,17 @@ namespace Game.Tests
 		}
 
 		/// <summary>
-		/// Easy 5 plays VANISH: an unstruck pin goes out of sight on its way, and a failure shows
-		/// every pin again.
+		/// Easy 5 plays VANISH: a struck pin scores, an unstruck pin goes out of sight on its way,
+		/// and a failure shows every pin again.
 		/// </summary>
 		[Fact]
 		public void VanishPinsHideUntilAFailure()
 		{
 			Load();
 			PlayLevel(5);
+			Put(Pins.pinList);
+			Tap();
+			Assert.Equal(1, ScoreManager.Score);
 			GameObject pin = Put(Pins.pinList, 0f);
 			Engine.Run(0.1f);
 			Assert.False(pin.GetComponent<MeshRenderer>().enabled);
