@@ -55,7 +55,9 @@ namespace Example
 			Trigger(end.gameObject, new Vector3(0.5f, 2f, 1f));
 			end.cameraOb = GameSceneCommon.Camera.gameObject;
 			pins.end = end.gameObject;
-			for (int i = 0; i < 6; i++)
+			// Enough of each for a full board: items minGap apart from spawnX to leaveX.
+			int onBoard = (int)((pins.leaveX - pins.spawnX) / pins.minGap) + 1;
+			for (int i = 0; i < onBoard; i++)
 			{
 				pins.pinList.Add(Item("Pin", board, 15, Tags.Pin));
 				pins.bottleList.Add(Glass(Item("Bottle", board, 15, Tags.Bottle)));

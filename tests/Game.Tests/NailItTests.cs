@@ -321,6 +321,13 @@ namespace Game.Tests
 			Assert.True(Host.Click("NailItBonusRound"));
 			Play();
 			Assert.Equal(FinalGameMode.TIME, NailItGameModeManager.GetFinalMode());
+			// the board fills up and a pin is free for every spawn
+			Pins.timeRemain = 9f;
+			for (int i = 0; i < 480; i++)
+			{
+				Engine.Tick();
+				Assert.Contains(Pins.pinList, p => !p.activeSelf);
+			}
 			Put(Pins.pinList, 5.5f);
 			Pins.timeRemain = 0.5f;
 			Put(Pins.pinList);
