@@ -236,7 +236,8 @@ namespace Example
 		}
 
 		/// <summary>
-		/// The swing clip's moves of the head (child 1).
+		/// Plays the hammer's swing clip, which the engine stand-in lacks: its SwingDown and SwingUp
+		/// events bring the head (child 1) down onto the items and back up.
 		/// </summary>
 		class Swing : MonoBehaviour
 		{
