@@ -51,7 +51,9 @@ namespace Example
 			Trigger(end.gameObject, new Vector3(0.5f, 2f, 1f));
 			end.cameraOb = GameSceneCommon.Camera.gameObject;
 			pins.end = end.gameObject;
-			for (int i = 0; i < 6; i++)
+			// Enough of each for a full board: items minGap apart from spawnX to leaveX.
+			int onBoard = (int)((pins.leaveX - pins.spawnX) / pins.minGap) + 1;
+			for (int i = 0; i < onBoard; i++)
 			{
 				pins.pinList.Add(Item("Pin", board, 15, Tags.Pin));
 				pins.bottleList.Add(Glass(Item("Bottle", board, 15, Tags.Bottle)));
@@ -147,12 +149,13 @@ namespace Example
 		}
 
 		/// <summary>
-		/// A pooled item (inactive) on the board's line: a layer, a trigger box, a kinematic body
-		/// and its model as child 0.
+		/// A pooled item (inactive) on the board's line: a layer, a trigger box, a kinematic body,
+		/// a material and its model as child 0.
 		/// </summary>
 		static GameObject Item(string name, Transform parent, int layer, Tags? tag = null)
 		{
 			GameObject item = Make.Object(name, parent, typeof(Rigidbody), typeof(MeshRenderer));
+			item.GetComponent<MeshRenderer>().sharedMaterial = Make.Material(name);
 			item.layer = layer;
 			item.GetComponent<Rigidbody>().isKinematic = true;
 			Trigger(item, new Vector3(0.4f, 0.6f, 0.4f));
@@ -222,7 +225,8 @@ namespace Example
 		}
 
 		/// <summary>
-		/// The swing clip's moves of the head (child 1).
+		/// Plays the hammer's swing clip, which the engine stand-in lacks: its SwingDown and SwingUp
+		/// events bring the head (child 1) down onto the items and back up.
 		/// </summary>
 		class Swing : MonoBehaviour
 		{
