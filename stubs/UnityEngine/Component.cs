@@ -40,7 +40,7 @@ namespace UnityEngine
                 if (isEnabled == value) return;
                 isEnabled = value;
                 if (this is MonoBehaviour mb && mb.awoken && !destroyed && go.activeInHierarchy)
-                    Engine.Call(mb, value ? "OnEnable" : "OnDisable");
+                    Engine.SendEnabled(mb, value);
             }
         }
         public bool isActiveAndEnabled => isEnabled && go != null && go.activeInHierarchy;
@@ -48,13 +48,14 @@ namespace UnityEngine
 
     public class MonoBehaviour : Behaviour
     {
-        [NonSerialized] internal bool awoken, started;
+        [NonSerialized] internal bool awoken, started, isEnabledSent;
         [NonSerialized] internal List<Coroutine> coroutines = new List<Coroutine>();
 
         internal override void OnCloned(Dictionary<object, object> map)
         {
             awoken = false;
             started = false;
+            isEnabledSent = false;
             coroutines = new List<Coroutine>();
         }
 

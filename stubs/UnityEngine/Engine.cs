@@ -155,7 +155,16 @@ namespace UnityEngine
                 mb.awoken = true;
                 Call(mb, "Awake");
             }
-            if (mb.enabled && !mb.destroyed && mb.gameObject.activeInHierarchy) Call(mb, "OnEnable");
+            if (mb.enabled && !mb.destroyed && mb.gameObject.activeInHierarchy) SendEnabled(mb, true);
+        }
+
+        /// OnEnable or OnDisable, only when the behaviour's enabled-and-active state really changes: a
+        /// nested SetActive from an OnEnable/OnDisable has already sent it.
+        internal static void SendEnabled(MonoBehaviour mb, bool on)
+        {
+            if (mb.isEnabledSent == on) return;
+            mb.isEnabledSent = on;
+            Call(mb, on ? "OnEnable" : "OnDisable");
         }
 
         /// Applies an activation change (or a fresh hierarchy when isNew) and sends Awake/OnEnable/OnDisable
@@ -177,7 +186,7 @@ namespace UnityEngine
                     if (nowActive) Awaken(mb);
                     else
                     {
-                        if (mb.awoken && mb.enabled) Call(mb, "OnDisable");
+                        SendEnabled(mb, false);
                         mb.StopAllCoroutines();
                     }
                     if (g.activeInHierarchy != nowActive) break;
@@ -208,7 +217,7 @@ namespace UnityEngine
                 foreach (GameObject g in tree)
                     if (g.activeInHierarchy)
                         foreach (Component c in g.components.ToArray())
-                            if (c is MonoBehaviour mb && mb.awoken && mb.enabled && !mb.destroyed) Call(mb, "OnDisable");
+                            if (c is MonoBehaviour mb && !mb.destroyed) SendEnabled(mb, false);
                 foreach (GameObject g in tree)
                 {
                     foreach (Component c in g.components.ToArray())
@@ -229,7 +238,7 @@ namespace UnityEngine
                 if (comp is Transform) return;
                 if (comp is MonoBehaviour mb)
                 {
-                    if (mb.awoken && mb.enabled && mb.gameObject.activeInHierarchy) Call(mb, "OnDisable");
+                    SendEnabled(mb, false);
                     if (mb.awoken) Call(mb, "OnDestroy");
                     mb.StopAllCoroutines();
                 }
