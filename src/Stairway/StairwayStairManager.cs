@@ -45,6 +45,16 @@ namespace Stairway
             Instance = this;
         }
 
+        void OnEnable()
+        {
+            GameEvents.OnGamePlay += DecorateStairBoxes;
+        }
+
+        void OnDisable()
+        {
+            GameEvents.OnGamePlay -= DecorateStairBoxes;
+        }
+
         void Start()
         {
             for (int i = 0; i < stairBoxPrefabs.Length; i++)
@@ -74,6 +84,28 @@ namespace Stairway
             activeStairs[0].SetActive(false);
             activeStairs.RemoveAt(0);
             SpawnStairBox();
+        }
+
+        /// <summary>
+        /// The boxes laid before play are decorated again once it starts, as the boxes laid in play
+        /// are; the ball runs down its first box in the middle lane, so that box gets side spikes only.
+        /// </summary>
+        void DecorateStairBoxes()
+        {
+            if (GameManager.GamePlayType == GAMEPLAY_TYPE.LEVEL)
+                return;
+
+            foreach (StairwayStair stair in activeStairs[0].GetComponent<StairwayStairBox>().stairs)
+            {
+                if (stair.obstacles != null)
+                    stair.obstacles.Active(false, 0);
+            }
+
+            for (int i = 1; i < activeStairs.Count; i++)
+            {
+                activeStairs[i].GetComponent<StairwayStairBox>().SetDiamondStatus();
+                activeStairs[i].GetComponent<StairwayStairBox>().SetShieldStatus();
+            }
         }
 
         void SpawnStairBox()

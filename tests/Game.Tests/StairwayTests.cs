@@ -146,6 +146,20 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void S3_EveryStartLeavesTheFirstBoxPassableAndDecoratesTheNext()
+		{
+			int rubies = 0;
+			for (int i = 0; i < 10; i++)
+			{
+				Play();
+				Engine.Run(0.2f);
+				Assert.DoesNotContain(Box(0).stairs.Where(s => s.obstacles != null), s => s.obstacles.colliders[1].activeSelf);
+				rubies += Enumerable.Range(1, 3).Sum(b => Box(b).stairs.Count(s => s.ruby != null && s.ruby.rubies.Any(r => r.activeInHierarchy)));
+			}
+			Assert.True(rubies > 0);
+		}
+
+		[Fact]
 		public void S4_ARubyOnTheLaneIsCollectedAndPaidAtTheEnd()
 		{
 			Play();
