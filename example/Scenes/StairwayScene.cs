@@ -126,7 +126,8 @@ namespace Example
 				box.stairs[i] = Stair(box, i, i == jumpAt, i == gapAt, i == count - 1);
 			}
 
-			// The railing stands across the far edge of the next box's corner stair.
+			// The railing stands across the far edge of the next box's corner stair; the stair manager
+			// attaches it to that box, which the prefab cannot know, once the box is laid.
 			GameObject railing = Make.Box("Railing", root.transform, StairwayLayers.RAILING_COLLIDER, new Vector3(-count * L - L / 2f, -count * H + 0.5f, 0f), new Vector3(0.4f, 1f, L), false);
 			box.railing = railing.AddComponent<StairwayRailingCollider>();
 			box.railing.stairBox = box;

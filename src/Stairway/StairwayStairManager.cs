@@ -118,6 +118,8 @@ namespace Stairway
             if (lastSpawnedStairBox != null)
             {
                 stairBoxGO.transform.SetPositionAndRotation(SetPosition(), SetRotation());
+                // The last box's railing stands at this box's corner stair: it guards this box.
+                lastSpawnedStairBox.railing.stairBox = stairBox;
             }
 
             stairBoxNumber++;

@@ -199,7 +199,20 @@ namespace Game.Tests
 		public void S5_AShieldedBallMissingTheTurnIsTurnedByTheRailing()
 		{
 			Play();
+			// A jump box laid again from the pool: its OnEnable turns its faded stairs back on.
+			GameObject pooled = Object.Instantiate(StairwayStairManager.Instance.stairBoxPrefabs[4]);
+			pooled.SetActive(true);
+			pooled.GetComponent<StairwayStairBox>().stairs[1].gameObject.SetActive(false);
+			pooled.SetActive(false);
+			pooled.SetActive(true);
+			pooled.SetActive(false);
 			Box(0).stairs.Last().shield.shields[1].SetActive(true);
+			// The railing turns the ball into box 1's left lane: spikes there only on the stair it clears.
+			foreach (StairwayStair stair in Box(1).stairs.Where(s => s.obstacles != null))
+			{
+				stair.obstacles.Active(true, 0);
+			}
+			Box(1).stairs[2].obstacles.Active(false, 0);
 
 			Tap();
 			RunUntil(() => ScoreManager.Score == 2, 6f);
@@ -208,6 +221,8 @@ namespace Game.Tests
 			Assert.Equal(2, ScoreManager.Score);
 			Assert.False(Ball.isShieldActive);
 			Assert.True(Ball.rb.velocity.z > 2f);
+			RunUntil(() => Ball._transform.position.y < Box(1).stairs[2].transform.position.y, 4f);
+			Assert.True(GlobalData.isInGamePlay);
 		}
 
 		[Fact]
