@@ -123,7 +123,7 @@ namespace Example
 			box.stairs = new StairwayStair[count];
 			for (int i = 0; i < count; i++)
 			{
-				box.stairs[i] = Stair(box, i, i == jumpAt, i == gapAt, i == count - 1);
+				box.stairs[i] = Stair(box, i, i == jumpAt, i == gapAt, i == count - 1, jumpAt > 0 && (i == jumpAt - 1 || i == jumpAt + 2));
 			}
 
 			// The railing stands across the far edge of the next box's corner stair; the stair manager
@@ -140,9 +140,10 @@ namespace Example
 
 		/// <summary>
 		/// A stair on layer 8; the base stair holds the tutorial mark, the others spikes and
-		/// rubies, or jump pads; the last one also holds the shield and slowdown pick-ups.
+		/// rubies, or jump pads; the last one also holds the shield and slowdown pick-ups. The stairs
+		/// before a jump stair and where its pads land stay bare, so every pad's lane can be run.
 		/// </summary>
-		static StairwayStair Stair(StairwayStairBox box, int index, bool isJump, bool isGap, bool isLast)
+		static StairwayStair Stair(StairwayStairBox box, int index, bool isJump, bool isGap, bool isLast, bool isBare)
 		{
 			GameObject go = Make.Object("Stair" + index, box.transform);
 			go.transform.localPosition = new Vector3(-index * L, -index * H, 0f);
@@ -184,6 +185,10 @@ namespace Example
 				{
 					stair.jump.jumps[c] = Pad(stair.jump.transform, c);
 				}
+				return stair;
+			}
+			if (isBare)
+			{
 				return stair;
 			}
 

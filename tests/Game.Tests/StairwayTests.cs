@@ -253,14 +253,18 @@ namespace Game.Tests
 			for (int c = 0; c < 3; c++)
 			{
 				jumpBox.stairs[2].jump.jumps[c].SetActive(withPad && c == 1);
-				jumpBox.stairs[c == 2 ? 4 : 1].obstacles.Active(false, 0);
+			}
+			// A ruby on the left puts spikes in the middle lane, on every stair of the box that has them.
+			foreach (StairwayStair stair in jumpBox.stairs.Where(s => s.obstacles != null))
+			{
+				stair.obstacles.Active(true, 0);
 			}
 			Engine.Run(0.1f);
 
 			Tap();
-			RunUntil(() => Ball._transform.position.x < -7.5f || !Ball.sphereCollider.enabled, 5f);
+			RunUntil(() => Ball._transform.position.x < -8.5f || !Ball.sphereCollider.enabled, 5f);
 
-			Assert.Equal(withPad, Ball.sphereCollider.enabled);
+			Assert.Equal(withPad, Ball.sphereCollider.enabled && GlobalData.isInGamePlay);
 			Assert.Equal(!withPad, Ball.rb.useGravity);
 		}
 
