@@ -35,7 +35,7 @@ namespace Stairway
         }
 
         /// <summary>
-        /// Placement values are offset by one from the array: NONE means no ruby, and the next
+        /// Placement values are offset by one from the array: None means no ruby, and the next
         /// value maps to rubies[0].
         /// </summary>
         public void ActiveInLevelMode(RUBY_PLACEMENT ruby_placement)

@@ -77,7 +77,7 @@ namespace Stairway
         }
 
         /// <summary>
-        /// NONE places nothing; other values index shields with an offset of one.
+        /// None places nothing; other values index shields with an offset of one.
         /// </summary>
         public void ActiveInLevelMode(SHIELD_PLACEMENT shield_placement)
         {

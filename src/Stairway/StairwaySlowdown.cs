@@ -22,7 +22,7 @@ namespace Stairway
         }
 
         /// <summary>
-        /// NONE places nothing; other values index slowdowns with an offset of one.
+        /// None places nothing; other values index slowdowns with an offset of one.
         /// </summary>
         public void ActiveInLevelMode(SLOW_DOWN_PLACEMENT slow_down_placement)
         {

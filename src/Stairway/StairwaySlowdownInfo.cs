@@ -96,13 +96,12 @@ namespace Stairway
 
         #region Public Methods
         /// <summary>
-        /// Sets isInSpeedup rather than isInSpeeddown, so the speed-down branch never runs from
-        /// here; the timer is loaded with speeddownTime.
+        /// Starts the speed-down phase; the timer is loaded with speeddownTime.
         /// </summary>
         public void TakeSlowDown()
         {
             currentTime = speeddownTime;
-            isInSpeedup = true;
+            isInSpeeddown = true;
             isInSlowdown = true;
         }
         #endregion

@@ -234,10 +234,14 @@ namespace Game.Tests
 			last.obstacles.Active(true, 1);
 
 			Tap();
+			RunUntil(() => StairwaySlowdownInfo.Instance.isInSlowdown, 4f);
+			Engine.Run(0.5f);
+			Assert.InRange(StairwaySlowdownInfo.Instance.slowdownMultiplier, 0.9f, 0.96f);
 			TurnAt(Box(1));
 
-			Assert.True(StairwaySlowdownInfo.Instance.isInSlowdown);
 			Assert.InRange(Ball.speed, 70, 109);
+			RunUntil(() => StairwaySlowdownInfo.Instance.isInSpeedup, 3f);
+			Assert.InRange(StairwaySlowdownInfo.Instance.slowdownMultiplier, 0.7f, 0.75f);
 		}
 
 		[Theory]
