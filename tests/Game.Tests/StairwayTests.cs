@@ -146,6 +146,20 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void S3_EveryStartLeavesTheFirstBoxPassableAndDecoratesTheNext()
+		{
+			int rubies = 0;
+			for (int i = 0; i < 10; i++)
+			{
+				Play();
+				Engine.Run(0.2f);
+				Assert.DoesNotContain(Box(0).stairs.Where(s => s.obstacles != null), s => s.obstacles.colliders[1].activeSelf);
+				rubies += Enumerable.Range(1, 3).Sum(b => Box(b).stairs.Count(s => s.ruby != null && s.ruby.rubies.Any(r => r.activeInHierarchy)));
+			}
+			Assert.True(rubies > 0);
+		}
+
+		[Fact]
 		public void S4_ARubyOnTheLaneIsCollectedAndPaidAtTheEnd()
 		{
 			Play();
@@ -185,7 +199,20 @@ namespace Game.Tests
 		public void S5_AShieldedBallMissingTheTurnIsTurnedByTheRailing()
 		{
 			Play();
+			// A jump box laid again from the pool: its OnEnable turns its faded stairs back on.
+			GameObject pooled = Object.Instantiate(StairwayStairManager.Instance.stairBoxPrefabs[4]);
+			pooled.SetActive(true);
+			pooled.GetComponent<StairwayStairBox>().stairs[1].gameObject.SetActive(false);
+			pooled.SetActive(false);
+			pooled.SetActive(true);
+			pooled.SetActive(false);
 			Box(0).stairs.Last().shield.shields[1].SetActive(true);
+			// The railing turns the ball into box 1's left lane: spikes there only on the stair it clears.
+			foreach (StairwayStair stair in Box(1).stairs.Where(s => s.obstacles != null))
+			{
+				stair.obstacles.Active(true, 0);
+			}
+			Box(1).stairs[2].obstacles.Active(false, 0);
 
 			Tap();
 			RunUntil(() => ScoreManager.Score == 2, 6f);
@@ -194,6 +221,8 @@ namespace Game.Tests
 			Assert.Equal(2, ScoreManager.Score);
 			Assert.False(Ball.isShieldActive);
 			Assert.True(Ball.rb.velocity.z > 2f);
+			RunUntil(() => Ball._transform.position.y < Box(1).stairs[2].transform.position.y, 4f);
+			Assert.True(GlobalData.isInGamePlay);
 		}
 
 		[Fact]
@@ -205,10 +234,14 @@ namespace Game.Tests
 			last.obstacles.Active(true, 1);
 
 			Tap();
+			RunUntil(() => StairwaySlowdownInfo.Instance.isInSlowdown, 4f);
+			Engine.Run(0.5f);
+			Assert.InRange(StairwaySlowdownInfo.Instance.slowdownMultiplier, 0.9f, 0.96f);
 			TurnAt(Box(1));
 
-			Assert.True(StairwaySlowdownInfo.Instance.isInSlowdown);
 			Assert.InRange(Ball.speed, 70, 109);
+			RunUntil(() => StairwaySlowdownInfo.Instance.isInSpeedup, 3f);
+			Assert.InRange(StairwaySlowdownInfo.Instance.slowdownMultiplier, 0.7f, 0.75f);
 		}
 
 		[Theory]
@@ -224,14 +257,18 @@ namespace Game.Tests
 			for (int c = 0; c < 3; c++)
 			{
 				jumpBox.stairs[2].jump.jumps[c].SetActive(withPad && c == 1);
-				jumpBox.stairs[c == 2 ? 4 : 1].obstacles.Active(false, 0);
+			}
+			// A ruby on the left puts spikes in the middle lane, on every stair of the box that has them.
+			foreach (StairwayStair stair in jumpBox.stairs.Where(s => s.obstacles != null))
+			{
+				stair.obstacles.Active(true, 0);
 			}
 			Engine.Run(0.1f);
 
 			Tap();
-			RunUntil(() => Ball._transform.position.x < -7.5f || !Ball.sphereCollider.enabled, 5f);
+			RunUntil(() => Ball._transform.position.x < -8.5f || !Ball.sphereCollider.enabled, 5f);
 
-			Assert.Equal(withPad, Ball.sphereCollider.enabled);
+			Assert.Equal(withPad, Ball.sphereCollider.enabled && GlobalData.isInGamePlay);
 			Assert.Equal(!withPad, Ball.rb.useGravity);
 		}
 
