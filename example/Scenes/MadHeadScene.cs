@@ -6,10 +6,11 @@ namespace Example
 {
 	/// <summary>
 	/// The MadHead scene: the ground (top at y -6), the male and the female player (inactive until
-	/// play; feet on the ground, head at y -3, a jump lifts it about 3.5), the ball and bomb
+	/// play; feet on the ground, head at y -3, a jump lifts it about 3), the ball and bomb
 	/// templates thrown from x ±6 (the ball point's x scale picks the side) towards x 0, the side
 	/// borders at x ±7, the star and helmet pickups, the kit sprites, the level tables and the
-	/// game's buttons (MadHeadBack, BonusRound, MadHeadRevival, MadHeadTutorial, ExitTutorial).
+	/// game's buttons (MadHeadBack, BonusRound, MadHeadTutorial, ExitTutorial; MadHeadRevival hidden,
+	/// as nothing shows it: a revival is offered by the revival pop-up).
 	/// </summary>
 	public static class MadHeadScene
 	{
@@ -101,23 +102,24 @@ namespace Example
 			Transform canvas = Make.Canvas("MadHeadCanvas").transform;
 			Make.Button("MadHeadBack", canvas, buttons.Back);
 			Make.Button("BonusRound", canvas, buttons.PlayBonusRound);
-			Make.Button("MadHeadRevival", canvas, buttons.DoRevival);
+			Make.Button("MadHeadRevival", canvas, buttons.DoRevival).gameObject.SetActive(false);
 			Make.Button("MadHeadTutorial", canvas, buttons.Tutorial);
 			Make.Button("ExitTutorial", canvas, buttons.ExitTutorial);
 		}
 
 		/// <summary>
 		/// A figure as DeadAnim takes it apart: Body/Torso (child 0 of child 0), hands, legs and the
-		/// eyes are kinematic bodies of their own; the root body (mass 280: the jump force gives 8.3
-		/// units/s) carries the head ("head"), the body side ("colliding") and the perfect-head
-		/// sensor ("chandi").
+		/// eyes are kinematic bodies of their own; the root body (mass 190, gravity scale 2.5: the jump
+		/// force gives 12.2 units/s, down again within a second, before the next ball) carries the
+		/// head ("head"), the body side ("colliding") and the perfect-head sensor ("chandi").
 		/// </summary>
 		static PlayerController Player(string name, Transform parent)
 		{
 			GameObject go = Make.Object(name, parent, typeof(Animator), typeof(Rigidbody2D), typeof(PlayerController));
 			go.SetActive(false);
 			go.transform.position = new Vector3(0f, GroundTop, 0f);
-			go.GetComponent<Rigidbody2D>().mass = 280f;
+			go.GetComponent<Rigidbody2D>().mass = 190f;
+			go.GetComponent<Rigidbody2D>().gravityScale = 2.5f;
 			PlayerController player = go.GetComponent<PlayerController>();
 
 			Transform body = Make.Object("Body", go.transform).transform;

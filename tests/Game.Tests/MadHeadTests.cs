@@ -79,7 +79,7 @@ namespace Game.Tests
 			Assert.True(Player.GetComponent<Rigidbody2D>().velocity.y > 5f);
 			Assert.Contains("play-jump", Player.torso.GetComponent<Animator>().Triggers);
 
-			Engine.Run(2f);
+			Engine.Run(1f);
 			Assert.True(Player.canJump);
 		}
 
@@ -218,14 +218,14 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void RevivalKeepsTheCharacterAndThrowsABall()
+		public void TheRevivalButtonIsHiddenAndAnAcceptedOfferThrowsABall()
 		{
 			Load();
-			MadHeadManager.currCharacter = 3;
-			PlayerPrefs.SetInt("CURRENT_CHARACTER", 5);
-			Play("MadHeadRevival");
-			Assert.False(MadHeadManager.takeRevival);
-			Assert.Equal(3, MadHeadManager.currCharacter);
+			Assert.False(Host.Click("MadHeadRevival"));
+			Notification.OpenPopUp("continue", string.Empty, NotificationType.RevivalOffer);
+			Play("YesButton");
+			Assert.True(GlobalData.isInRevival && MadHeadManager.gameStarted);
+			Play("ResumeButton");
 			Assert.NotNull(Objects.currentObject);
 		}
 
