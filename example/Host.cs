@@ -175,13 +175,15 @@ namespace Example
 		}
 
 		/// <summary>
-		/// Scene, game mode, GlobalData flags, score, high score, run rubies, store balances, the
-		/// open pop-up and, in a game scene, the open in-game view and level and the focused and selected characters.
+		/// Scene, game mode (with Dropple's own mode), GlobalData flags, score, high score, run rubies,
+		/// store balances, the open pop-up and, in a game scene, the open in-game view and level and the
+		/// focused and selected characters.
 		/// </summary>
 		public static void State(TextWriter output)
 		{
 			output.WriteLine("scene: " + (Scenes)SceneManager.GetActiveScene().buildIndex);
-			output.WriteLine("game mode: " + GameModeManager.CURRENT_GAME_MODE);
+			output.WriteLine("game mode: " + GameModeManager.CURRENT_GAME_MODE
+				+ (GameModeManager.CURRENT_GAME_MODE == GameMode.DROPPLE ? " (" + Dropple.DroppleGameModeManager.DROPPLE_GAME_MODE + ")" : ""));
 			output.WriteLine("flags: " + string.Join(" ", typeof(GlobalData).GetFields(BindingFlags.Static | BindingFlags.Public)
 				.Where(f => f.FieldType == typeof(bool)).Select(f => f.Name + "=" + ((bool)f.GetValue(null) ? 1 : 0))));
 			output.WriteLine("score: " + ScoreManager.Score + ", high score: " + ScoreManager.GetHighScore() + ", run rubies: " + CurrencyManager.Ruby);

@@ -255,14 +255,16 @@ namespace Example
 		}
 
 		/// <summary>
-		/// Twelve levels whose targets rise by 10 from the given step (0: 10 to 120).
+		/// Twelve levels whose targets rise by 10 from the given step (0: 10 to 120) and whose modes
+		/// take turns: CLASSIC, REVERSE, FLAT, VANISH.
 		/// </summary>
 		static DroppleLevel[] Levels(int firstStep)
 		{
+			Dropple.GameMode[] modes = { Dropple.GameMode.CLASSIC, Dropple.GameMode.REVERSE, Dropple.GameMode.FLAT, Dropple.GameMode.VANISH };
 			DroppleLevel[] levels = new DroppleLevel[12];
 			for (int i = 0; i < levels.Length; i++)
 			{
-				levels[i] = new DroppleLevel { targetScore = (TargetScore)(10 * Mathf.Min(firstStep + i + 1, 12)) };
+				levels[i] = new DroppleLevel { droppleGameMode = modes[i % modes.Length], targetScore = (TargetScore)(10 * Mathf.Min(firstStep + i + 1, 12)) };
 			}
 			return levels;
 		}

@@ -61,13 +61,15 @@ namespace Dropple
         }
 
         /// <summary>
-        /// A level ends the chain at the stair whose number is the level's target score.
+        /// A level ends the chain at the stair whose number is the level's target score, and plays
+        /// in the level's own mode, saved as the mode buttons save theirs, before the play starts.
         /// </summary>
         void LevelStart(LevelInfo levelInfo)
         {
             DroppleLevel[] levels = levelInfo.levelType == LevelType.Easy ? droppleEasyLevels
                 : levelInfo.levelType == LevelType.Medium ? droppleMediumLevels : droppleHardLevels;
             levelStairCount = (int)levels[levelInfo.levelNumber - 1].targetScore;
+            DroppleGameModeManager.SetGameMode((DroppleGameMode)levels[levelInfo.levelNumber - 1].droppleGameMode);
         }
 
         public void FreezeStairBody()

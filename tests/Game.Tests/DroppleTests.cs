@@ -183,11 +183,12 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void TheLevelEndsAtItsTargetStairAndCompletes()
+		public void TheLevelPlaysInItsOwnModeEndsAtItsTargetStairAndCompletes()
 		{
-			Load();
+			Load(DroppleGameMode.SLASH);
 			LevelManager.LevelPlay(new LevelInfo { levelNumber = 1, levelType = LevelType.Easy });
 			Engine.Run(2f);
+			Assert.Equal(DroppleGameMode.CLASSIC, DroppleGameModeManager.DROPPLE_GAME_MODE);
 			for (int i = 0; i < 10; i++)
 			{
 				Tap();
