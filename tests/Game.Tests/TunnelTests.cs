@@ -160,6 +160,8 @@ namespace Game.Tests
 			Engine.Run(0.1f);
 			Assert.Null(circle.anim.CurrentState);
 			Assert.False(pillar.anim.enabled);
+			// the pillar's body stands at the wall, on the player's circle of radius R
+			Assert.InRange(((Vector2)pillar.transform.position).magnitude, TunnelScene.R - 1f, TunnelScene.R + 1f);
 
 			set.transform.position = new Vector3(0f, 0f, -10f);
 			Engine.Tick();
