@@ -351,6 +351,12 @@ namespace Game.Tests
 			Spin("TokenSpinButton", 1);
 			Assert.Equal("0", Text("SpinTokenInfo"));
 			Assert.Contains("Used Spin By Rubies", FirebaseAnalytics.LoggedEvents);
+
+			// Back home, the layers the wheel kept apart collide again for the games.
+			Click("BackToHomeButton");
+			Engine.Run(1f);
+			Assert.Equal(Scenes.Menu, Navigation.GetCurrentScene());
+			Assert.False(Physics.GetIgnoreLayerCollision(0, 0) || Physics2D.GetIgnoreLayerCollision(0, 0));
 		}
 
 		/// <summary>
