@@ -35,6 +35,15 @@ public class IAPStoreEvents : MonoBehaviour
 		}
 	}
 
+	void OnDestroy()
+	{
+		StoreEvents.OnSoomlaStoreInitialized -= OnSoomlaStoreInitialized;
+		StoreEvents.OnItemPurchaseStarted -= OnItemPurchaseStarted;
+		StoreEvents.OnItemPurchased -= OnItemPurchased;
+		StoreEvents.OnMarketPurchaseCancelled -= OnMarketPurchaseCancelled;
+		StoreEvents.OnUnexpectedStoreError -= OnUnexpectedStoreError;
+	}
+
 	/// <summary>
 	/// Safe to call repeatedly: the static flag makes a second call do nothing, so handlers are
 	/// never added twice.

@@ -117,6 +117,27 @@ namespace Game.Tests
 			Assert.Contains("Remove Ad Purchased", FirebaseAnalytics.LoggedEvents);
 		}
 
+		// J5 after the store-events holder is made again, as a reloaded scene makes it: one
+		// purchase opens one pop-up.
+		[Fact]
+		public void ARemadeStoreEventsHolderAnswersAPurchaseOnce()
+		{
+			Menu();
+			GameObject holder = UnityEngine.Object.FindObjectOfType<IAPStoreEvents>().gameObject;
+			UnityEngine.Object.Destroy(holder);
+			Make.Object("IAPStoreEvents", holder.transform.parent, typeof(IAPStoreEvents));
+			Engine.Run(0.5f);
+			int opened = 0;
+			GameEvents.OnNotificationPopupOpen += () => opened++;
+			Click("SettingsButton");
+			SoomlaStore.MarketOutcomeForTests = SoomlaStore.MarketOutcome.Purchased;
+
+			Click("RemoveAdButton");
+
+			Assert.Equal(1, opened);
+			Assert.Same(Notification.Instance.successPopup.gameObject, Popup());
+		}
+
 		// J6: the settings restore button restores what the market says is owned.
 		[Theory]
 		[InlineData(SoomlaStore.MarketOutcome.Purchased, 1, "SuccessPopup")]
