@@ -184,7 +184,7 @@ namespace KochavaAnalytics
                 customEvent.Mode = GameModeManager.CURRENT_GAME_MODE;
                 customEvent.LevelType = LevelManager.CurrentLevelType;
                 customEvent.LevelNumber = LevelManager.CurrentLevelNumber;
-                SendCustomEvent(CustomEventType.RemoveAdPurchased);
+                SendCustomEvent(customEvent);
             }
         }
 
@@ -240,6 +240,7 @@ namespace KochavaAnalytics
         {
             CustomEvent customEvent = new CustomEvent(CustomEventType.VideoView);
             customEvent.Scene = Navigation.GetCurrentScene();
+            SendCustomEvent(customEvent);
         }
 
         void OnCharacterPurchasedWithVideo(ItemInfo itemInfo)

@@ -508,6 +508,8 @@ namespace Game.Tests
 			Assert.Equal(1, PlayerPrefs.GetInt("key_session_number"));
 			Assert.Single(FirebaseAnalytics.LoggedEvents.FindAll(e => e == "First Open"));
 			Assert.Single(FirebaseAnalytics.LoggedEvents.FindAll(e => e == "Played Level Less Than 10 Seconds"));
+			GameEvents.OnWatchFreeVideo();
+			Assert.Contains("Video View", FirebaseAnalytics.LoggedEvents);
 
 			// The next launch.
 			Engine.Reset();
