@@ -7,6 +7,7 @@ using System.Collections.Generic;
 public class MyScript : MonoBehaviour
 {
     private DatabaseReference reference;
+    private Query leadersByScore;
     ArrayList leaderBoard;
 
     private void Start()
@@ -18,7 +19,13 @@ public class MyScript : MonoBehaviour
         reference = FirebaseDatabase.DefaultInstance.GetReference("Leaders");
         // The handler fires once with the current data and again after every change under Leaders,
         // including this script's own transactions.
-        reference.OrderByChild("score").ValueChanged += HandleValueChanged;
+        leadersByScore = reference.OrderByChild("score");
+        leadersByScore.ValueChanged += HandleValueChanged;
+    }
+    private void OnDestroy()
+    {
+        if (leadersByScore != null)
+            leadersByScore.ValueChanged -= HandleValueChanged;
     }
     void GetLeaderBoardData()
     {
@@ -85,9 +92,9 @@ public class MyScript : MonoBehaviour
                     if (dataVar is Dictionary<string, object>)
                     {
                         string leaderEmail = (string)((Dictionary<string, object>)dataVar)["email"];
-                        // Only a "MAC" entry is removed before re-adding; any other email is
-                        // appended again as a new entry.
-                        if (email == "MAC" && leaderEmail == "MAC")
+                        // The entry with this email is removed before re-adding, so each email
+                        // keeps one entry.
+                        if (leaderEmail == email)
                         {
                             MonoBehaviour.print("MAC found");
                             itemToRemove = dataVar;
