@@ -19,6 +19,11 @@ public static class AppLovin
     /// </summary>
     public static bool RewardRejectedForTests;
 
+    /// <summary>
+    /// Test-only: true makes the user close a shown rewarded video before its end.
+    /// </summary>
+    public static bool ClosedEarlyForTests;
+
     private const string LISTENER_METHOD = "onAppLovinEventReceived";
 
     private static string listenerName;
@@ -30,6 +35,7 @@ public static class AppLovin
             Calls.Clear();
             ReadyForTests = true;
             RewardRejectedForTests = false;
+            ClosedEarlyForTests = false;
             listenerName = null;
         };
     }
@@ -64,7 +70,8 @@ public static class AppLovin
     }
 
     /// <summary>
-    /// A ready video is watched to its end: displayed, reward approved (or rejected), hidden.
+    /// A ready video is displayed, then its reward approved (or rejected) at its end, or the
+    /// user's early close reported; then hidden.
     /// </summary>
     public static void ShowRewardedInterstitial()
     {
@@ -74,7 +81,7 @@ public static class AppLovin
             return;
         }
         Send("DISPLAYEDREWARDED");
-        Send(RewardRejectedForTests ? "REWARDREJECTED" : "REWARDAPPROVEDINFO");
+        Send(ClosedEarlyForTests ? "USERCLOSEDEARLY" : RewardRejectedForTests ? "REWARDREJECTED" : "REWARDAPPROVEDINFO");
         Send("HIDDENREWARDED");
     }
 

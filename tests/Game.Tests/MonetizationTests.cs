@@ -218,6 +218,21 @@ namespace Game.Tests
 			Assert.False(AdManager.isAvailableRewardedVideoCallback);
 		}
 
+		// J3 closed early: no reward, the error pop-up, and no callback left waiting.
+		[Fact]
+		public void RewardedVideoClosedEarlyRewardsNothing()
+		{
+			Menu();
+			AppLovin.ClosedEarlyForTests = true;
+			int rewarded = 0;
+
+			AdExpert.ShowVideoAd(() => rewarded++);
+
+			Assert.Equal(0, rewarded);
+			Assert.Same(Notification.Instance.errorPopup.gameObject, Popup());
+			Assert.False(AdManager.isAvailableRewardedVideoCallback);
+		}
+
 		// J1 rules: no ad before 90 s of play; after an interstitial, the next waits for 90 s of
 		// play and 5 runs.
 		[Fact]
