@@ -289,6 +289,7 @@ namespace Game.Tests
 		[InlineData(LevelType.Easy, 1, 0, false, false)]
 		[InlineData(LevelType.Easy, 5, 4, true, false)]
 		[InlineData(LevelType.Medium, 1, 12, true, false)]
+		[InlineData(LevelType.Medium, 12, 23, true, true)]
 		[InlineData(LevelType.Hard, 12, 35, true, true)]
 		public void ALevelStartsWithItsRowsSlicesBoostsAndExtraBalls(LevelType type, int number, int row, bool second, bool third)
 		{
