@@ -11,8 +11,8 @@ namespace Ringle
         private static int nextPowerupAtScore = 99999;
         public static RinglePowerupManager instance;
         /// <summary>
-        /// Counts the boosts used in a level run. After five, the threshold stops changing and no
-        /// more boosts drop.
+        /// Counts the boosts used in a level run. After five, the threshold is set to MAX_LIMIT and
+        /// no more boosts drop.
         /// </summary>
         int pos = 0;
 
@@ -48,6 +48,10 @@ namespace Ringle
                     nextPowerupAtScore = Random.Range(RingleLevel.boosterAppearanceStartingScore[level, pos],
                                                         RingleLevel.boosterAppearanceEndingScore[level, pos]);
                     pos++;
+                }
+                else
+                {
+                    nextPowerupAtScore = RingleLevel.MAX_LIMIT;
                 }
             }
             else

@@ -303,6 +303,21 @@ namespace Game.Tests
 			Assert.InRange(RingleDifficulty.thirdPlayerSpawnScore, RingleLevel.thirdCharacterAppearanceStartScoreArrray[row], RingleLevel.thirdCharacterAppearanceEndScoreArray[row] - 1);
 		}
 
+		/// <summary>
+		/// Hard 4 has five boost windows; once the score is past the fifth, one boost drops and then
+		/// no more, so the dropped one falls from camUp.
+		/// </summary>
+		[Fact]
+		public void ALevelDropsNoBoostAfterItsFifth()
+		{
+			Level(LevelType.Hard, 4);
+			ScoreManager.SetScore(660);
+			Engine.Run(0.5f);
+
+			Assert.True(RingleBoostManager.instance.boost.activeSelf);
+			Assert.True(RingleBoostManager.instance.boost.transform.position.y < RingleBoostManager.instance.camUp.position.y - 0.5f);
+		}
+
 		[Fact]
 		public void TheBallFallsThroughASliceThatIsFallingAway()
 		{
