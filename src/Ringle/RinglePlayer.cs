@@ -430,6 +430,7 @@ namespace Ringle
 			HighLight (false);
 			// Lowering distanceTravelled makes the next difficulty lookups use a smaller distance.
 			distanceTravelled -= 20;
+			spwanedAtDistance += 20;
 			character.BoostEnd ();
 		}
 
