@@ -109,7 +109,9 @@ namespace Ringle
         {
             isToRotateAndFall = true;
 
-            // Drops the slice 3 units from its current local y over 0.9 seconds.
+            // Tips the slice to fallTargetRotation and drops it 3 units from its current local y
+            // over 0.9 seconds.
+            rotate = components.DOLocalRotate(fallTargetRotation.eulerAngles, 0.9f);
             fall = components.DOLocalMoveY(components.localPosition.y - 3f, 0.9f).SetEase(Ease.InCubic);
         }
 
