@@ -40,7 +40,10 @@ namespace TickyTap
             newObject.transform.DOScale(new Vector3(transform.localScale.x*2f, transform.localScale.y*2f, 1f), 0.1f)
                 .SetEase(Ease.InOutSine);
             // The delay starts the shrink after the 0.1 s grow has finished.
-            newObject.transform.DOScale(new Vector3(0.01f, 0.01f, 1f), 0.3f).SetDelay(0.15f);
+            newObject.transform.DOScale(new Vector3(0.01f, 0.01f, 1f), 0.3f).SetDelay(0.15f).OnComplete(() =>
+            {
+                Destroy(newObject);
+            });
         }
 
         public void MakeSmall(Vector3 pos)
