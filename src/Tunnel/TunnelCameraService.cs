@@ -77,7 +77,11 @@ namespace Tunnel
         {
             flashPanel.gameObject.SetActive(true);
             redFlashPanel.gameObject.SetActive(true);
-            // Only the white panel fades; the red panel stays fully visible until HideEffect.
+            // Only the white panel fades, from full each time; the red panel stays fully visible
+            // until HideEffect.
+            Color flash = flashPanel.color;
+            flash.a = 1f;
+            flashPanel.color = flash;
             flashPanel.DOFade(0.0f, 0.8f);
         }
 
