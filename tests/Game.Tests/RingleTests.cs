@@ -289,6 +289,7 @@ namespace Game.Tests
 		[InlineData(LevelType.Easy, 1, 0, false, false)]
 		[InlineData(LevelType.Easy, 5, 4, true, false)]
 		[InlineData(LevelType.Medium, 1, 12, true, false)]
+		[InlineData(LevelType.Medium, 12, 23, true, true)]
 		[InlineData(LevelType.Hard, 12, 35, true, true)]
 		public void ALevelStartsWithItsRowsSlicesBoostsAndExtraBalls(LevelType type, int number, int row, bool second, bool third)
 		{
@@ -300,6 +301,21 @@ namespace Game.Tests
 			Assert.Equal(third, RingleLevel.isThirdCharcterIsEnabled);
 			Assert.InRange(RingleDifficulty.secondPlayerSpawnScore, RingleLevel.secondCharacterAppearanceStartScoreArrray[row], RingleLevel.secondCharacterAppearanceEndScoreArray[row] - 1);
 			Assert.InRange(RingleDifficulty.thirdPlayerSpawnScore, RingleLevel.thirdCharacterAppearanceStartScoreArrray[row], RingleLevel.thirdCharacterAppearanceEndScoreArray[row] - 1);
+		}
+
+		/// <summary>
+		/// Hard 4 has five boost windows; once the score is past the fifth, one boost drops and then
+		/// no more, so the dropped one falls from camUp.
+		/// </summary>
+		[Fact]
+		public void ALevelDropsNoBoostAfterItsFifth()
+		{
+			Level(LevelType.Hard, 4);
+			ScoreManager.SetScore(660);
+			Engine.Run(0.5f);
+
+			Assert.True(RingleBoostManager.instance.boost.activeSelf);
+			Assert.True(RingleBoostManager.instance.boost.transform.position.y < RingleBoostManager.instance.camUp.position.y - 0.5f);
 		}
 
 		[Fact]
