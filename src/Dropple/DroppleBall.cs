@@ -64,14 +64,12 @@ namespace Dropple
             // layerMask.
             if (Physics.Raycast(ballTransform.position, PV.DOWN, out hit, 0.4f, layerMask))
             {
-                // In FLIP the stair's up vector is compared with the hit normal, turned into world
-                // space by the ball's rotation, to tell a right-side-up stair from a flipped one.
+                // In FLIP the stair's up vector is compared with the hit normal, already in world
+                // space, to tell a right-side-up stair from a flipped one.
                 if (DroppleGameModeManager.DROPPLE_GAME_MODE == DroppleGameMode.FLIP)
                 {
                     Vector3 charUp = hit.collider.gameObject.transform.up;
                     Vector3 normalUp = hit.normal;
-    
-                    normalUp = ballTransform.TransformDirection(normalUp);
     
                     // This is an exact Vector3 comparison, so a tiny rotation error counts as
                     // flipped.

@@ -295,5 +295,36 @@ namespace Game.Tests
 			Assert.Equal(match, stair.match);
 			Assert.Equal(fastFall, DroppleBallManager.isFastFallBall);
 		}
+
+		[Fact]
+		public void FlipTakesALevelStairAsLevelWhateverTheBallsTurn()
+		{
+			Load(DroppleGameMode.FLIP);
+			Play();
+			Ball.ballTransform.rotation = Quaternion.Euler(0f, 0f, 30f);
+			DroppleStair stair = Stairs.lastActiveStair;
+			stair.rotation = 0f;
+			stair.Body.transform.localEulerAngles = Vector3.zero;
+			Tap();
+			for (int i = 0; i < 200 && DroppleCameraFollow.Instance.target != stair._transform; i++)
+			{
+				Engine.Tick();
+			}
+			Assert.Same(stair._transform, DroppleCameraFollow.Instance.target);
+		}
+
+		[Fact]
+		public void AWaveStopJustShortOfLevelShiftsTheNextNode()
+		{
+			Load(DroppleGameMode.WAVE);
+			Play();
+			DroppleStair stair = Stairs.lastActiveStair;
+			stair.rotation = 0f;
+			stair.Body.transform.localEulerAngles = new Vector3(340f, 0f, 0f);
+			Tap();
+			Assert.True(stair.match);
+			Assert.Equal(-0.25f, stair.node.nextNode.transform.localPosition.z, 3);
+			Assert.Equal(0f, stair.node.nextNode.nextNode.transform.localPosition.z, 3);
+		}
 	}
 }
