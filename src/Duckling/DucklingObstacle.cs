@@ -190,7 +190,7 @@ namespace Duckling
 
         public void RandomObs(Transform tr)
         {
-            mode        = DifficultyMode.HORIZONTAL;
+            mode        = DucklingPlayerMovement.Instance.mode;
             canBlip     =  false;
             isBliping   = false;
             // Looping fades are killed and the flags cleared before reuse. Otherwise a recycled

@@ -425,7 +425,12 @@ namespace Duckling
                         col.transform.parent.GetChild(4).gameObject.SetActive(false);
                     }
                     shield.SetActive(false);
-                    shield.transform.GetChild(0).DOPause();
+                    // The endless pulse goes back to its start scale and alpha and is killed, so
+                    // the next shield's pulse starts afresh.
+                    shield.transform.GetChild(0).DORestart();
+                    shield.transform.GetChild(0).DOKill();
+                    shield.transform.GetChild(0).GetComponent<SpriteRenderer>().DORestart();
+                    shield.transform.GetChild(0).GetComponent<SpriteRenderer>().DOKill();
                     gotShield = false;
                     brokenParticle.gameObject.SetActive(false);
                     brokenParticle.gameObject.SetActive(true);

@@ -249,6 +249,21 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void ABarrierTakenInABulletWaveIsABulletBarrier()
+		{
+			Load();
+			Play();
+			Ghost();
+			Player.mode = DifficultyMode.BULLET;
+			Player.bulletNo = 1;
+			DucklingObstacle barrier = Barriers.First();
+			barrier.RandomObs(barrier.transform);
+			Assert.Equal(DifficultyMode.BULLET, barrier.mode);
+			Assert.Equal(2, Player.bulletNo);
+			Assert.True(barrier.transform.GetChild(3).gameObject.activeSelf && barrier.transform.GetChild(4).gameObject.activeSelf);
+		}
+
+		[Fact]
 		public void APowerUpClearsTheBarriersPastTheTurn()
 		{
 			Load();
