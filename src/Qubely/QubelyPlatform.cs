@@ -174,10 +174,14 @@ namespace Qubely
             {
                 Vector3 pos = cells[i].transform.position;
 
-                // Marks only the first cell within 1 unit of the player's x.
+                // Marks only the first cell within 1 unit of the player's x, if it is a plain cell;
+                // special cells keep their own material.
                 if (Mathf.Abs(pos.x - QubelyPlayer.Instance.playerTransform.position.x) <= 1)
                 {
+                    if (cells[i].name == "Cell")
+                    {
                         cellMeshes[i].sharedMaterial = QubelyPlatformManager.Instance.touchedMaterial;
+                    }
                     break;
                 }
             }
