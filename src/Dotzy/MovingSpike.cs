@@ -34,7 +34,8 @@ namespace Dotzy
         public void StarMoving()
         {
             spike.GetComponent<SpriteRenderer>().color = StoreSprites.Instance.sawColor[StoreSprites.Instance.spikeIndex];
-            // Start from pos1 so each call begins the same path.
+            // Start from pos1 so each call begins the same path, with the earlier patrol dropped.
+            spike.transform.DOKill();
             spike.transform.localPosition = pos1.localPosition;
             // Duration is distance times speed, so larger speed means slower travel: 4 units at
             // 0.5 takes 2 seconds per leg. It yoyos forever.

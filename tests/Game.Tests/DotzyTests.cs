@@ -318,6 +318,8 @@ namespace Game.Tests
 			Play(2);
 			MovingSpike saw = DotzyLevelManager.Instance.level.movingSpikes[0];
 			Assert.Equal(StoreSprites.Instance.sawColor[0], saw.GetComponent<SpriteRenderer>().color);
+			Engine.Run(0.5f);
+			saw.StarMoving();
 			float min = 9f, max = -9f;
 			for (int i = 0; i < 300; i++)
 			{
