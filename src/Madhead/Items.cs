@@ -211,7 +211,7 @@ public class Items : MonoBehaviour
                     duplicate.SetActive(true);
                     duplicate.transform.SetParent(null);
 
-                    duplicate.transform.localPosition = PlayerController.Instance.helmet.transform.localPosition;
+                    duplicate.transform.position = PlayerController.Instance.helmet.transform.position;
                     duplicate.GetComponent<Rigidbody2D>().isKinematic = false;
 
                     int sign = UnityEngine.Random.Range(0, 10) >= 5 ? -1 : 1;
