@@ -178,6 +178,25 @@ namespace Game.Tests
 			Assert.True(LevelManager.IsLevelUnlocked(new LevelInfo { levelNumber = 2, levelType = LevelType.Easy }));
 		}
 
+		[Theory]
+		[InlineData(-1f)]
+		[InlineData(1f)]
+		public void ALevelsShieldSpecialShowsTheHelmetOnTheThrowSide(float side)
+		{
+			Load();
+			Assert.True(Host.Click("LevelSelect"));
+			Engine.Run(1f);
+			Play("Easy1");
+			HeadBalls(4);
+			// Easy 1's first special, the sixth ball, is its shield; ballPoint's x scale gives the side.
+			Vector3 scale = Objects.ballPoint.localScale;
+			Objects.ballPoint.localScale = new Vector3(Mathf.Abs(scale.x) * side, scale.y, scale.z);
+			HeadBalls(1);
+
+			Assert.True(Objects.helmetIcon.activeSelf);
+			Assert.InRange(Objects.helmetIcon.transform.localPosition.x * side, 0f, 6f);
+		}
+
 		[Fact]
 		public void AMissFailsTheLevel()
 		{
