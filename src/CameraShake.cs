@@ -43,8 +43,8 @@ public class CameraShake : MonoBehaviour
             camTransform.localPosition = originalPos + Random.insideUnitSphere * shakeAmount;
             shakeDuration -= Time.deltaTime;
             // Strength falls by a fixed step per frame, not per second, so the decay depends on
-            // frame rate and can pass zero.
-            shakeAmount -= decreaseFactor;
+            // frame rate; it stops at zero.
+            shakeAmount = Mathf.Max(0f, shakeAmount - decreaseFactor);
         }
         else if (canShake)
         {
@@ -57,10 +57,13 @@ public class CameraShake : MonoBehaviour
 
     public void ShakeCamera(float amount, float delay, float decay)
     {
+        // The base position is captured only when no shake is running, so a shake started
+        // during another one still ends at the rest position.
+        if (!canShake)
+        {
+            originalPos = camTransform.localPosition;
+        }
         canShake = true;
-        // The base position is re-captured on every call, so starting a shake during another one
-        // keeps the current offset.
-        originalPos = camTransform.localPosition;
         shakeDuration = delay;
         shakeAmount = amount;
         decreaseFactor = decay;

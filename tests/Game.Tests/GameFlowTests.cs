@@ -481,7 +481,18 @@ namespace Game.Tests
 			shake.ShakeCamera(0.5f, 0.2f, 0.01f);
 			Engine.Tick();
 			Assert.NotEqual(place, GameSceneCommon.Camera.transform.localPosition);
+			shake.ShakeCamera(0.5f, 0.2f, 0.01f);
 			Engine.Run(0.5f);
+			Assert.Equal(place, GameSceneCommon.Camera.transform.localPosition);
+		}
+
+		[Fact]
+		public void J20_ACameraShakeFadesOutWhenItsDecayOutrunsItsStrength()
+		{
+			LoadGame();
+			Vector3 place = GameSceneCommon.Camera.transform.localPosition;
+			Camera.main.GetComponent<CameraShake>().ShakeCamera(0.1f, 0.5f, 0.3f);
+			Engine.Run(0.1f);
 			Assert.Equal(place, GameSceneCommon.Camera.transform.localPosition);
 		}
 	}
