@@ -21,7 +21,7 @@ public class InternalLevelView : MonoBehaviour {
     [HideInInspector] public RectTransform levelResultRect;
 
     [Header("Scene Things")]
-    [HideInInspector] public Canvas levelSelectCanvas;
+    public Canvas levelSelectCanvas;
     public Canvas levelFinishCanvas;
 
     private InternalViewPrefabs prefabs;

@@ -26,6 +26,7 @@ public class LevelButton : MonoBehaviour
 
 	private void OnEnable()
 	{
+		isSelected = false;
 		levelButton.onClick.AddListener(ButtonAction);
 		SetButtonAppearance();
 		holderTransform.localScale = PV.V_1_1_1;
@@ -39,8 +40,8 @@ public class LevelButton : MonoBehaviour
 	}
 
 	/// <summary>
-	/// isSelected blocks repeat taps; after a successful press it is never cleared, so the button
-	/// stays inert until it is reused or rebuilt.
+	/// isSelected blocks repeat taps; after a successful press it is cleared only when the button
+	/// is enabled again.
 	/// </summary>
 	private void ButtonAction()
 	{

@@ -462,7 +462,7 @@ public static class LevelManager {
     }
 
     /// <summary>
-    /// Same walk as GetUnlockedLevel, but it reads counts and unlock keys for the given mode
+    /// Counts as GetUnlockedLevel does, but it reads counts and unlock keys for the given mode
     /// instead of the active one.
     /// </summary>
     public static int GetUnlockedLevels(GameMode gameMode, LevelType levelType)
@@ -496,7 +496,9 @@ public static class LevelManager {
                 totalUnlockedLevel++;
             }
 
-            levelInfo = GetNextLevelInfo(levelInfo);
+            // GetNextLevelInfo follows the active mode's counts, so the walk steps the number
+            // itself and stays in the given mode's type.
+            levelInfo.levelNumber++;
         }
 
         return totalUnlockedLevel;

@@ -319,6 +319,19 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void J10_ALevelLeftAtOnceAfterItsTapCanBeTappedAgain()
+		{
+			LoadGame();
+			Click("LevelSelect");
+			Click("Easy1", 0.1f);
+			Escape();
+			Engine.Run(1f);
+			Click("LevelSelect");
+			Click("Easy1");
+			Assert.True(Views.gameView.canvas.gameObject.activeSelf);
+		}
+
+		[Fact]
 		public void J11_AWonLevelUnlocksTheNextAndShowsSuccess()
 		{
 			LoadGame();

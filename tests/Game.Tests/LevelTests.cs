@@ -40,6 +40,8 @@ namespace Game.Tests
 			Assert.True(LevelManager.IsLevelUnlocked(Level(LevelType.Easy, 2)));
 			Assert.False(LevelManager.IsLevelUnlocked(GameMode.DOTZY, Level(LevelType.Easy, 2)));
 			Assert.Equal(2, LevelManager.GetUnlockedLevels(GameMode.DUCKLING, LevelType.Easy));
+			PlayerPrefs.SetInt("dotzy_level_Hard16", 1);
+			Assert.Equal(1, LevelManager.GetUnlockedLevels(GameMode.DOTZY, LevelType.Hard));
 			Assert.Equal(-9999, LevelManager.GetLastUnlockedLevelOfLevelType(LevelType.Hard));
 		}
 
