@@ -172,9 +172,7 @@ public class Localize : MonoBehaviour
 
 	public string GetTextWithVariableKey(string key)
 	{
-		// The lambda captures the parameter, so the member name is always "key", never the passed
-		// value.
-		string childKey = GetMemberName(() => key);
+		string childKey = key;
 
 		return currentLanguageKeyPair[childKey];
 	}
@@ -222,7 +220,6 @@ public class Localize : MonoBehaviour
 
 	string GetPath()
 	{
-		// No separator is added between the folder and the file name.
-		return Application.persistentDataPath + currentLanguage + ".csv";
+		return Application.persistentDataPath + "/" + currentLanguage + ".csv";
 	}
 }

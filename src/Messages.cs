@@ -49,7 +49,7 @@ public class Messages
     /// The @ prefix lets the keyword new be used as a field name; reflection and GetMemberName
     /// report it as "new".
     /// </summary>
-    public static string @new = "NO";
+    public static string @new = "NEW";
     public static string next_level = "NEXT LEVEL";
     public static string news = "NEWS";
 	public static string new_features_added = "New features added";

@@ -425,6 +425,8 @@ namespace Game.Tests
 			Click("English");
 			Assert.Equal(Localize.Instance.GetTextValue("language"), ViewManager.Instance.languageView.languageText.text);
 			Assert.NotEqual(string.Empty, ViewManager.Instance.languageView.languageText.text);
+			Assert.Equal("EASY", Localize.Instance.GetTextWithVariableKey("easy"));
+			Assert.Equal("NEW", Localize.Instance.GetTextValue("new"));
 		}
 
 		[Fact]
