@@ -2,7 +2,8 @@ using DG.Tweening;
 using UnityEngine;
 
 /// <summary>
-/// Adds 180 degrees around local Z every duration seconds, restarting for a continuous spin.
+/// Adds 180 degrees around local Z every duration seconds, each loop going on from the last for a
+/// continuous spin.
 /// </summary>
 public class RotateEffect : MonoBehaviour
 {
@@ -13,9 +14,8 @@ public class RotateEffect : MonoBehaviour
 
 	private void Start()
 	{
-		// LocalAxisAdd rotates relative to the current angle, so 180 per loop adds up without
-		// snapping back.
-		this.rect.DOLocalRotate(new Vector3(0f, 0f, 180f), this.duration, RotateMode.LocalAxisAdd).SetEase(Ease.Linear).SetLoops(-1, LoopType.Restart);
+		// Incremental loops add 180 per loop on top of the last one instead of snapping back.
+		this.rect.DOLocalRotate(new Vector3(0f, 0f, 180f), this.duration, RotateMode.LocalAxisAdd).SetEase(Ease.Linear).SetLoops(-1, LoopType.Incremental);
 	}
 
 	public RectTransform rect;

@@ -18,7 +18,7 @@ namespace DG.Tweening
 		InBounce, OutBounce, InOutBounce
 	}
 
-	public enum LoopType { Restart, Yoyo }
+	public enum LoopType { Restart, Yoyo, Incremental }
 
 	public enum RotateMode { Fast, WorldAxisAdd, LocalAxisAdd }
 
@@ -141,9 +141,10 @@ namespace DG.Tweening
 
 		internal override void Startup() => apply = setup(relative);
 
+		/// An incremental loop goes on from where the last one ended.
 		internal override bool Apply(float eased, int loop)
 		{
-			apply(eased);
+			apply(loopType == LoopType.Incremental ? loop + eased : eased);
 			return true;
 		}
 	}

@@ -510,5 +510,15 @@ namespace Game.Tests
 			Engine.Run(0.1f);
 			Assert.Equal(place, GameSceneCommon.Camera.transform.localPosition);
 		}
+
+		[Fact]
+		public void J20_RotateEffectKeepsTurningTheSameWay()
+		{
+			GameObject icon = new GameObject("Icon");
+			RotateEffect effect = icon.AddComponent<RotateEffect>();
+			effect.rect = icon.AddComponent<RectTransform>();
+			Engine.Run(1.25f);
+			Assert.InRange(effect.rect.localEulerAngles.z, 200f, 250f);
+		}
 	}
 }
