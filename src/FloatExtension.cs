@@ -11,8 +11,8 @@ public static class FloatExtension
     /// <returns>Returns a value indicating true or false</returns>
     public static bool IsEqual(this float value1, float value2)
     {
-        // Equal if they are within Epsilon distance
-        if (Mathf.Abs(value1 - value2) <= Mathf.Epsilon)
+        // Equal if they differ only by rounding
+        if (Mathf.Approximately(value1, value2))
             return true;
         return false;
     }

@@ -85,9 +85,6 @@ public class NewsPlayButton : MonoBehaviour
 
     void ShowLevelView()
     {
-        // This plays a second button sound, since ButtonAction already played one.
-        SoundManager.PlayButtonSound();
-
         GameModeManager.SaveGameMode(gameMode);
         LevelTypeSelector.SaveCurrentEasyMediumHardSelector(levelType);
 
