@@ -319,6 +319,19 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void J10_ALevelLeftAtOnceAfterItsTapCanBeTappedAgain()
+		{
+			LoadGame();
+			Click("LevelSelect");
+			Click("Easy1", 0.1f);
+			Escape();
+			Engine.Run(1f);
+			Click("LevelSelect");
+			Click("Easy1");
+			Assert.True(Views.gameView.canvas.gameObject.activeSelf);
+		}
+
+		[Fact]
 		public void J11_AWonLevelUnlocksTheNextAndShowsSuccess()
 		{
 			LoadGame();
@@ -412,6 +425,8 @@ namespace Game.Tests
 			Click("English");
 			Assert.Equal(Localize.Instance.GetTextValue("language"), ViewManager.Instance.languageView.languageText.text);
 			Assert.NotEqual(string.Empty, ViewManager.Instance.languageView.languageText.text);
+			Assert.Equal("EASY", Localize.Instance.GetTextWithVariableKey("easy"));
+			Assert.Equal("NEW", Localize.Instance.GetTextValue("new"));
 		}
 
 		[Fact]
@@ -481,8 +496,29 @@ namespace Game.Tests
 			shake.ShakeCamera(0.5f, 0.2f, 0.01f);
 			Engine.Tick();
 			Assert.NotEqual(place, GameSceneCommon.Camera.transform.localPosition);
+			shake.ShakeCamera(0.5f, 0.2f, 0.01f);
 			Engine.Run(0.5f);
 			Assert.Equal(place, GameSceneCommon.Camera.transform.localPosition);
+		}
+
+		[Fact]
+		public void J20_ACameraShakeFadesOutWhenItsDecayOutrunsItsStrength()
+		{
+			LoadGame();
+			Vector3 place = GameSceneCommon.Camera.transform.localPosition;
+			Camera.main.GetComponent<CameraShake>().ShakeCamera(0.1f, 0.5f, 0.3f);
+			Engine.Run(0.1f);
+			Assert.Equal(place, GameSceneCommon.Camera.transform.localPosition);
+		}
+
+		[Fact]
+		public void J20_RotateEffectKeepsTurningTheSameWay()
+		{
+			GameObject icon = new GameObject("Icon");
+			RotateEffect effect = icon.AddComponent<RotateEffect>();
+			effect.rect = icon.AddComponent<RectTransform>();
+			Engine.Run(1.25f);
+			Assert.InRange(effect.rect.localEulerAngles.z, 200f, 250f);
 		}
 	}
 }
