@@ -35,5 +35,19 @@ namespace Ringle
             Physics.IgnoreLayerCollision(RingleLayers.PLAYER_COLLIDER, RingleLayers.TUTORIAL_COLLIDER, false);
             Physics.IgnoreLayerCollision(RingleLayers.PLAYER_COLLIDER, RingleLayers.LAST_MOMOENT_OF_LEVEL, false);
         }
+
+        void OnDestroy()
+        {
+            // Every pair collides again once this scene is left, so the next scene starts from
+            // the default matrix.
+            for (int i = 0; i <= 31; i++)
+            {
+                for (int j = 0; j <= 31; j++)
+                {
+                    Physics.IgnoreLayerCollision(i, j, false);
+                    Physics2D.IgnoreLayerCollision(i, j, false);
+                }
+            }
+        }
     }
 }

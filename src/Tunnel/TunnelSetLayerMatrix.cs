@@ -25,5 +25,19 @@ namespace Tunnel
             Physics.IgnoreLayerCollision(TunnelLayers.PLAYER, TunnelLayers.CIRCLE_OBSTACLE, false);
             Physics.IgnoreLayerCollision(TunnelLayers.PLAYER, TunnelLayers.OBSTACLE, false);
         }
+
+        void OnDestroy()
+        {
+            // Every pair collides again once this scene is left, so the next scene starts from
+            // the default matrix.
+            for (int i = 0; i <= 31; i++)
+            {
+                for (int j = 0; j <= 31; j++)
+                {
+                    Physics.IgnoreLayerCollision(i, j, false);
+                    Physics2D.IgnoreLayerCollision(i, j, false);
+                }
+            }
+        }
     }
 }

@@ -106,6 +106,26 @@ namespace Game.Tests
 			Assert.Equal(Game, Navigation.GetCurrentScene());
 		}
 
+		// J1: a game that sets its own collision rules leaves every layer pair colliding again
+		// for the scene after it.
+		[Theory]
+		[InlineData(Scenes.Dropple)]
+		[InlineData(Scenes.Degree360)]
+		[InlineData(Scenes.Stairway)]
+		[InlineData(Scenes.Qubely)]
+		[InlineData(Scenes.Ringle)]
+		[InlineData(Scenes.Tunnel)]
+		[InlineData(Scenes.BumbleUp)]
+		public void J1_AGameWithItsOwnCollisionRulesRestoresThemWhenLeft(Scenes scene)
+		{
+			Host.Load(scene);
+			Engine.Run(0.5f);
+			Assert.True(Physics.GetIgnoreLayerCollision(0, 0) || Physics2D.GetIgnoreLayerCollision(0, 0));
+			Host.Load(Scenes.Menu);
+			Engine.Run(0.5f);
+			Assert.False(Physics.GetIgnoreLayerCollision(0, 0) || Physics2D.GetIgnoreLayerCollision(0, 0));
+		}
+
 		[Fact]
 		public void J2_PlayStartsTheTutorialFirstAndThenAnEndlessRun()
 		{
