@@ -54,8 +54,8 @@ namespace Stairway
         public Transform checkFalling;
 
         /// <summary>
-        /// Maps a stair's rounded Y rotation in degrees to an index into directions. A rotation not
-        /// exactly 0, 90, 180 or 270 after the int cast throws KeyNotFoundException.
+        /// Maps a stair's Y rotation, rounded to whole degrees, to an index into directions. A rotation
+        /// not near 0, 90, 180 or 270 throws KeyNotFoundException.
         /// </summary>
         private Dictionary<int, int> forwardDirections = new Dictionary<int, int>()
         {
@@ -295,19 +295,19 @@ namespace Stairway
                 case StairwayStairCollider.DIRECTIONS.FORWARD:
                     
                     currentDirectionIndex = forwardDirections[
-                        (int) collisionInfo.gameObject.transform.rotation.eulerAngles.y
+                        Mathf.RoundToInt(collisionInfo.gameObject.transform.rotation.eulerAngles.y) % 360
                     ];
                     break;
 
                 case StairwayStairCollider.DIRECTIONS.LEFT:
                     currentDirectionIndex = leftDirections[
-                        (int) collisionInfo.gameObject.transform.rotation.eulerAngles.y
+                        Mathf.RoundToInt(collisionInfo.gameObject.transform.rotation.eulerAngles.y) % 360
                     ];
                     break;
 
                 case StairwayStairCollider.DIRECTIONS.RIGHT:
                     currentDirectionIndex = rightDirections[
-                        (int)collisionInfo.gameObject.transform.rotation.eulerAngles.y
+                        Mathf.RoundToInt(collisionInfo.gameObject.transform.rotation.eulerAngles.y) % 360
                     ];
                     break;
             }

@@ -211,10 +211,17 @@ namespace UnityEngine
         public static float Round(float f) => MathF.Round(f);
         public static int FloorToInt(float f) => (int)MathF.Floor(f);
         public static int CeilToInt(float f) => (int)MathF.Ceiling(f);
+        public static int RoundToInt(float f) => (int)MathF.Round(f);
         public static float Clamp(float v, float min, float max) => v < min ? min : v > max ? max : v;
         public static int Clamp(int v, int min, int max) => v < min ? min : v > max ? max : v;
         public static float Clamp01(float v) => v < 0 ? 0 : v > 1 ? 1 : v;
         public static float Lerp(float a, float b, float t) => a + (b - a) * Clamp01(t);
+        /// Lerp between angles in degrees, the short way round.
+        public static float LerpAngle(float a, float b, float t)
+        {
+            float d = (b - a) - MathF.Floor((b - a) / 360f) * 360f;
+            return a + (d > 180f ? d - 360f : d) * Clamp01(t);
+        }
     }
 
     public struct Rect

@@ -104,6 +104,19 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void S2_ABoxTurnedAboutReadsItsHeadingForTheTap()
+		{
+			Load();
+			// A yaw of -180 reads back as 179.99998.
+			Box(0).transform.rotation = Quaternion.Euler(0f, -180f, 0f);
+			GameFlowTests.Click("Play");
+			Tap();
+			Engine.Run(0.1f);
+
+			Assert.True(Ball.rb.velocity.x > 2f);
+		}
+
+		[Fact]
 		public void S3_TheEndlessPathChainsDecoratesAndRecyclesBoxes()
 		{
 			Play();
