@@ -54,8 +54,8 @@ namespace Stairway
 
             DeactiveAll();
             // This is cleared on disable, so a shield break before the next Active or
-            // ActiveInLevelMode reaches ShowJumpSet with null.
-            JUMP_SET = null;
+            // ActiveInLevelMode restores no pads.
+            JUMP_SET = new int[] { };
         }
 
         private void Update()
