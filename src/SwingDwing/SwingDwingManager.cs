@@ -474,9 +474,13 @@ namespace SwingDwing
 		//
 		// Static methods
 		//
+		/// <summary>
+		/// The point at x pos on origin's row, turned about origin by angle in radians, as
+		/// RotateWithAngle takes it.
+		/// </summary>
 		public static Vector3 GetRotatedPos(GameObject origin, float pos, float angle)
 		{
-			return RotateWithAngle(origin.transform.localPosition, new UnityEngine.Vector3(pos, origin.transform.localPosition.y, origin.transform.localPosition.z), -0.33161256f);
+			return RotateWithAngle(origin.transform.localPosition, new UnityEngine.Vector3(pos, origin.transform.localPosition.y, origin.transform.localPosition.z), angle);
 		}
 
 		/// <summary>

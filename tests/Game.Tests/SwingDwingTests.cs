@@ -231,5 +231,15 @@ namespace Game.Tests
 				Assert.All(background.GetComponentsInChildren<SpriteRenderer>(), s => Assert.Equal(order, s.sortingOrder));
 			}
 		}
+
+		[Fact]
+		public void GetRotatedPosTurnsByTheAngleGiven()
+		{
+			GameObject origin = new GameObject("Origin");
+			origin.transform.localPosition = new Vector3(1f, 2f, 0f);
+			Vector3 turned = SwingDwingManager.GetRotatedPos(origin, 3f, Mathf.PI / 2f);
+			Assert.Equal(1f, turned.x, 3);
+			Assert.Equal(4f, turned.y, 3);
+		}
 	}
 }
