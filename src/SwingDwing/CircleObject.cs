@@ -91,9 +91,9 @@ namespace SwingDwing
             }
             lastAngle = circleBody.transform.localEulerAngles.z;
 
-            // A factor of 0.01 makes the blade trail slowly toward the body's angle plus 180
-            // degrees, the opposite side.
-            blade.transform.localEulerAngles = Vector3.Lerp(blade.transform.localEulerAngles, circleBody.transform.localEulerAngles + new Vector3(0,0,180f), 0.01f);
+            // A factor of 0.01 makes the blade trail slowly, the short way round, toward the body's
+            // angle plus 180 degrees, the opposite side.
+            blade.transform.localEulerAngles = new Vector3(0, 0, Mathf.LerpAngle(blade.transform.localEulerAngles.z, circleBody.transform.localEulerAngles.z + 180f, 0.01f));
 
             // The star shows only while the body's angle is strictly between 120 and 225 degrees;
             // outside that band it is hidden each frame.
