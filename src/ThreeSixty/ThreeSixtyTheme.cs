@@ -35,6 +35,8 @@ namespace ThreeSixty
 
         void OnGamePlayStart()
         {
+            // A new start replaces the running cycle rather than adding a second one.
+            CancelInvoke("ChangeTheme");
             InitValidThemes();
             ChangeTheme();
         }
@@ -53,8 +55,8 @@ namespace ThreeSixty
         void InitValidThemes()
         {
 
-            // The list is only added to, so each play start appends the indices again and
-            // duplicates pile up.
+            // Each play start builds the list afresh.
+            validThemes.Clear();
             for (int i = 0; i < themes.Length; i++)
             {
                 validThemes.Add(i);
