@@ -245,13 +245,13 @@ public class InternalMenuView : MonoBehaviour
 				{
 					// The title and the progress line are written before the panel slides in, so
 					// it never shows text left over from the previously focused character.
-					string text = "COMPLETE " + PurchaseView.currentFocusedItemInfo.completeYLevels + "  " + LevelStructureInfos.GetLevelName(PurchaseView.currentFocusedItemInfo.gameMode, PurchaseView.currentFocusedItemInfo.levelType) + " CHALLENGES IN " + GameModeManager.GetGameModeNameForView(PurchaseView.currentFocusedItemInfo.gameMode);
+					string levelConditionTitle = "COMPLETE " + PurchaseView.currentFocusedItemInfo.completeYLevels + "  " + LevelStructureInfos.GetLevelName(PurchaseView.currentFocusedItemInfo.gameMode, PurchaseView.currentFocusedItemInfo.levelType) + " CHALLENGES IN " + GameModeManager.GetGameModeNameForView(PurchaseView.currentFocusedItemInfo.gameMode);
 					// Progress reads as current/target, for example "3/10" when 3 levels are
 					// unlocked and the condition asks for 10.
-					string text2 = LevelManager.GetUnlockedLevels(PurchaseView.currentFocusedItemInfo.gameMode, PurchaseView.currentFocusedItemInfo.levelType) + "/" + PurchaseView.currentFocusedItemInfo.completeYLevels;
-					DidNotCompleteSpecialCharacterCondition component = InternalViewManager.Instance.menuView.didNotCompleteSpecialCharacterCondition.GetComponent<DidNotCompleteSpecialCharacterCondition>();
-					component.title.text = text;
-					component.currentStatus.text = text2;
+					string levelProgress = LevelManager.GetUnlockedLevels(PurchaseView.currentFocusedItemInfo.gameMode, PurchaseView.currentFocusedItemInfo.levelType) + "/" + PurchaseView.currentFocusedItemInfo.completeYLevels;
+					DidNotCompleteSpecialCharacterCondition levelCondition = InternalViewManager.Instance.menuView.didNotCompleteSpecialCharacterCondition.GetComponent<DidNotCompleteSpecialCharacterCondition>();
+					levelCondition.title.text = levelConditionTitle;
+					levelCondition.currentStatus.text = levelProgress;
 					InternalViewManager.Instance.menuView.playButtonRect.DOLocalMoveX(0f - primaryButtonsFinalPositionX, buttonMoveTime).SetEase(Ease.OutCubic);
 					InternalViewManager.Instance.menuView.levelSelectButtonRect.DOLocalMoveX(0f - primaryButtonsFinalPositionX, buttonMoveTime).SetEase(Ease.OutCubic);
 					InternalViewManager.Instance.menuView.buyWithRubyRect.DOLocalMoveX(0f - primaryButtonsFinalPositionX, buttonMoveTime).SetEase(Ease.OutCubic);
@@ -276,11 +276,11 @@ public class InternalMenuView : MonoBehaviour
 				}
 				else
 				{
-					string text3 = "SCORE " + PurchaseView.currentFocusedItemInfo.scoreXorMore + " IN " + GameModeManager.GetGameModeNameForView(PurchaseView.currentFocusedItemInfo.gameMode);
-					string text4 = ScoreManager.GetHighScore() + "/" + PurchaseView.currentFocusedItemInfo.scoreXorMore;
-					DidNotCompleteSpecialCharacterCondition component2 = InternalViewManager.Instance.menuView.didNotCompleteSpecialCharacterCondition.GetComponent<DidNotCompleteSpecialCharacterCondition>();
-					component2.title.text = text3;
-					component2.currentStatus.text = text4;
+					string scoreConditionTitle = "SCORE " + PurchaseView.currentFocusedItemInfo.scoreXorMore + " IN " + GameModeManager.GetGameModeNameForView(PurchaseView.currentFocusedItemInfo.gameMode);
+					string scoreProgress = ScoreManager.GetHighScore() + "/" + PurchaseView.currentFocusedItemInfo.scoreXorMore;
+					DidNotCompleteSpecialCharacterCondition scoreCondition = InternalViewManager.Instance.menuView.didNotCompleteSpecialCharacterCondition.GetComponent<DidNotCompleteSpecialCharacterCondition>();
+					scoreCondition.title.text = scoreConditionTitle;
+					scoreCondition.currentStatus.text = scoreProgress;
 					InternalViewManager.Instance.menuView.playButtonRect.DOLocalMoveX(0f - primaryButtonsFinalPositionX, buttonMoveTime).SetEase(Ease.OutCubic);
 					InternalViewManager.Instance.menuView.levelSelectButtonRect.DOLocalMoveX(0f - primaryButtonsFinalPositionX, buttonMoveTime).SetEase(Ease.OutCubic);
 					InternalViewManager.Instance.menuView.buyWithRubyRect.DOLocalMoveX(0f - primaryButtonsFinalPositionX, buttonMoveTime).SetEase(Ease.OutCubic);
@@ -305,11 +305,11 @@ public class InternalMenuView : MonoBehaviour
 				InternalViewManager.Instance.menuView.buySpecialCharacter.DOLocalMoveX(secondaryButtonsFinalPositionX, buttonMoveTime).SetEase(Ease.OutCubic);
 				return;
 			}
-			string text5 = "PLAY " + PurchaseView.currentFocusedItemInfo.playNGames + " GAMES";
-			string text6 = Stats.GetGamePlayed() + "/" + PurchaseView.currentFocusedItemInfo.playNGames;
-			DidNotCompleteSpecialCharacterCondition component3 = InternalViewManager.Instance.menuView.didNotCompleteSpecialCharacterCondition.GetComponent<DidNotCompleteSpecialCharacterCondition>();
-			component3.title.text = text5;
-			component3.currentStatus.text = text6;
+			string gamesConditionTitle = "PLAY " + PurchaseView.currentFocusedItemInfo.playNGames + " GAMES";
+			string gamesProgress = Stats.GetGamePlayed() + "/" + PurchaseView.currentFocusedItemInfo.playNGames;
+			DidNotCompleteSpecialCharacterCondition gamesCondition = InternalViewManager.Instance.menuView.didNotCompleteSpecialCharacterCondition.GetComponent<DidNotCompleteSpecialCharacterCondition>();
+			gamesCondition.title.text = gamesConditionTitle;
+			gamesCondition.currentStatus.text = gamesProgress;
 			InternalViewManager.Instance.menuView.playButtonRect.DOLocalMoveX(0f - primaryButtonsFinalPositionX, buttonMoveTime).SetEase(Ease.OutCubic);
 			InternalViewManager.Instance.menuView.levelSelectButtonRect.DOLocalMoveX(0f - primaryButtonsFinalPositionX, buttonMoveTime).SetEase(Ease.OutCubic);
 			InternalViewManager.Instance.menuView.buyWithRubyRect.DOLocalMoveX(0f - primaryButtonsFinalPositionX, buttonMoveTime).SetEase(Ease.OutCubic);
