@@ -55,42 +55,42 @@ public class GameModeManager
     /// </summary>
     public static string GetGameModeNameForView(bool isUpper = false)
     {
-        string _return = string.Empty;
+        string gameModeName = string.Empty;
         switch (CURRENT_GAME_MODE)
         {
             case GameMode.DUCKLING:
-                _return = Localize.Instance.GetTextValue(Localize.GetMemberName(() => Messages.duckling));
+                gameModeName = Localize.Instance.GetTextValue(Localize.GetMemberName(() => Messages.duckling));
                 break;
             case GameMode.DOTZY:
-                _return = Localize.Instance.GetTextValue(Localize.GetMemberName(() => Messages.dotzy));
+                gameModeName = Localize.Instance.GetTextValue(Localize.GetMemberName(() => Messages.dotzy));
                 break;
             case GameMode.DROPPLE:
-                _return = Localize.Instance.GetTextValue(Localize.GetMemberName(() => Messages.dropple));
+                gameModeName = Localize.Instance.GetTextValue(Localize.GetMemberName(() => Messages.dropple));
                 break; 
             case GameMode.DEGREE360:
-                _return = Localize.Instance.GetTextValue(Localize.GetMemberName(() => Messages.degree_360));
+                gameModeName = Localize.Instance.GetTextValue(Localize.GetMemberName(() => Messages.degree_360));
                 break;
             case GameMode.NAIL_IT:
-                _return = Localize.Instance.GetTextValue(Localize.GetMemberName(() => Messages.nail_it));
+                gameModeName = Localize.Instance.GetTextValue(Localize.GetMemberName(() => Messages.nail_it));
                 break;
             case GameMode.STAIRWAY:
-                _return = Localize.Instance.GetTextValue(Localize.GetMemberName(() => Messages.stairway));
+                gameModeName = Localize.Instance.GetTextValue(Localize.GetMemberName(() => Messages.stairway));
                 break;
             case GameMode.QUBELY:
-                _return = Localize.Instance.GetTextValue(Localize.GetMemberName(() => Messages.qubely));
+                gameModeName = Localize.Instance.GetTextValue(Localize.GetMemberName(() => Messages.qubely));
                 break;
         }
 
         if (isUpper)
         {
-            _return = _return.ToUpper();
+            gameModeName = gameModeName.ToUpper();
         }
         else
         {
-            _return = _return.ToLower();
+            gameModeName = gameModeName.ToLower();
         }
 
-        return _return;
+        return gameModeName;
     }
 
     /// <summary>
@@ -98,41 +98,41 @@ public class GameModeManager
     /// </summary>
     public static string GetGameModeNameForView(GameMode gameMode, bool isUpper = false)
     {
-        string _return = string.Empty;
+        string gameModeName = string.Empty;
         switch (gameMode)
         {
             case GameMode.DUCKLING:
-                _return = Localize.Instance.GetTextValue(Localize.GetMemberName(() => Messages.duckling));
+                gameModeName = Localize.Instance.GetTextValue(Localize.GetMemberName(() => Messages.duckling));
                 break;
             case GameMode.DOTZY:
-                _return = Localize.Instance.GetTextValue(Localize.GetMemberName(() => Messages.dotzy));
+                gameModeName = Localize.Instance.GetTextValue(Localize.GetMemberName(() => Messages.dotzy));
                 break;
             case GameMode.DROPPLE:
-                _return = Localize.Instance.GetTextValue(Localize.GetMemberName(() => Messages.dropple));
+                gameModeName = Localize.Instance.GetTextValue(Localize.GetMemberName(() => Messages.dropple));
                 break;
             case GameMode.DEGREE360:
-                _return = Localize.Instance.GetTextValue(Localize.GetMemberName(() => Messages.degree_360));
+                gameModeName = Localize.Instance.GetTextValue(Localize.GetMemberName(() => Messages.degree_360));
                 break;
             case GameMode.NAIL_IT:
-                _return = Localize.Instance.GetTextValue(Localize.GetMemberName(() => Messages.nail_it));
+                gameModeName = Localize.Instance.GetTextValue(Localize.GetMemberName(() => Messages.nail_it));
                 break;
             case GameMode.STAIRWAY:
-                _return = Localize.Instance.GetTextValue(Localize.GetMemberName(() => Messages.stairway));
+                gameModeName = Localize.Instance.GetTextValue(Localize.GetMemberName(() => Messages.stairway));
                 break;
             case GameMode.QUBELY:
-                _return = Localize.Instance.GetTextValue(Localize.GetMemberName(() => Messages.qubely));
+                gameModeName = Localize.Instance.GetTextValue(Localize.GetMemberName(() => Messages.qubely));
                 break;
         }
 
         if (isUpper)
         {
-            _return = _return.ToUpper();
+            gameModeName = gameModeName.ToUpper();
         }
         else
         {
-            _return = _return.ToLower();
+            gameModeName = gameModeName.ToLower();
         }
 
-        return _return;
+        return gameModeName;
     }
 }
