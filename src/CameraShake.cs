@@ -55,7 +55,7 @@ public class CameraShake : MonoBehaviour
         }
     }
 
-    public void ShakeCamera(float amount, float delay, float decay)
+    public void ShakeCamera(float amount, float duration, float decay)
     {
         // The base position is captured only when no shake is running, so a shake started
         // during another one still ends at the rest position.
@@ -64,7 +64,7 @@ public class CameraShake : MonoBehaviour
             originalPos = camTransform.localPosition;
         }
         canShake = true;
-        shakeDuration = delay;
+        shakeDuration = duration;
         shakeAmount = amount;
         decreaseFactor = decay;
     }
