@@ -95,13 +95,13 @@ public class FortuneWheel : MonoBehaviour
     }
     #endregion
 
-    private void RotateWheel(SpinType _spinType)
+    private void RotateWheel(SpinType spinType)
     {
         // Ignores presses while a spin is running, so a second spend or save cannot happen.
         if (isStartedRotating)
             return;
 
-        switch (_spinType)
+        switch (spinType)
         {
             case SpinType.FreeSpin:
                 Rotate();
