@@ -118,7 +118,7 @@ public class GameModeView : MonoBehaviour {
     /// Sweeps the list from endPosition to startPosition, then back, each leg over duration
     /// seconds.
     /// </summary>
-    private IEnumerator _AutoScroll(ScrollRect srollRect, float startPosition, float endPosition, float duration)
+    private IEnumerator _AutoScroll(ScrollRect scrollRect, float startPosition, float endPosition, float duration)
     {
         // Waits on PV.W_P3 before moving, so the first leg does not begin on the opening frame.
         yield return PV.W_P3;
@@ -129,7 +129,7 @@ public class GameModeView : MonoBehaviour {
             // A duration of zero makes t infinite after one frame, so each leg finishes in a
             // single step.
             t += Time.deltaTime / duration;
-            srollRect.verticalNormalizedPosition = Mathf.Lerp(endPosition, startPosition, t);
+            scrollRect.verticalNormalizedPosition = Mathf.Lerp(endPosition, startPosition, t);
             yield return null;
         }
 
@@ -137,7 +137,7 @@ public class GameModeView : MonoBehaviour {
         while (t2 < 1f)
         {
             t2 += Time.deltaTime / duration;
-            srollRect.verticalNormalizedPosition = Mathf.Lerp(startPosition, endPosition, t2);
+            scrollRect.verticalNormalizedPosition = Mathf.Lerp(startPosition, endPosition, t2);
             yield return null;
         }
     }
