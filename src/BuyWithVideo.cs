@@ -12,7 +12,7 @@ public class BuyWithVideo : MonoBehaviour
 
 	private void OnEnable()
 	{
-		buyWithRuby.onClick.AddListener(BuyWithRubyButtonAction);
+		buyWithRuby.onClick.AddListener(BuyWithVideoButtonAction);
 		GameEvents.OnItemFocused += OnItemFocused;
 		GameEvents.OnItemPurchased += OnItemPurchased;
 		StoreEvents.OnItemPurchased += OnItemPurchased_Soomla;
@@ -30,13 +30,13 @@ public class BuyWithVideo : MonoBehaviour
 
 	private void OnDisable()
 	{
-		buyWithRuby.onClick.RemoveListener(BuyWithRubyButtonAction);
+		buyWithRuby.onClick.RemoveListener(BuyWithVideoButtonAction);
 		GameEvents.OnItemFocused -= OnItemFocused;
 		GameEvents.OnItemPurchased -= OnItemPurchased;
 		StoreEvents.OnItemPurchased -= OnItemPurchased_Soomla;
 	}
 
-	private void BuyWithRubyButtonAction()
+	private void BuyWithVideoButtonAction()
 	{
 		SoundManager.PlayButtonSound();
 		// GiveItem runs only as the ad's completion callback.
@@ -73,7 +73,7 @@ public class BuyWithVideo : MonoBehaviour
 		InternalViewManager.Instance.menuView.ShowAppopriateButtonSet();
 	}
 
-	private void OnItemPurchased_Soomla(PurchasableVirtualItem pvi, string s)
+	private void OnItemPurchased_Soomla(PurchasableVirtualItem pvi, string payload)
 	{
 		_ShowAppopriateButtonSet();
 
