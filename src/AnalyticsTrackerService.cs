@@ -123,10 +123,9 @@ public class AnalyticsTrackerService : MonoBehaviour
     }
     private static void ReportToUA(string eventName, int number)
     {
-        string eventNameWithNumber = eventName;
         Dictionary<string, object> dict = new Dictionary<string, object>();
         dict.Add("number", number);
-        UnityEngine.Analytics.AnalyticsEvent.Custom(eventNameWithNumber, dict);
+        UnityEngine.Analytics.AnalyticsEvent.Custom(eventName, dict);
     }
 
     
