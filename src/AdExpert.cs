@@ -392,7 +392,7 @@ public class AdExpert : MonoBehaviour
         {
             Debug.Log(gameName + "Revival will be offered if any condition is True");
             Debug.Log(gameName + "Rv_OfrC1: " + "IsHighScoreAchived ? : " + ScoreManager.isHighScoreAchived);
-            Debug.Log((gameName + "Rv_OfrC2: " + "LastGamePlayTime "  + (int)Timer.CurrentSessionLastGamePlayTime  + " > " + AdConfig.minSecondsWaitForRevival + "  && " +"Score " + CurrentScore() + " > " + (BestScore() *0.8f) + " (" + 80 + "% of " + BestScore() + ") ?: " + (Timer.CurrentSessionLastGamePlayTime > AdConfig.minSecondsWaitForRevival && CurrentScore() >= ((float)BestScore()) * 0.8f)));
+            Debug.Log((gameName + "Rv_OfrC2: " + "LastGamePlayTime "  + (int)Timer.CurrentSessionLastGamePlayTime  + " > " + AdConfig.minSecondsWaitForRevival + "  && " +"Score " + CurrentScore() + " > " + (BestScore() * AdConfig.percentageForExpertRevival) + " (" + 80 + "% of " + BestScore() + ") ?: " + (Timer.CurrentSessionLastGamePlayTime > AdConfig.minSecondsWaitForRevival && CurrentScore() >= BestScore() * AdConfig.percentageForExpertRevival)));
             Debug.Log(gameName + "Rv_OfrC3: " + "Score " + CurrentScore() + " >= MinScoreForExpRev(" + AdConfig.GetMinimumScoreForExpertRevival() + ") && " + "LastRevNotRefused(" + !isLastRevivalRefused + ") ?: " + (CurrentScore() >= AdConfig.GetMinimumScoreForExpertRevival() && !isLastRevivalRefused));
         }
 
@@ -404,7 +404,7 @@ public class AdExpert : MonoBehaviour
         }
 
         //Case 2 When user's last session lasts longer than minSecondsWaitForRevival
-        else if (Timer.CurrentSessionLastGamePlayTime > AdConfig.minSecondsWaitForRevival && CurrentScore() >= ((float)BestScore()) * 0.8f)
+        else if (Timer.CurrentSessionLastGamePlayTime > AdConfig.minSecondsWaitForRevival && CurrentScore() >= BestScore() * AdConfig.percentageForExpertRevival)
         {
             LAST_REVIVAL_TYPE = RevivalType.Time;
             return true;
