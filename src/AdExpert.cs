@@ -529,7 +529,7 @@ public class AdExpert : MonoBehaviour
     }
 
  
-    public static void ShowVideoAd(Action Callback = null)
+    public static void ShowVideoAd(Action callback = null)
     {
          if (debug)
             Debug.Log(gameName + "Showing Video Ad");
@@ -547,11 +547,11 @@ public class AdExpert : MonoBehaviour
         AdManager.ShowRewardVideo((isCompleted) => 
         {
             // With no callback, the completion result is dropped and no error popup appears.
-            if (Callback != null)
+            if (callback != null)
             {
                 // An incomplete video shows an error popup and never runs the reward callback.
                 if (isCompleted)
-                    Callback();
+                    callback();
                 else
                     Notification.OpenPopUp(Localize.Instance.GetTextValue(Localize.GetMemberName(() => Messages.oops)), Localize.Instance.GetTextValue(Localize.GetMemberName(() => Messages.video_stopped_by_user)), NotificationType.Error);
             }
