@@ -135,29 +135,29 @@ public class AppLovinAds : MonoBehaviour
     /// Called by name through the listener. Contains is used, so the order of the branches matters
     /// where one event string contains another.
     /// </summary>
-    private void onAppLovinEventReceived(string events)
+    private void onAppLovinEventReceived(string appLovinEvent)
     {
         if (debug)
-            Debug.Log(gameName + "AdMngr: " + "Applovin Event : " + events);
+            Debug.Log(gameName + "AdMngr: " + "Applovin Event : " + appLovinEvent);
 
-        if (events.Contains("DISPLAYED"))
+        if (appLovinEvent.Contains("DISPLAYED"))
         {
             // An ad was shown.
 
         }
 
-        else if (events.Contains("HIDDENINTER"))
+        else if (appLovinEvent.Contains("HIDDENINTER"))
         {
             // An interstitial was closed.
             FetchInterstitialImage();
         }
 
-        else if (string.Equals(events, "LOADINTERFAILED"))
+        else if (string.Equals(appLovinEvent, "LOADINTERFAILED"))
         {
             // An interstitial ad failed to load.
         }
 
-        else if (events.Contains("REWARDREJECTED"))
+        else if (appLovinEvent.Contains("REWARDREJECTED"))
         {
             // The reward was rejected.
             if (AdManager.isAvailableRewardedVideoCallback)
@@ -169,7 +169,7 @@ public class AppLovinAds : MonoBehaviour
             }
         }
 
-        else if (events.Contains("USERCLOSEDEARLY"))
+        else if (appLovinEvent.Contains("USERCLOSEDEARLY"))
         {
             if (AdManager.isAvailableRewardedVideoCallback)
             {
@@ -178,7 +178,7 @@ public class AppLovinAds : MonoBehaviour
             }
         }
 
-        else if (events.Contains("REWARDAPPROVEDINFO"))
+        else if (appLovinEvent.Contains("REWARDAPPROVEDINFO"))
         {
             // The reward was approved.
             if (AdManager.isAvailableRewardedVideoCallback)
@@ -190,18 +190,18 @@ public class AppLovinAds : MonoBehaviour
             }
         }
 
-        else if (events.Contains("LOADREWARDEDFAILED"))
+        else if (appLovinEvent.Contains("LOADREWARDEDFAILED"))
         {
             // An incentivized ad failed to load.
         }
 
-        else if(events.Contains("HIDDENREWARDED"))
+        else if(appLovinEvent.Contains("HIDDENREWARDED"))
         {
             // An incentivized ad was closed. Load the next one.
             InitializeRewardVideo();
         }
 
-        else if (events.Contains("CLICKED"))
+        else if (appLovinEvent.Contains("CLICKED"))
         {
         }
     }
