@@ -12,47 +12,47 @@ namespace SwingDwing
 		public delegate void ScoreIncreased();
 
 		[System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
-		private static SwingDwingManager.ScoreIncreased mo;
+		private static SwingDwingManager.ScoreIncreased scoreIncreasedHandlers;
 
 		public delegate void PlayPressed();
 
 		[System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
-		private static SwingDwingManager.PlayPressed mp;
+		private static SwingDwingManager.PlayPressed playPressedHandlers;
 
 		public delegate void DiamondCollided();
 
 		[System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
-		private static SwingDwingManager.DiamondCollided mq;
+		private static SwingDwingManager.DiamondCollided diamondCollidedHandlers;
 
 		public delegate void BallCollidedWithLevel(string partName = "");
 
 		[System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
-		private static SwingDwingManager.BallCollidedWithLevel mr;
+		private static SwingDwingManager.BallCollidedWithLevel ballCollidedWithLevelHandlers;
 
 		public delegate void BallSpeedUpdate(float value);
 
 		[System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
-		private static SwingDwingManager.BallSpeedUpdate ms;
+		private static SwingDwingManager.BallSpeedUpdate ballSpeedUpdateHandlers;
 
 		public delegate void SliderEnabled();
 
 		[System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
-		private static SwingDwingManager.SliderEnabled mt;
+		private static SwingDwingManager.SliderEnabled sliderEnabledHandlers;
 
 		public delegate void GameOver();
 
 		[System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
-		private static SwingDwingManager.GameOver mu;
+		private static SwingDwingManager.GameOver gameOverHandlers;
 
 		public delegate void RubyScoreIncreased();
 
 		[System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
-		private static SwingDwingManager.RubyScoreIncreased mv;
+		private static SwingDwingManager.RubyScoreIncreased rubyScoreIncreasedHandlers;
 
 		public delegate void OnPlayerDead();
 
 		[System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
-		private static SwingDwingManager.OnPlayerDead mw;
+		private static SwingDwingManager.OnPlayerDead playerDeadHandlers;
 
 		public delegate void OnPlayerRevive();
 
@@ -116,23 +116,23 @@ namespace SwingDwing
 		{
 			add
 			{
-				ScoreIncreased scoreIncreased = mo;
+				ScoreIncreased scoreIncreased = scoreIncreasedHandlers;
 				ScoreIncreased scoreIncreased2;
 				do
 				{
 					scoreIncreased2 = scoreIncreased;
-					scoreIncreased = Interlocked.CompareExchange<ScoreIncreased>(ref mo, (ScoreIncreased)System.Delegate.Combine(scoreIncreased2, value), scoreIncreased);
+					scoreIncreased = Interlocked.CompareExchange<ScoreIncreased>(ref scoreIncreasedHandlers, (ScoreIncreased)System.Delegate.Combine(scoreIncreased2, value), scoreIncreased);
 				}
 				while ((object)scoreIncreased != scoreIncreased2);
 			}
 			remove
 			{
-				ScoreIncreased scoreIncreased = mo;
+				ScoreIncreased scoreIncreased = scoreIncreasedHandlers;
 				ScoreIncreased scoreIncreased2;
 				do
 				{
 					scoreIncreased2 = scoreIncreased;
-					scoreIncreased = Interlocked.CompareExchange<ScoreIncreased>(ref mo, (ScoreIncreased)System.Delegate.Remove(scoreIncreased2, value), scoreIncreased);
+					scoreIncreased = Interlocked.CompareExchange<ScoreIncreased>(ref scoreIncreasedHandlers, (ScoreIncreased)System.Delegate.Remove(scoreIncreased2, value), scoreIncreased);
 				}
 				while ((object)scoreIncreased != scoreIncreased2);
 			}
@@ -142,24 +142,24 @@ namespace SwingDwing
 		{
 			add
 			{
-				PlayPressed playPressed = mp;
+				PlayPressed playPressed = playPressedHandlers;
 				PlayPressed playPressed2;
 				do
 				{
 					playPressed2 = playPressed;
-					playPressed = Interlocked.CompareExchange<PlayPressed>(ref mp, (PlayPressed)System.Delegate.Combine(playPressed2, value),
+					playPressed = Interlocked.CompareExchange<PlayPressed>(ref playPressedHandlers, (PlayPressed)System.Delegate.Combine(playPressed2, value),
 						playPressed);
 				}
 				while ((object)playPressed != playPressed2);
 			}
 			remove
 			{
-				PlayPressed playPressed = mp;
+				PlayPressed playPressed = playPressedHandlers;
 				PlayPressed playPressed2;
 				do
 				{
 					playPressed2 = playPressed;
-					playPressed = Interlocked.CompareExchange<PlayPressed>(ref mp, (PlayPressed)System.Delegate.Remove(playPressed2, value),
+					playPressed = Interlocked.CompareExchange<PlayPressed>(ref playPressedHandlers, (PlayPressed)System.Delegate.Remove(playPressed2, value),
 						playPressed);
 				}
 				while ((object)playPressed != playPressed2);
@@ -170,24 +170,24 @@ namespace SwingDwing
 		{
 			add
 			{
-				DiamondCollided diamondCollided = mq;
+				DiamondCollided diamondCollided = diamondCollidedHandlers;
 				DiamondCollided diamondCollided2;
 				do
 				{
 					diamondCollided2 = diamondCollided;
-					diamondCollided = Interlocked.CompareExchange<DiamondCollided>(ref mq, (DiamondCollided)System.Delegate.Combine(diamondCollided2, value),
+					diamondCollided = Interlocked.CompareExchange<DiamondCollided>(ref diamondCollidedHandlers, (DiamondCollided)System.Delegate.Combine(diamondCollided2, value),
 						diamondCollided);
 				}
 				while ((object)diamondCollided != diamondCollided2);
 			}
 			remove
 			{
-				DiamondCollided diamondCollided = mq;
+				DiamondCollided diamondCollided = diamondCollidedHandlers;
 				DiamondCollided diamondCollided2;
 				do
 				{
 					diamondCollided2 = diamondCollided;
-					diamondCollided = Interlocked.CompareExchange<DiamondCollided>(ref mq, (DiamondCollided)System.Delegate.Remove(diamondCollided2, value),
+					diamondCollided = Interlocked.CompareExchange<DiamondCollided>(ref diamondCollidedHandlers, (DiamondCollided)System.Delegate.Remove(diamondCollided2, value),
 						diamondCollided);
 				}
 				while ((object)diamondCollided != diamondCollided2);
@@ -198,24 +198,24 @@ namespace SwingDwing
 		{
 			add
 			{
-				BallCollidedWithLevel ballCollidedWithLevel = mr;
+				BallCollidedWithLevel ballCollidedWithLevel = ballCollidedWithLevelHandlers;
 				BallCollidedWithLevel ballCollidedWithLevel2;
 				do
 				{
 					ballCollidedWithLevel2 = ballCollidedWithLevel;
-					ballCollidedWithLevel = Interlocked.CompareExchange<BallCollidedWithLevel>(ref mr, (BallCollidedWithLevel)System.Delegate.Combine(ballCollidedWithLevel2, value),
+					ballCollidedWithLevel = Interlocked.CompareExchange<BallCollidedWithLevel>(ref ballCollidedWithLevelHandlers, (BallCollidedWithLevel)System.Delegate.Combine(ballCollidedWithLevel2, value),
 						ballCollidedWithLevel);
 				}
 				while ((object)ballCollidedWithLevel != ballCollidedWithLevel2);
 			}
 			remove
 			{
-				BallCollidedWithLevel ballCollidedWithLevel = mr;
+				BallCollidedWithLevel ballCollidedWithLevel = ballCollidedWithLevelHandlers;
 				BallCollidedWithLevel ballCollidedWithLevel2;
 				do
 				{
 					ballCollidedWithLevel2 = ballCollidedWithLevel;
-					ballCollidedWithLevel = Interlocked.CompareExchange<BallCollidedWithLevel>(ref mr, (BallCollidedWithLevel)System.Delegate.Remove(ballCollidedWithLevel2, value),
+					ballCollidedWithLevel = Interlocked.CompareExchange<BallCollidedWithLevel>(ref ballCollidedWithLevelHandlers, (BallCollidedWithLevel)System.Delegate.Remove(ballCollidedWithLevel2, value),
 						ballCollidedWithLevel);
 				}
 				while ((object)ballCollidedWithLevel != ballCollidedWithLevel2);
@@ -226,24 +226,24 @@ namespace SwingDwing
 		{
 			add
 			{
-				BallSpeedUpdate ballSpeedUpdate = ms;
+				BallSpeedUpdate ballSpeedUpdate = ballSpeedUpdateHandlers;
 				BallSpeedUpdate ballSpeedUpdate2;
 				do
 				{
 					ballSpeedUpdate2 = ballSpeedUpdate;
-					ballSpeedUpdate = Interlocked.CompareExchange<BallSpeedUpdate>(ref ms, (BallSpeedUpdate)System.Delegate.Combine(ballSpeedUpdate2, value),
+					ballSpeedUpdate = Interlocked.CompareExchange<BallSpeedUpdate>(ref ballSpeedUpdateHandlers, (BallSpeedUpdate)System.Delegate.Combine(ballSpeedUpdate2, value),
 						ballSpeedUpdate);
 				}
 				while ((object)ballSpeedUpdate != ballSpeedUpdate2);
 			}
 			remove
 			{
-				BallSpeedUpdate ballSpeedUpdate = ms;
+				BallSpeedUpdate ballSpeedUpdate = ballSpeedUpdateHandlers;
 				BallSpeedUpdate ballSpeedUpdate2;
 				do
 				{
 					ballSpeedUpdate2 = ballSpeedUpdate;
-					ballSpeedUpdate = Interlocked.CompareExchange<BallSpeedUpdate>(ref ms, (BallSpeedUpdate)System.Delegate.Remove(ballSpeedUpdate2, value),
+					ballSpeedUpdate = Interlocked.CompareExchange<BallSpeedUpdate>(ref ballSpeedUpdateHandlers, (BallSpeedUpdate)System.Delegate.Remove(ballSpeedUpdate2, value),
 						ballSpeedUpdate);
 				}
 				while ((object)ballSpeedUpdate != ballSpeedUpdate2);
@@ -254,24 +254,24 @@ namespace SwingDwing
 		{
 			add
 			{
-				SliderEnabled sliderEnabled = mt;
+				SliderEnabled sliderEnabled = sliderEnabledHandlers;
 				SliderEnabled sliderEnabled2;
 				do
 				{
 					sliderEnabled2 = sliderEnabled;
-					sliderEnabled = Interlocked.CompareExchange<SliderEnabled>(ref mt, (SliderEnabled)System.Delegate.Combine(sliderEnabled2, value),
+					sliderEnabled = Interlocked.CompareExchange<SliderEnabled>(ref sliderEnabledHandlers, (SliderEnabled)System.Delegate.Combine(sliderEnabled2, value),
 						sliderEnabled);
 				}
 				while ((object)sliderEnabled != sliderEnabled2);
 			}
 			remove
 			{
-				SliderEnabled sliderEnabled = mt;
+				SliderEnabled sliderEnabled = sliderEnabledHandlers;
 				SliderEnabled sliderEnabled2;
 				do
 				{
 					sliderEnabled2 = sliderEnabled;
-					sliderEnabled = Interlocked.CompareExchange<SliderEnabled>(ref mt, (SliderEnabled)System.Delegate.Remove(sliderEnabled2, value),
+					sliderEnabled = Interlocked.CompareExchange<SliderEnabled>(ref sliderEnabledHandlers, (SliderEnabled)System.Delegate.Remove(sliderEnabled2, value),
 						sliderEnabled);
 				}
 				while ((object)sliderEnabled != sliderEnabled2);
@@ -282,23 +282,23 @@ namespace SwingDwing
 		{
 			add
 			{
-				GameOver gameOver = mu;
+				GameOver gameOver = gameOverHandlers;
 				GameOver gameOver2;
 				do
 				{
 					gameOver2 = gameOver;
-					gameOver = Interlocked.CompareExchange<GameOver>(ref mu, (GameOver)System.Delegate.Combine(gameOver2, value), gameOver);
+					gameOver = Interlocked.CompareExchange<GameOver>(ref gameOverHandlers, (GameOver)System.Delegate.Combine(gameOver2, value), gameOver);
 				}
 				while ((object)gameOver != gameOver2);
 			}
 			remove
 			{
-				GameOver gameOver = mu;
+				GameOver gameOver = gameOverHandlers;
 				GameOver gameOver2;
 				do
 				{
 					gameOver2 = gameOver;
-					gameOver = Interlocked.CompareExchange<GameOver>(ref mu, (GameOver)System.Delegate.Remove(gameOver2, value), gameOver);
+					gameOver = Interlocked.CompareExchange<GameOver>(ref gameOverHandlers, (GameOver)System.Delegate.Remove(gameOver2, value), gameOver);
 				}
 				while ((object)gameOver != gameOver2);
 			}
@@ -308,24 +308,24 @@ namespace SwingDwing
 		{
 			add
 			{
-				RubyScoreIncreased rubyScoreIncreased = mv;
+				RubyScoreIncreased rubyScoreIncreased = rubyScoreIncreasedHandlers;
 				RubyScoreIncreased rubyScoreIncreased2;
 				do
 				{
 					rubyScoreIncreased2 = rubyScoreIncreased;
-					rubyScoreIncreased = Interlocked.CompareExchange<RubyScoreIncreased>(ref mv, (RubyScoreIncreased)System.Delegate.Combine(rubyScoreIncreased2, value),
+					rubyScoreIncreased = Interlocked.CompareExchange<RubyScoreIncreased>(ref rubyScoreIncreasedHandlers, (RubyScoreIncreased)System.Delegate.Combine(rubyScoreIncreased2, value),
 						rubyScoreIncreased);
 				}
 				while ((object)rubyScoreIncreased != rubyScoreIncreased2);
 			}
 			remove
 			{
-				RubyScoreIncreased rubyScoreIncreased = mv;
+				RubyScoreIncreased rubyScoreIncreased = rubyScoreIncreasedHandlers;
 				RubyScoreIncreased rubyScoreIncreased2;
 				do
 				{
 					rubyScoreIncreased2 = rubyScoreIncreased;
-					rubyScoreIncreased = Interlocked.CompareExchange<RubyScoreIncreased>(ref mv, (RubyScoreIncreased)System.Delegate.Remove(rubyScoreIncreased2, value),
+					rubyScoreIncreased = Interlocked.CompareExchange<RubyScoreIncreased>(ref rubyScoreIncreasedHandlers, (RubyScoreIncreased)System.Delegate.Remove(rubyScoreIncreased2, value),
 						rubyScoreIncreased);
 				}
 				while ((object)rubyScoreIncreased != rubyScoreIncreased2);
@@ -336,24 +336,24 @@ namespace SwingDwing
 		{
 			add
 			{
-				OnPlayerDead onPlayerDead = mw;
+				OnPlayerDead onPlayerDead = playerDeadHandlers;
 				OnPlayerDead onPlayerDead2;
 				do
 				{
 					onPlayerDead2 = onPlayerDead;
-					onPlayerDead = Interlocked.CompareExchange<OnPlayerDead>(ref mw, (OnPlayerDead)System.Delegate.Combine(onPlayerDead2, value),
+					onPlayerDead = Interlocked.CompareExchange<OnPlayerDead>(ref playerDeadHandlers, (OnPlayerDead)System.Delegate.Combine(onPlayerDead2, value),
 						onPlayerDead);
 				}
 				while ((object)onPlayerDead != onPlayerDead2);
 			}
 			remove
 			{
-				OnPlayerDead onPlayerDead = mw;
+				OnPlayerDead onPlayerDead = playerDeadHandlers;
 				OnPlayerDead onPlayerDead2;
 				do
 				{
 					onPlayerDead2 = onPlayerDead;
-					onPlayerDead = Interlocked.CompareExchange<OnPlayerDead>(ref mw, (OnPlayerDead)System.Delegate.Remove(onPlayerDead2, value),
+					onPlayerDead = Interlocked.CompareExchange<OnPlayerDead>(ref playerDeadHandlers, (OnPlayerDead)System.Delegate.Remove(onPlayerDead2, value),
 						onPlayerDead);
 				}
 				while ((object)onPlayerDead != onPlayerDead2);
@@ -412,7 +412,7 @@ namespace SwingDwing
 		{
 			if (UnityEngine.Random.Range(0, 10) < 3)
 			{
-				int integer = ((UnityEngine.Random.Range(0, 10) >= 5) ? (-1) : 1);
+				int flyDirection = ((UnityEngine.Random.Range(0, 10) >= 5) ? (-1) : 1);
 			}
 			base.Invoke("PlayBirdFlyAnim", UnityEngine.Random.Range(6, 8));
 		}
@@ -430,9 +430,9 @@ namespace SwingDwing
 
 		public void PlayButtonPressed()
 		{
-			if (mp != null)
+			if (playPressedHandlers != null)
 			{
-				mp();
+				playPressedHandlers();
 			}
 			isPeriodicRevival = false;
 			if (GlobalData.isInTutorial)
@@ -490,10 +490,10 @@ namespace SwingDwing
 		/// </summary>
 		public static Vector3 RotateWithAngle(Vector3 o, Vector3 p, float angle)
 		{
-			Vector3 v_0_0_ = PV.V_0_0_0;
-			v_0_0_.x = UnityEngine.Mathf.Cos(angle) * (p.x - o.x) - UnityEngine.Mathf.Sin(angle) * (p.y - o.y) + o.x;
-			v_0_0_.y = UnityEngine.Mathf.Sin(angle) * (p.x - o.x) + UnityEngine.Mathf.Cos(angle) * (p.y - o.y) + o.y;
-			return v_0_0_;
+			Vector3 rotated = PV.V_0_0_0;
+			rotated.x = UnityEngine.Mathf.Cos(angle) * (p.x - o.x) - UnityEngine.Mathf.Sin(angle) * (p.y - o.y) + o.x;
+			rotated.y = UnityEngine.Mathf.Sin(angle) * (p.x - o.x) + UnityEngine.Mathf.Cos(angle) * (p.y - o.y) + o.y;
+			return rotated;
 		}
 
 		/// <summary>
@@ -542,12 +542,12 @@ namespace SwingDwing
 			deadSprite.transform.GetChild(2).GetComponent<SpriteRenderer>().color = SwingDwingPlayer.Instance.character.skinColors[2];
 			// Each piece grows to a random scale between 1.8 and 2.0 in x and y over 0.2 seconds.
 			// Each piece gets its own random value.
-			float num = UnityEngine.Random.Range(0f, 0.2f);
-			deadSprite.transform.GetChild(0).DOScale(new UnityEngine.Vector3(2f - num, 2f - num, 1f), 0.2f);
-			num = UnityEngine.Random.Range(0f, 0.2f);
-			deadSprite.transform.GetChild(1).DOScale(new UnityEngine.Vector3(2f - num, 2f - num, 1f), 0.2f);
-			num = UnityEngine.Random.Range(0f, 0.2f);
-			deadSprite.transform.GetChild(2).DOScale(new UnityEngine.Vector3(2f - num, 2f - num, 1f), 0.2f);
+			float sizeReduction = UnityEngine.Random.Range(0f, 0.2f);
+			deadSprite.transform.GetChild(0).DOScale(new UnityEngine.Vector3(2f - sizeReduction, 2f - sizeReduction, 1f), 0.2f);
+			sizeReduction = UnityEngine.Random.Range(0f, 0.2f);
+			deadSprite.transform.GetChild(1).DOScale(new UnityEngine.Vector3(2f - sizeReduction, 2f - sizeReduction, 1f), 0.2f);
+			sizeReduction = UnityEngine.Random.Range(0f, 0.2f);
+			deadSprite.transform.GetChild(2).DOScale(new UnityEngine.Vector3(2f - sizeReduction, 2f - sizeReduction, 1f), 0.2f);
 			// The pieces spread left, centre and right. Their x ranges are [-0.75,-0.25],
 			// [-0.25,0.25] and [0.25,0.75], and the third piece sits a little higher.
 			deadSprite.transform.GetChild(0).localPosition = new UnityEngine.Vector3(UnityEngine.Random.Range(-0.75f, -0.25f), UnityEngine.Random.Range(0f, 0.25f), 0f);
@@ -588,65 +588,65 @@ namespace SwingDwing
 		//
 		public static void ScoreIncreaseEvent()
 		{
-			if (mo != null)
+			if (scoreIncreasedHandlers != null)
 			{
-				mo();
+				scoreIncreasedHandlers();
 			}
 		}
 
 		public static void BallCollidedWithLevelEvent(string partName = "")
 		{
-			if (mr != null)
+			if (ballCollidedWithLevelHandlers != null)
 			{
-				mr(partName);
+				ballCollidedWithLevelHandlers(partName);
 			}
 		}
 
 		public static void BallSpeedUpdateEvent(float value)
 		{
-			if (ms != null)
+			if (ballSpeedUpdateHandlers != null)
 			{
-				ms(value);
+				ballSpeedUpdateHandlers(value);
 			}
 		}
 
 		public static void SliderEnabledEvent()
 		{
-			if (mt != null)
+			if (sliderEnabledHandlers != null)
 			{
-				mt();
+				sliderEnabledHandlers();
 			}
 		}
 
 		public static void GameOverEvent()
 		{
-			if (mu != null)
+			if (gameOverHandlers != null)
 			{
-				mu();
+				gameOverHandlers();
 			}
 		}
 
 		public static void DiamondCollidedEvent()
 		{
-			if (mq != null)
+			if (diamondCollidedHandlers != null)
 			{
-				mq();
+				diamondCollidedHandlers();
 			}
 		}
 
 		public static void RubyScoreIncreaseEvent()
 		{
-			if (mv != null)
+			if (rubyScoreIncreasedHandlers != null)
 			{
-				mv();
+				rubyScoreIncreasedHandlers();
 			}
 		}
 
 		public static void OnPlayerDeadEvent()
 		{
-			if (mw != null)
+			if (playerDeadHandlers != null)
 			{
-				mw();
+				playerDeadHandlers();
 			}
 		}
 
