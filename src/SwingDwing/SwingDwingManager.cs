@@ -704,7 +704,6 @@ namespace SwingDwing
 					return;
 				}
 				GlobalData.isInGamePlay = false;
-				bool value = GlobalData.isInTutorial;
 				wasInGameplay = true;
 				SwingDwingGlobalData.GamePassed++;
 				SwingDwingGlobalData.isGameOver = true;
