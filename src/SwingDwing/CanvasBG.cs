@@ -58,14 +58,14 @@ namespace SwingDwing
         {
             for (int i = 0; i < ground.transform.childCount; i++)
             {
-                float rdm = Random.Range(1, 1.2f);
+                float scaleDuration = Random.Range(1, 1.2f);
                 // Child index 1 is never scaled, only rotated like the others.
                 if (i != 1)
                 {
-                    ground.transform.GetChild(i).DOScaleY(1.05f, rdm).SetLoops(-1, LoopType.Yoyo);
-                    ground.transform.GetChild(i).DOScaleX(1.05f, rdm).SetDelay(Random.Range(0.3f, 0.8f)).SetLoops(-1, LoopType.Yoyo);
+                    ground.transform.GetChild(i).DOScaleY(1.05f, scaleDuration).SetLoops(-1, LoopType.Yoyo);
+                    ground.transform.GetChild(i).DOScaleX(1.05f, scaleDuration).SetDelay(Random.Range(0.3f, 0.8f)).SetLoops(-1, LoopType.Yoyo);
                 }
-                int rdm2 = (Random.Range(0, 10) >= 5) ? -1 : 1;
+                int tiltDirection = (Random.Range(0, 10) >= 5) ? -1 : 1;
                 // LocalAxisAdd tilts each piece by 8 or 9 degrees from where it stands; the int
                 // overload of Random.Range excludes 10. Yoyo swings it back, with a random
                 // duration so the pieces drift out of step.

@@ -54,9 +54,9 @@ namespace SwingDwing
 
         public void StartPlay()
         {
-            int rdm = Random.Range(0, 20);
+            int directionRoll = Random.Range(0, 20);
             int dir;
-            if(rdm >= 10)
+            if(directionRoll >= 10)
             {
                 dir = 1;
                 // right
