@@ -73,10 +73,9 @@ namespace SwingDwing
             }
 
             // Every ground sprite gets the same tint, picked once per scene in Awake.
-            int r = objIndex;
             foreach(SpriteRenderer spr in ground.GetComponentsInChildren<SpriteRenderer>())
             {
-                spr.color = objColor[r];
+                spr.color = objColor[objIndex];
             }
         }
     }
