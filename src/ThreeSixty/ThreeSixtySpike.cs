@@ -93,12 +93,12 @@ namespace ThreeSixty
 
         IEnumerator ExplodeEffectWithoutGO(Transform tr)
         {
-            var instance = Instantiate(ThreeSixtyReferences.instance.explossionParticle, tr.position, tr.rotation) as GameObject;
-            instance.GetComponent<ParticleSystem>().startColor = new Color(46f / 255f, 45f / 255f, 59f / 255f);
+            var explosionParticle = Instantiate(ThreeSixtyReferences.instance.explossionParticle, tr.position, tr.rotation) as GameObject;
+            explosionParticle.GetComponent<ParticleSystem>().startColor = new Color(46f / 255f, 45f / 255f, 59f / 255f);
             yield return PV.W_1;
 
             ThreeSixtyReferences.instance.ball.GetComponent<Rigidbody2D>().isKinematic = true;
-            Destroy(instance);
+            Destroy(explosionParticle);
         }
 
         IEnumerator ShieldExplossion(Transform tr)

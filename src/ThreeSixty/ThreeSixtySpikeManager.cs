@@ -42,15 +42,15 @@ namespace ThreeSixty {
 		IEnumerator DoLevelOverAnimation() 
 		{
 			
-			var number = spikeCell.Length;
-			for (int i = 0; i < number ; i++) {
+			var cellCount = spikeCell.Length;
+			for (int i = 0; i < cellCount ; i++) {
 				StartCoroutine (ShowSpike (spikeCellSprite [i])); 
 			}
 			// Every spike is shown at once, then they are hidden one by one, 0.02 s apart, so the
 			// hide sweeps around the circle.
 			yield return PV.W_P5;
 
-			for (int i = 0; i < number ; i++) {
+			for (int i = 0; i < cellCount ; i++) {
 				StartCoroutine (HideSpike (spikeCellSprite [i])); yield return PV.W_P02;
 			}
 
@@ -86,15 +86,15 @@ namespace ThreeSixty {
 
 			CalculateCurrentSpikePerRegion ();
 
-			int submitAllRegion = ThreeSixtyReferences.instance.NUMBER_OF_REGION;
+			int regionCount = ThreeSixtyReferences.instance.NUMBER_OF_REGION;
 
 
 			if(IsEaseTime()) {
 				// Below EASE_LIMIT one region is dropped, which gives the player fewer spikes.
-				submitAllRegion--;
+				regionCount--;
 			}
 
-			int totalSpikeToShow = spikePerRegion * submitAllRegion;
+			int totalSpikeToShow = spikePerRegion * regionCount;
 
 			int surpriseSpikeLength = 0;
 
@@ -111,40 +111,40 @@ namespace ThreeSixty {
 			// A random start rotates the whole pattern around the circle.
 			int start = Random.Range (0, spikeCell.Length);
 
-			for(int i = 0; i < submitAllRegion; i++) {
-				int tempStart = start;
+			for(int i = 0; i < regionCount; i++) {
+				int cellIndex = start;
 
-				int tempSpikePerRegion = spikePerRegion;
+				int regionSpikeCount = spikePerRegion;
 
 				// Surprise spikes lengthen only the first region.
-				if(i == 0) tempSpikePerRegion += surpriseSpikeLength;
+				if(i == 0) regionSpikeCount += surpriseSpikeLength;
 
-				for(int j = 0; j < tempSpikePerRegion; j++) {
-					var middlePoint = tempSpikePerRegion / 2;
+				for(int j = 0; j < regionSpikeCount; j++) {
+					var middlePoint = regionSpikeCount / 2;
 
 					// The shield takes the middle cell of a region in place of a spike, and at
 					// most one shield exists at a time.
 					if(ScoreManager.Score > minShowShieldScore && j == middlePoint && !isShieldShowing && !ThreeSixtyBall.instance.isInShieldMode) { 
 						minShowShieldScore += Random.Range (20, 25);
-						usedSpikeNumber = tempStart;
+						usedSpikeNumber = cellIndex;
 						isShieldShowing = true;
-						GetShieldSpace(spikeCell[tempStart], spikeCell[tempStart]);
+						GetShieldSpace(spikeCell[cellIndex], spikeCell[cellIndex]);
 					} else {
 						// The reserved shield cell stays without a spike until the shield is
 						// freed.
-						if(usedSpikeNumber != tempStart) {
-							StartCoroutine(ShowSpike(spikeCellSprite[tempStart]));
+						if(usedSpikeNumber != cellIndex) {
+							StartCoroutine(ShowSpike(spikeCellSprite[cellIndex]));
 						}
 					}
 
 
-					tempStart = NextIndex (tempStart);
+					cellIndex = NextIndex (cellIndex);
 				}
 
 				// The gap keeps enough cells for the regions still to come. Example: 10 gaps left,
 				// 2 regions left, min gap 2 gives a random gap in [2,6).
-				int gap = CalculateGap (totalGapLeft, submitAllRegion - (i + 1));
-				start = MoveIndex (tempStart, gap);
+				int gap = CalculateGap (totalGapLeft, regionCount - (i + 1));
+				start = MoveIndex (cellIndex, gap);
 				totalGapLeft -= gap;
 			}
 
@@ -258,8 +258,8 @@ namespace ThreeSixty {
 
 		public void HideAllSpikes() 
 		{
-			var number = spikeCell.Length;
-			for (int i = 0; i < number ; i++) {
+			var cellCount = spikeCell.Length;
+			for (int i = 0; i < cellCount ; i++) {
 				StartCoroutine (HideSpike (spikeCellSprite [i]));
 			}
 		}
