@@ -72,16 +72,16 @@ namespace ThreeSixty {
 		IEnumerator ShowingRuby() 
 		{			
 			ruby.gameObject.SetActive (true);
-			ruby.gameObject.transform.position = (Vector3)GetRandomPos ();
+			ruby.gameObject.transform.position = GetRandomPos ();
 			ruby.spriteRenderer.transform.DOScale (1.1f, 0.3f);
 			yield return PV.W_P3;
 			ruby.spriteRenderer.transform.DOScale (1.0f, 0.3f);
 			yield return PV.W_1;
-			ruby.gameObject.transform.position = (Vector3)GetRandomPos ();
+			ruby.gameObject.transform.position = GetRandomPos ();
 			yield return PV.W_1;
-			ruby.gameObject.transform.position = (Vector3)GetRandomPos ();
+			ruby.gameObject.transform.position = GetRandomPos ();
 			yield return PV.W_1;
-			ruby.gameObject.transform.position = (Vector3)GetRandomPos ();
+			ruby.gameObject.transform.position = GetRandomPos ();
 			yield return PV.W_4;
 
 			// Hiding runs as its own coroutine because HideRuby stops showRuby, which would

@@ -76,7 +76,7 @@ namespace ThreeSixty
             // This static hook runs before the particle spawns; its default empty delegate means
             // it needs no null check.
             OnGameOver();
-            var explosionParticle = Instantiate(ThreeSixtyReferences.instance.explossionParticle, tr.position, tr.rotation) as GameObject;
+            var explosionParticle = Instantiate(ThreeSixtyReferences.instance.explossionParticle, tr.position, tr.rotation);
             explosionParticle.GetComponent<ParticleSystem>().startColor = new Color(46f / 255f, 45f / 255f, 59f / 255f);
             yield return PV.W_1;
 
@@ -93,7 +93,7 @@ namespace ThreeSixty
 
         IEnumerator ExplodeEffectWithoutGO(Transform tr)
         {
-            var explosionParticle = Instantiate(ThreeSixtyReferences.instance.explossionParticle, tr.position, tr.rotation) as GameObject;
+            var explosionParticle = Instantiate(ThreeSixtyReferences.instance.explossionParticle, tr.position, tr.rotation);
             explosionParticle.GetComponent<ParticleSystem>().startColor = new Color(46f / 255f, 45f / 255f, 59f / 255f);
             yield return PV.W_1;
 
@@ -103,7 +103,7 @@ namespace ThreeSixty
 
         IEnumerator ShieldExplossion(Transform tr)
         {
-            var shieldExplosion = Instantiate(ThreeSixtyReferences.instance.shieldExplore, tr.position, tr.rotation) as GameObject;
+            var shieldExplosion = Instantiate(ThreeSixtyReferences.instance.shieldExplore, tr.position, tr.rotation);
             // The shield explosion effect is kept for ten seconds before it is destroyed.
             yield return new WaitForSeconds(10);
             Destroy(shieldExplosion);
