@@ -7,7 +7,7 @@ using Xunit;
 namespace Game.Tests
 {
 	/// <summary>
-	/// The Degree360 jobs through the scene builder and the frame loop: a run starts from the
+	/// The Degree360 game through the scene builder and the frame loop: a run starts from the
 	/// in-game Play button, the ball falls and bounces off the wall, holding a screen side turns
 	/// the circle, and the ball meets spikes, the shield and the ruby through the physics step.
 	/// </summary>

@@ -7,7 +7,7 @@ using Xunit;
 namespace Game.Tests
 {
 	/// <summary>
-	/// The SwingDwing jobs through the scene builder and the frame loop: a round starts from the
+	/// The SwingDwing game through the scene builder and the frame loop: a round starts from the
 	/// in-game Play button, the saw swings on the scene's hinge and taps jump it.
 	/// </summary>
 	public class SwingDwingTests : GameTest

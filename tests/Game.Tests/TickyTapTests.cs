@@ -6,7 +6,7 @@ using Xunit;
 namespace Game.Tests
 {
 	/// <summary>
-	/// The TickyTap jobs through the scene builder and the frame loop: its buttons start the round,
+	/// The TickyTap game through the scene builder and the frame loop: its buttons start the round,
 	/// the tutorial and a revival, end the tutorial and reload the scene; the tap target pops.
 	/// </summary>
 	public class TickyTapTests : GameTest

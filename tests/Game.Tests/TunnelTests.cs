@@ -9,7 +9,7 @@ using Xunit;
 namespace Game.Tests
 {
 	/// <summary>
-	/// Tunnel jobs through its scene builder: a run starts from the Play button, the player runs
+	/// The Tunnel game through its scene builder: a run starts from the Play button, the player runs
 	/// down the segments the platform manager lays and rolls around the tunnel, a tap inverting
 	/// the roll.
 	/// </summary>
