@@ -8,7 +8,7 @@ using Xunit;
 namespace Game.Tests
 {
 	/// <summary>
-	/// Characters (jobs J7-J12): the store's start-up gifts, the in-game carousel and buying the
+	/// Characters: the store's start-up gifts, the in-game carousel and buying the
 	/// focused character with rubies, a token or a video, then playing with it.
 	/// </summary>
 	public class CharacterTests : GameTest
@@ -30,7 +30,7 @@ namespace Game.Tests
 			return CurrencyManager.GetCurrencyBalance(type);
 		}
 
-		// J7: the store starts with every mode's default character owned and selected, and a
+		// The store starts with every mode's default character owned and selected, and a
 		// mode's free character owned (once, however often the store starts).
 		[Fact]
 		public void StoreStartGivesAndSelectsEachModesDefaultCharacter()
@@ -54,7 +54,7 @@ namespace Game.Tests
 			Assert.Equal(0, PlayerPrefs.GetInt(PurchaseManager.KEY_SELECTED_ITEM_INDEX(GameMode.QUBELY)));
 		}
 
-		// J8, J13: the carousel opens on the saved character; swiped to, an owned one becomes the
+		// The carousel opens on the saved character; swiped to, an owned one becomes the
 		// selection and shows Play, an unowned one is only focused, keeps its lock and shows the buy buttons.
 		[Fact]
 		public void CarouselSelectsOwnedCharactersOnly()
@@ -78,7 +78,7 @@ namespace Game.Tests
 			Assert.Equal(2, PurchaseManager.GetSelectedItemIndex());
 		}
 
-		// J9, J12: 100 rubies buy the focused character, which is then selected and used in play.
+		// 100 rubies buy the focused character, which is then selected and used in play.
 		[Fact]
 		public void RubiesBuyTheFocusedCharacterForPlay()
 		{
@@ -101,7 +101,7 @@ namespace Game.Tests
 			Assert.Equal("duckling_char1", PurchaseManager.GetSelectedItemStoreId());
 		}
 
-		// J9 short: no purchase; the ruby counter shakes.
+		// Too few rubies: no purchase; the ruby counter shakes.
 		[Fact]
 		public void TooFewRubiesShakeTheCounter()
 		{
@@ -120,7 +120,7 @@ namespace Game.Tests
 			Assert.Equal(1f, counter.localScale.x, 3);
 		}
 
-		// J10: a character-unlock token buys the focused character.
+		// A character-unlock token buys the focused character.
 		[Fact]
 		public void ATokenUnlocksTheFocusedCharacter()
 		{
@@ -134,7 +134,7 @@ namespace Game.Tests
 			Assert.Equal(4, PurchaseManager.GetSelectedItemIndex());
 		}
 
-		// J11: a watched video unlocks the focused character.
+		// A watched video unlocks the focused character.
 		[Fact]
 		public void AVideoUnlocksTheFocusedCharacter()
 		{

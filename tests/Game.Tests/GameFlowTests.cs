@@ -9,7 +9,7 @@ using Xunit;
 namespace Game.Tests
 {
 	/// <summary>
-	/// The game-flow jobs, driven from their buttons and keys in the Menu, GameMode and FortuneWheel
+	/// The game flow, driven from their buttons and keys in the Menu, GameMode and FortuneWheel
 	/// scenes and in a game scene that holds only the common part (GameSceneCommon).
 	/// </summary>
 	public class GameFlowTests : GameTest
@@ -78,7 +78,7 @@ namespace Game.Tests
 		[InlineData(GameMode.DOTZY, 0f)]
 		[InlineData(GameMode.QUBELY, 640f)]
 		[InlineData(GameMode.SWING_DWING, 2560f)]
-		public void J1_TheModeListOpensOnTheCurrentModeWithinItsBounds(GameMode mode, float y)
+		public void TheModeListOpensOnTheCurrentModeWithinItsBounds(GameMode mode, float y)
 		{
 			GameModeManager.SaveGameMode(mode);
 			Host.Load(Scenes.GameMode);
@@ -87,7 +87,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void J1_ChoosingAModeSavesItAndLoadsItsScene()
+		public void ChoosingAModeSavesItAndLoadsItsScene()
 		{
 			PlayerPrefs.SetInt(CONSTANT.KEY_HS_DUCKLING, 9);
 			RegisterGame();
@@ -106,7 +106,7 @@ namespace Game.Tests
 			Assert.Equal(Game, Navigation.GetCurrentScene());
 		}
 
-		// J1: a game that sets its own collision rules leaves every layer pair colliding again
+		// A game that sets its own collision rules leaves every layer pair colliding again
 		// for the scene after it.
 		[Theory]
 		[InlineData(Scenes.Dropple)]
@@ -116,7 +116,7 @@ namespace Game.Tests
 		[InlineData(Scenes.Ringle)]
 		[InlineData(Scenes.Tunnel)]
 		[InlineData(Scenes.BumbleUp)]
-		public void J1_AGameWithItsOwnCollisionRulesRestoresThemWhenLeft(Scenes scene)
+		public void AGameWithItsOwnCollisionRulesRestoresThemWhenLeft(Scenes scene)
 		{
 			Host.Load(scene);
 			Engine.Run(0.5f);
@@ -127,7 +127,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void J2_PlayStartsTheTutorialFirstAndThenAnEndlessRun()
+		public void PlayStartsTheTutorialFirstAndThenAnEndlessRun()
 		{
 			LoadGame();
 			Click("Play");
@@ -144,7 +144,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void J3_TutorialFromItsButtonEndsInTheMenu()
+		public void TutorialFromItsButtonEndsInTheMenu()
 		{
 			LoadGame();
 			Click("TutorialStart");
@@ -162,7 +162,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void J4_GameOverPaysTheRunAndSavesTheScores()
+		public void GameOverPaysTheRunAndSavesTheScores()
 		{
 			LoadGame();
 			Stats.IsToShowTutorial();
@@ -183,7 +183,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void J5_AcceptingTheRevivalOfferRestartsTheRunAtTheLastScorePaused()
+		public void AcceptingTheRevivalOfferRestartsTheRunAtTheLastScorePaused()
 		{
 			LoadGame();
 			Stats.IsToShowTutorial();
@@ -202,7 +202,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void J6_PauseResumeAndLeave()
+		public void PauseResumeAndLeave()
 		{
 			LoadGame();
 			Stats.IsToShowTutorial();
@@ -227,7 +227,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void J7_EscapeClosesTheOpenPanelFirstThenAsksToQuitFromTheMenu()
+		public void EscapeClosesTheOpenPanelFirstThenAsksToQuitFromTheMenu()
 		{
 			// This version's news pop-up was seen, so it does not open 3 s into the Menu.
 			PlayerPrefs.SetInt("key_prefix_news" + CONSTANT.BUNDLE_VERSION, 1);
@@ -257,7 +257,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void J7_LevelSelectGoesBackToTheInGameMenuAndTheMenuBackToTheMenuScene()
+		public void LevelSelectGoesBackToTheInGameMenuAndTheMenuBackToTheMenuScene()
 		{
 			LoadGame();
 			Click("LevelSelect");
@@ -273,7 +273,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void J8_FadesRunInTurnBlockTapsAndALoadHappensOnce()
+		public void FadesRunInTurnBlockTapsAndALoadHappensOnce()
 		{
 			LoadGame();
 			System.Collections.Generic.List<int> order = new System.Collections.Generic.List<int>();
@@ -300,7 +300,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void J9_LevelSelectShowsTheModesLevelsAndKeepsTheTab()
+		public void LevelSelectShowsTheModesLevelsAndKeepsTheTab()
 		{
 			LoadGame(GameMode.DOTZY);
 			Click("LevelSelect");
@@ -321,7 +321,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void J10_AnUnlockedLevelStartsAndALockedOneShakes()
+		public void AnUnlockedLevelStartsAndALockedOneShakes()
 		{
 			LoadGame();
 			Click("LevelSelect");
@@ -339,7 +339,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void J10_ALevelLeftAtOnceAfterItsTapCanBeTappedAgain()
+		public void ALevelLeftAtOnceAfterItsTapCanBeTappedAgain()
 		{
 			LoadGame();
 			Click("LevelSelect");
@@ -352,7 +352,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void J11_AWonLevelUnlocksTheNextAndShowsSuccess()
+		public void AWonLevelUnlocksTheNextAndShowsSuccess()
 		{
 			LoadGame();
 			PlayLevel(1);
@@ -368,7 +368,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void J11_LeavingALevelFromPauseOpensLevelSelect()
+		public void LeavingALevelFromPauseOpensLevelSelect()
 		{
 			LoadGame();
 			PlayLevel(1);
@@ -382,7 +382,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void J12_NextReplayAndSkipStartTheirLevel()
+		public void NextReplayAndSkipStartTheirLevel()
 		{
 			LoadGame();
 			PlayLevel(1);
@@ -408,7 +408,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void J12_BackToLevelSelectSwitchesTheView()
+		public void BackToLevelSelectSwitchesTheView()
 		{
 			LoadGame();
 			PlayLevel(1);
@@ -422,7 +422,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void J13_ASpecialCharacterTellsWhatIsLeftToDo()
+		public void ASpecialCharacterTellsWhatIsLeftToDo()
 		{
 			LoadGame(GameMode.QUBELY);
 			Swipe(10);
@@ -432,7 +432,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void J14_ChoosingALanguageSavesItAndRelabels()
+		public void ChoosingALanguageSavesItAndRelabels()
 		{
 			Host.Load(Scenes.Menu);
 			Engine.Run(1f);
@@ -450,7 +450,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void J15_SettingsOpenTheMusicPanelPickATrackToggleVibrationLikeAndRate()
+		public void SettingsOpenTheMusicPanelPickATrackToggleVibrationLikeAndRate()
 		{
 			PlayerPrefs.SetInt("key_prefix_news" + CONSTANT.BUNDLE_VERSION, 1);
 			RateType rated = RateType.None;
@@ -483,7 +483,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void J16_PlayTimeGrowsOnlyInLivePlay()
+		public void PlayTimeGrowsOnlyInLivePlay()
 		{
 			LoadGame();
 			float session = Timer.CurrentSessionTime;
@@ -497,7 +497,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void J18_TheChallengePopupShowsTheResultOfTheChallenge()
+		public void TheChallengePopupShowsTheResultOfTheChallenge()
 		{
 			LoadGame();
 			ChallengerManager.challengeType = ChallengeType.ChallengeSuccessFirstTime;
@@ -508,7 +508,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void J20_CameraShakeReturnsTheCameraToItsPlace()
+		public void CameraShakeReturnsTheCameraToItsPlace()
 		{
 			LoadGame();
 			CameraShake shake = Camera.main.GetComponent<CameraShake>();
@@ -522,7 +522,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void J20_ACameraShakeFadesOutWhenItsDecayOutrunsItsStrength()
+		public void ACameraShakeFadesOutWhenItsDecayOutrunsItsStrength()
 		{
 			LoadGame();
 			Vector3 place = GameSceneCommon.Camera.transform.localPosition;
@@ -532,7 +532,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void J20_RotateEffectKeepsTurningTheSameWay()
+		public void RotateEffectKeepsTurningTheSameWay()
 		{
 			GameObject icon = new GameObject("Icon");
 			RotateEffect effect = icon.AddComponent<RotateEffect>();

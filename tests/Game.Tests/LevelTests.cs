@@ -7,7 +7,7 @@ using static Game.Tests.GameFlowTests;
 namespace Game.Tests
 {
 	/// <summary>
-	/// The rules the game-flow jobs rest on: level order and unlock keys, fail counts, scores per
+	/// The rules the game flow rests on: level order and unlock keys, fail counts, scores per
 	/// mode, the tutorial once per mode, pause and time scale, and the order of Back.
 	/// </summary>
 	public class LevelTests : GameTest

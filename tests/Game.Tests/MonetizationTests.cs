@@ -10,7 +10,7 @@ using Xunit;
 namespace Game.Tests
 {
 	/// <summary>
-	/// Ads, store, currency, gifts, news and analytics (jobs J1-J6, J13-J21), from the Menu and
+	/// Ads, store, currency, gifts, news and analytics, from the Menu and
 	/// FortuneWheel scenes.
 	/// </summary>
 	public class MonetizationTests : GameTest
@@ -77,7 +77,7 @@ namespace Game.Tests
 			Engine.Run(2f);
 		}
 
-		// J1: a returning player's run ends -> the next scene load shows an interstitial.
+		// A returning player's run ends -> the next scene load shows an interstitial.
 		[Fact]
 		public void AfterARunTheNextSceneShowsAnInterstitial()
 		{
@@ -92,7 +92,7 @@ namespace Game.Tests
 			Assert.False(GlobalData.isToCallAdExpert);
 		}
 
-		// J2, J5: the banner shows; "Remove Ads" is unpaid until the test pays, then ads stop.
+		// The banner shows; "Remove Ads" is unpaid until the test pays, then ads stop.
 		[Fact]
 		public void RemoveAdsIsCancelledUnpaidAndStopsAdsOncePaid()
 		{
@@ -117,7 +117,7 @@ namespace Game.Tests
 			Assert.Contains("Remove Ad Purchased", FirebaseAnalytics.LoggedEvents);
 		}
 
-		// J5 after the store-events holder is made again, as a reloaded scene makes it: one
+		// After the store-events holder is made again, as a reloaded scene makes it: one
 		// purchase opens one pop-up.
 		[Fact]
 		public void ARemadeStoreEventsHolderAnswersAPurchaseOnce()
@@ -138,7 +138,7 @@ namespace Game.Tests
 			Assert.Same(Notification.Instance.successPopup.gameObject, Popup());
 		}
 
-		// J6: the settings restore button restores what the market says is owned.
+		// The settings restore button restores what the market says is owned.
 		[Theory]
 		[InlineData(SoomlaStore.MarketOutcome.Purchased, 1, "SuccessPopup")]
 		[InlineData(SoomlaStore.MarketOutcome.Cancelled, 0, "SuccessPopup")]
@@ -157,7 +157,7 @@ namespace Game.Tests
 			Assert.False(Notification.isProgressbarOpened);
 		}
 
-		// J1, J4: a long run that beats the high score is offered a revival; yes plays a video and
+		// A long run that beats the high score is offered a revival; yes plays a video and
 		// restarts the run paused with its score.
 		[Fact]
 		public void RevivalOfferAcceptedByVideoRestartsTheRunPaused()
@@ -178,7 +178,7 @@ namespace Game.Tests
 			Assert.Contains("Revival Video Accepted", FirebaseAnalytics.LoggedEvents);
 		}
 
-		// J4 declined: no video; the expert revival is not offered again.
+		// Revival declined: no video; the expert revival is not offered again.
 		[Fact]
 		public void DecliningARevivalBlocksTheExpertRevivalNextTime()
 		{
@@ -197,7 +197,7 @@ namespace Game.Tests
 			Assert.Null(Popup());
 		}
 
-		// J3: the reward runs only when the video is approved; a rejected one shows an error, an
+		// The reward runs only when the video is approved; a rejected one shows an error, an
 		// unready one nothing.
 		[Theory]
 		[InlineData(true, false, 1, null)]
@@ -218,7 +218,7 @@ namespace Game.Tests
 			Assert.False(AdManager.isAvailableRewardedVideoCallback);
 		}
 
-		// J3 closed early: no reward, the error pop-up, and no callback left waiting.
+		// Video closed early: no reward, the error pop-up, and no callback left waiting.
 		[Fact]
 		public void RewardedVideoClosedEarlyRewardsNothing()
 		{
@@ -233,7 +233,7 @@ namespace Game.Tests
 			Assert.False(AdManager.isAvailableRewardedVideoCallback);
 		}
 
-		// J1 rules: no ad before 90 s of play; after an interstitial, the next waits for 90 s of
+		// Interstitial rules: no ad before 90 s of play; after an interstitial, the next waits for 90 s of
 		// play and 5 runs.
 		[Fact]
 		public void InterstitialsWaitForPlayTimeAndRuns()
@@ -278,7 +278,7 @@ namespace Game.Tests
 			Assert.Equal(0, CurrencyManager.Ruby);
 		}
 
-		// J15: the first daily gift is 25 rubies; afterwards the button counts down to the next.
+		// The first daily gift is 25 rubies; afterwards the button counts down to the next.
 		[Fact]
 		public void DailyGiftGivesRubiesAndCountsDownToTheNext()
 		{
@@ -304,7 +304,7 @@ namespace Game.Tests
 			Assert.False(Host.Click("GiftButton"));
 		}
 
-		// J15 doubled: the gift is collected again after an approved video.
+		// Gift doubled: the gift is collected again after an approved video.
 		[Fact]
 		public void DailyGiftDoubledByVideo()
 		{
@@ -320,7 +320,7 @@ namespace Game.Tests
 			Assert.Contains("ShowRewardedInterstitial", AppLovin.Calls);
 		}
 
-		// J16: like or rate first, then the 25 rubies.
+		// Like or rate first, then the 25 rubies.
 		[Theory]
 		[InlineData(GiftType.LikeForRuby, "LikeForRubyButton", CONSTANT.FB_PAGE_LINK)]
 		[InlineData(GiftType.RateForRuby, "RateForRubyOkButton", CONSTANT.RATE_URL)]
@@ -367,7 +367,7 @@ namespace Game.Tests
 			Assert.StartsWith(countDown, GiftManager.giftCountDownTime);
 		}
 
-		// J17: the free spin, then a token spin; each pays the part stopped under the hook, and the
+		// The free spin, then a token spin; each pays the part stopped under the hook, and the
 		// count-down tells the time to the next free spin.
 		[Fact]
 		public void FreeAndTokenSpinsPayThePartUnderTheHook()
@@ -436,7 +436,7 @@ namespace Game.Tests
 			return nearest;
 		}
 
-		// J17 without a token: nothing turns; the counter shakes and the message slides in and back.
+		// A spin without a token: nothing turns; the counter shakes and the message slides in and back.
 		[Fact]
 		public void SpinWithoutATokenShowsTheMessage()
 		{
@@ -470,7 +470,7 @@ namespace Game.Tests
 			Assert.Equal(offered, FortuneWheelScene.Instance.freeSpinButton.gameObject.activeSelf);
 		}
 
-		// J18: the news pop-up opens 3 s into the Menu, once per version; its buttons open the new
+		// The news pop-up opens 3 s into the Menu, once per version; its buttons open the new
 		// mode, or the level select of the mode with new levels.
 		[Theory]
 		[InlineData("NewModeButton", "New Mode", GameMode.SWING_DWING, Scenes.SwingDwing, false)]
@@ -501,7 +501,7 @@ namespace Game.Tests
 			UnityEngine.SceneManagement.SceneManager.RegisterBuilder((int)scene, () => { });
 		}
 
-		// J19, J21: offline, the cross promotion and the ad config requests fail quietly.
+		// Offline, the cross promotion and the ad config requests fail quietly.
 		[Fact]
 		public void OfflineRequestsFailQuietly()
 		{
@@ -513,7 +513,7 @@ namespace Game.Tests
 			Assert.Null(Popup());
 		}
 
-		// J20: sessions, first open once, and one-time duration events.
+		// Sessions, first open once, and one-time duration events.
 		[Fact]
 		public void AnalyticsCountsSessionsAndSendsOneTimeEventsOnce()
 		{
