@@ -1,6 +1,5 @@
 using DG.Tweening;
 using System.Collections.Generic;
-using System.Linq.Expressions;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -137,8 +136,8 @@ public class Navigation : MonoBehaviour
     {
         Notification.HideProgressBar();
 
-        Notification.OpenPopUp(Localize.Instance.GetTextValue(Localize.GetMemberName((Expression<System.Func<string>>)(() => Messages.exit))),
-                                                              Localize.Instance.GetTextValue(Localize.GetMemberName((Expression<System.Func<string>>)(() => Messages.quit_game))),
+        Notification.OpenPopUp(Localize.Instance.GetTextValue(Localize.GetMemberName(() => Messages.exit)),
+                                                              Localize.Instance.GetTextValue(Localize.GetMemberName(() => Messages.quit_game)),
                                                               NotificationType.Exit);
     }
 

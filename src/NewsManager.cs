@@ -17,8 +17,8 @@ public class NewsManager : MonoBehaviour
             // The key is set before the popup opens, so it is not shown again even if the popup is
             // dismissed early.
             PlayerPrefs.SetInt(keyPrefix, 1);
-            Notification.OpenPopUp(Localize.Instance.GetTextValue(Localize.GetMemberName((System.Linq.Expressions.Expression<System.Func<string>>)(() => Messages.news))),
-                                   Localize.Instance.GetTextValue(Localize.GetMemberName((System.Linq.Expressions.Expression<System.Func<string>>)(() => Messages.new_features_added))),
+            Notification.OpenPopUp(Localize.Instance.GetTextValue(Localize.GetMemberName(() => Messages.news)),
+                                   Localize.Instance.GetTextValue(Localize.GetMemberName(() => Messages.new_features_added)),
                                    NotificationType.News);
         }
     }

@@ -45,10 +45,10 @@ public class NewsPlayButton : MonoBehaviour
         switch (buttonType)
         {
             case ButtonType.Mode:
-                newModeLevelText.text = Localize.Instance.GetTextValue(Localize.GetMemberName((System.Linq.Expressions.Expression<System.Func<string>>)(() => Messages.new_mode)));
+                newModeLevelText.text = Localize.Instance.GetTextValue(Localize.GetMemberName(() => Messages.new_mode));
                 break;
             case ButtonType.Level:
-                newModeLevelText.text = Localize.Instance.GetTextValue(Localize.GetMemberName((System.Linq.Expressions.Expression<System.Func<string>>)(() => Messages.new_level)));
+                newModeLevelText.text = Localize.Instance.GetTextValue(Localize.GetMemberName(() => Messages.new_level));
                 break;
         }
     }
