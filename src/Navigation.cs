@@ -242,8 +242,7 @@ public class Navigation : MonoBehaviour
         // fades never overlap.
         if (IsFadeInOutBusy)
         {
-            System.Action AddToTask = () => { FadeInOut(Callback); };
-            fadeInOutTasks.Enqueue(AddToTask);
+            fadeInOutTasks.Enqueue(() => { FadeInOut(Callback); });
         }
         else
         {
@@ -253,12 +252,12 @@ public class Navigation : MonoBehaviour
 
             Instance.loadingPanel.gameObject.SetActive(true);
 
-            Instance.loadingPanel.DOFade(1f, 0.5f).SetEase(Ease.OutExpo).SetUpdate(true).OnComplete(() =>
+            Instance.loadingPanel.DOFade(1f, loadTime).SetEase(Ease.OutExpo).SetUpdate(true).OnComplete(() =>
             {
                 // The callback runs while the panel is fully opaque, hiding the view switch.
                 Callback?.Invoke();
 
-                Instance.loadingPanel.DOFade(0f, 0.5f).SetEase(Ease.OutQuad).SetUpdate(true).OnComplete(() =>
+                Instance.loadingPanel.DOFade(0f, loadTime).SetEase(Ease.OutQuad).SetUpdate(true).OnComplete(() =>
                 {
                     Instance.loadingPanel.gameObject.SetActive(false);
                     GameEvents.OnSceneLoadFinished.Invoke();
