@@ -95,11 +95,11 @@ public class Localize : MonoBehaviour
 		{
 			FieldInfo field = typeof(Messages).GetFields()[i];
 
-			string[] temp = new string[2];
-			temp[0] = field.Name;
-			temp[1] = field.GetValue(null).ToString();
+			string[] nameAndValue = new string[2];
+			nameAndValue[0] = field.Name;
+			nameAndValue[1] = field.GetValue(null).ToString();
 
-			keyValuePair.Add(temp);
+			keyValuePair.Add(nameAndValue);
 		}
 
 		string[][] output = new string[keyValuePair.Count][];
@@ -119,9 +119,7 @@ public class Localize : MonoBehaviour
 			sb.AppendLine(string.Join(delimiter, output[index]));
 		}
 
-		string _path = GetPath();
-
-		StreamWriter writer = File.CreateText(_path);
+		StreamWriter writer = File.CreateText(GetPath());
 
 		writer.WriteLine(sb);
 
@@ -172,9 +170,7 @@ public class Localize : MonoBehaviour
 
 	public string GetTextWithVariableKey(string key)
 	{
-		string childKey = key;
-
-		return currentLanguageKeyPair[childKey];
+		return currentLanguageKeyPair[key];
 	}
 
 	/// <summary>
@@ -182,18 +178,18 @@ public class Localize : MonoBehaviour
 	/// </summary>
 	public string GetTextValue(string key)
 	{
-		string temp;
+		string text;
 
-		temp = !currentLanguageKeyPair.ContainsKey(key) ? string.Empty : currentLanguageKeyPair[key];
+		text = !currentLanguageKeyPair.ContainsKey(key) ? string.Empty : currentLanguageKeyPair[key];
 
 		// Arabic and Hebrew text is reshaped for display in Unity, which lays out text left to
 		// right.
 		if (currentLanguage == Languages.Arabic.ToString() || currentLanguage == Languages.Hebrew.ToString())
 		{
-			temp = ArabicSupport.ArabicFixer.Fix(temp);
+			text = ArabicSupport.ArabicFixer.Fix(text);
 		}
 
-		return temp;
+		return text;
 	}
 
 	public static string GetVariablesName(string variable)
