@@ -25,17 +25,15 @@ public class ScrollRectSnap : MonoBehaviour
         int count = itemInfos.Length;
 
         GameObject[] itemObjects = new GameObject[count];
-        ItemInfo[] _itemInfos = new ItemInfo[count];
+        ItemInfo[] cloneItemInfos = new ItemInfo[count];
         RectTransform[] itemObjectRectTransforms = new RectTransform[count];
 
         GameObject itemHolder;
         {
-            var to = new GameObject
+            itemHolder = new GameObject
             {
                 name = "ItemHolder"
             };
-
-            itemHolder = to;
 
             Transform itemHolderTransform = itemHolder.transform;
 
@@ -47,12 +45,10 @@ public class ScrollRectSnap : MonoBehaviour
 
         GameObject scrollPanel;
         {
-            var to = new GameObject
+            scrollPanel = new GameObject
             {
                 name = "ScrollPanel"
             };
-
-            scrollPanel = to;
 
             Transform scrollTransform = scrollPanel.transform;
 
@@ -66,18 +62,18 @@ public class ScrollRectSnap : MonoBehaviour
         {
             // The clone takes the source's name so handlers that check item names see the same
             // name.
-            GameObject prefab = Instantiate(itemInfos[i].gameObject);
-            prefab.name = itemInfos[i].gameObject.name;
+            GameObject clone = Instantiate(itemInfos[i].gameObject);
+            clone.name = itemInfos[i].gameObject.name;
 
-            Transform prefabTransform = prefab.transform;
-            prefabTransform.SetParent(scrollPanel.transform);
-            prefabTransform.localPosition = PV.V_0_0_0;
-            prefabTransform.localRotation = PV.QUATERNION_IDENTITY;
-            prefabTransform.localScale = PV.V_1_1_1;
+            Transform cloneTransform = clone.transform;
+            cloneTransform.SetParent(scrollPanel.transform);
+            cloneTransform.localPosition = PV.V_0_0_0;
+            cloneTransform.localRotation = PV.QUATERNION_IDENTITY;
+            cloneTransform.localScale = PV.V_1_1_1;
 
-            itemObjects[i] = prefab;
-            _itemInfos[i] = prefab.GetComponent<ItemInfo>();
-            itemObjectRectTransforms[i] = prefab.GetComponent<RectTransform>();
+            itemObjects[i] = clone;
+            cloneItemInfos[i] = clone.GetComponent<ItemInfo>();
+            itemObjectRectTransforms[i] = clone.GetComponent<RectTransform>();
         }
 
 
@@ -108,7 +104,7 @@ public class ScrollRectSnap : MonoBehaviour
         ScrollRectSnap scrollRectSnap = itemHolder.AddComponent<ScrollRectSnap>();
         scrollRectSnap.scrollPanel = scrollPanelRect;
         scrollRectSnap.itemObjects = itemObjects;
-        scrollRectSnap.itemObjectsInfo = _itemInfos;
+        scrollRectSnap.itemObjectsInfo = cloneItemInfos;
         scrollRectSnap.itemObjectRectTransforms = itemObjectRectTransforms;
         scrollRectSnap.totalItems = count;
         return scrollRectSnap;
@@ -152,13 +148,13 @@ public class ScrollRectSnap : MonoBehaviour
     void SetPadding()
     {
         float x = paddingX;
-        Vector2 v = PV.V_0_0;
+        Vector2 position = PV.V_0_0;
 
         for (int i = 1; i < totalItems; i++)
         {
-            v.x = x;
-            v.y = itemObjectRectTransforms[i].anchoredPosition.y;
-            itemObjectRectTransforms[i].anchoredPosition = v;
+            position.x = x;
+            position.y = itemObjectRectTransforms[i].anchoredPosition.y;
+            itemObjectRectTransforms[i].anchoredPosition = position;
             x += paddingX;
         }
 
@@ -189,15 +185,15 @@ public class ScrollRectSnap : MonoBehaviour
             // Nearest item index from the panel offset, rounded half up: offset 250 with paddingX
             // 100 gives floor(2.5 + 0.5) = 3. The panel moves left to show later items, so the x
             // position is negated first.
-            float value = Mathf.Floor(((currentPanelPos / paddingX) + 0.5f));
+            float nearestItem = Mathf.Floor(((currentPanelPos / paddingX) + 0.5f));
 
             // The clamp keeps the index valid when the panel is dragged past either end, so the
             // Unrestricted movement type cannot index outside the arrays.
-            value = Mathf.Clamp(value, 0, totalItems - 1);
+            nearestItem = Mathf.Clamp(nearestItem, 0, totalItems - 1);
 
             for (int i = 0; i < totalItems; i++)
             {
-                if ((int)value == i)
+                if ((int)nearestItem == i)
                 {
                     currentSelectedItem = i;
 
