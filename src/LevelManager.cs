@@ -215,7 +215,7 @@ public static class LevelManager {
     public static int GetLastPlayedLevelNumber()
     {
         // Defaults to 1 when nothing was saved for the current mode.
-        int lastPlayedLevelNumber = 1;
+        int lastPlayedLevelNumber = DEFAULT_LEVEL;
 
         if (PlayerPrefs.HasKey(KEY_LAST_PLAYED_LEVEL_NUMBER))
         {
@@ -239,7 +239,7 @@ public static class LevelManager {
 
     public static int GetLastUnlockedLevelNumber()
     {
-        int lastUnlockedLevelNumber = 1;
+        int lastUnlockedLevelNumber = DEFAULT_LEVEL;
 
         if (PlayerPrefs.HasKey(KEY_LAST_UNLOCKED_LEVEL_NUMBER))
         {
