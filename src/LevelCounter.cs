@@ -12,11 +12,11 @@ public class LevelCounter : MonoBehaviour
 
 	private void OnEnable()
 	{
-		string levelHeaderText = Localize.GetMemberName(() => Messages.unlocked);
-		string levelNumberText = Localize.GetMemberName(() => Messages.level);
+		string unlockedKey = Localize.GetMemberName(() => Messages.unlocked);
+		string levelKey = Localize.GetMemberName(() => Messages.level);
 
-		levelHeader.text = Localize.Instance.GetTextValue(levelHeaderText) + "\n" +
-		                   Localize.Instance.GetTextValue(levelNumberText);
+		levelHeader.text = Localize.Instance.GetTextValue(unlockedKey) + "\n" +
+		                   Localize.Instance.GetTextValue(levelKey);
 
 		int currentUnlockedLevel = LevelManager.GetTotalUnlockedLevel();
 		string    unlockedString;
