@@ -71,7 +71,7 @@ public class LevelFailed : MonoBehaviour
     }
 
 
-    private void MoveReplyButton()
+    private void MoveReplayButton()
     {
         replaylevel.transform.localPosition = PV.V_0_0_0;
     }
