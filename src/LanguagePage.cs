@@ -103,7 +103,7 @@ public class LanguagePage : MonoBehaviour
 	/// Scrolls from endPosition to startPosition and then back, each leg taking about duration
 	/// seconds; duration must be above zero.
 	/// </summary>
-	IEnumerator _AutoScroll(ScrollRect srollRect, float startPosition, float endPosition, float duration)
+	IEnumerator _AutoScroll(ScrollRect scrollRect, float startPosition, float endPosition, float duration)
 	{
 		yield return PV.W_1;
 
@@ -112,7 +112,7 @@ public class LanguagePage : MonoBehaviour
 		while (t0 < 1.0f)
 		{
 			t0 += Time.deltaTime / duration;
-			srollRect.verticalNormalizedPosition = Mathf.Lerp(endPosition, startPosition, t0);
+			scrollRect.verticalNormalizedPosition = Mathf.Lerp(endPosition, startPosition, t0);
 			yield return null;
 		}
 
@@ -121,7 +121,7 @@ public class LanguagePage : MonoBehaviour
 		while (t1 < 1.0f)
 		{
 			t1 += Time.deltaTime / duration;
-			srollRect.verticalNormalizedPosition = Mathf.Lerp(startPosition, endPosition, t1);
+			scrollRect.verticalNormalizedPosition = Mathf.Lerp(startPosition, endPosition, t1);
 			yield return null;
 		}
 	}
