@@ -29,10 +29,10 @@ public class RateForRubyGiftPopup : MonoBehaviour
         rateForRubyOkButton.interactable = true;
     }
 
-    void FillStars(int num)
+    void FillStars(int starCount)
     {
         starImagesLength = starImages.Length;
-        for (int x = 0; x < num; x++)
+        for (int x = 0; x < starCount; x++)
         {
             starImages[x].sprite = filledStarSprite;
         }
