@@ -20,7 +20,6 @@ public class RightToLeftTextFixer : MonoBehaviour
 
 	private void Start()
 	{
-		string temp = text.text;
-		text.text = ArabicSupport.ArabicFixer.Fix(temp);
+		text.text = ArabicSupport.ArabicFixer.Fix(text.text);
 	}
 }

@@ -18,16 +18,16 @@ public class TextMeshLocalization : MonoBehaviour
 			} 
 			else
 			{
-				string str = Localize.Instance.GetTextValue (gameObject.name);	
+				string text = Localize.Instance.GetTextValue (gameObject.name);	
 
-				if (str.IndexOf (" ") > 0)
+				if (text.IndexOf (" ") > 0)
 				{
 					// Only the first space becomes a line break, and only when it is not the first
 					// character; a string with no space is shown as is.
-					str = ReplaceSpace (str, str.IndexOf (" "), 1, "\n");
+					text = ReplaceSpace (text, text.IndexOf (" "), 1, "\n");
 				}
 
-				gameObject.GetComponent<TextMesh> ().text = str;
+				gameObject.GetComponent<TextMesh> ().text = text;
 			}
 		}
 
