@@ -34,21 +34,21 @@ public class UnityAds : MonoBehaviour
     #region isAvailable
     public bool IsAvailableInterstitialImage()
     {
-        bool b = Advertisement.IsReady(placementId_interstitialImage);
-        if(debug) { Debug.Log(gameName + "AdMngr: IsAvailableInterstitialImageAd ? " + b); }
-        return b;
+        bool isReady = Advertisement.IsReady(placementId_interstitialImage);
+        if(debug) { Debug.Log(gameName + "AdMngr: IsAvailableInterstitialImageAd ? " + isReady); }
+        return isReady;
     }
     public bool IsAvailableInterstitialVideo()
     {
-        bool b = Advertisement.IsReady(placementId_interstitialVideo);
-        if(debug) { Debug.Log(gameName + "AdMngr: IsAvailableInterstitialVideoAd ? " + b); }
-        return b;
+        bool isReady = Advertisement.IsReady(placementId_interstitialVideo);
+        if(debug) { Debug.Log(gameName + "AdMngr: IsAvailableInterstitialVideoAd ? " + isReady); }
+        return isReady;
     }
     public bool IsAvailableRewardVideo()
     {
-        bool b = Advertisement.IsReady(placementId_rewardedVideo);
-        if(debug) { Debug.Log(gameName + "AdMngr: IsAvailableRewardVideo ? " + b); }
-        return b;
+        bool isReady = Advertisement.IsReady(placementId_rewardedVideo);
+        if(debug) { Debug.Log(gameName + "AdMngr: IsAvailableRewardVideo ? " + isReady); }
+        return isReady;
     }
     #endregion
     public void ShowInterstitialImage()
