@@ -11,12 +11,12 @@ public class NewsManager : MonoBehaviour
     void ShowNewsPopup()
     {
         // The key includes the bundle version, so the popup shows once per version.
-        string keyPrefix = "key_prefix_news" + CONSTANT.BUNDLE_VERSION;
-        if (!PlayerPrefs.HasKey(keyPrefix))
+        string newsShownKey = "key_prefix_news" + CONSTANT.BUNDLE_VERSION;
+        if (!PlayerPrefs.HasKey(newsShownKey))
         {
             // The key is set before the popup opens, so it is not shown again even if the popup is
             // dismissed early.
-            PlayerPrefs.SetInt(keyPrefix, 1);
+            PlayerPrefs.SetInt(newsShownKey, 1);
             Notification.OpenPopUp(Localize.Instance.GetTextValue(Localize.GetMemberName(() => Messages.news)),
                                    Localize.Instance.GetTextValue(Localize.GetMemberName(() => Messages.new_features_added)),
                                    NotificationType.News);
