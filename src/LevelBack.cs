@@ -8,7 +8,7 @@ public class LevelBack : MonoBehaviour
     /// <summary>
     /// Reset inside the fade callback, so a new press is accepted once the event has fired.
     /// </summary>
-    bool isPlayPressed;
+    bool isButtonPressed;
 
     private void OnEnable()
     {
@@ -17,22 +17,22 @@ public class LevelBack : MonoBehaviour
 
     private void OnDisable()
     {
-        // Removes every listener, including any set in the Inspector, and leaves isPlayPressed as
+        // Removes every listener, including any set in the Inspector, and leaves isButtonPressed as
         // it is.
         backButton.onClick.RemoveAllListeners();
     }
 
     public void LevelBackButtonAction()
     {
-        if (!isPlayPressed)
+        if (!isButtonPressed)
         {
-            isPlayPressed = true;
+            isButtonPressed = true;
             SoundManager.PlayButtonSound();
 
             Navigation.FadeInOut(() =>
             {
                 GameEvents.OnLevelBackButtonPressed();
-                isPlayPressed = false;
+                isButtonPressed = false;
             });
         }
     }

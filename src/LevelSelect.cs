@@ -8,7 +8,7 @@ public class LevelSelect : MonoBehaviour
 {
     public Button level;
 
-    private bool isPlayPressed;
+    private bool isButtonPressed;
 
     private void OnEnable()
     {
@@ -22,16 +22,16 @@ public class LevelSelect : MonoBehaviour
 
     private void ButtonAction()
     {
-        if (!isPlayPressed)
+        if (!isButtonPressed)
         {
-            isPlayPressed = true;
+            isButtonPressed = true;
             SoundManager.PlayButtonSound();
 
             // The event fires and the guard resets only inside the fade callback.
             Navigation.FadeInOut(() =>
             {
                 GameEvents.OnLevelSelectPressed();
-                isPlayPressed = false;
+                isButtonPressed = false;
             });
         }
     }

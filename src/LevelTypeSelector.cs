@@ -16,7 +16,7 @@ public class LevelTypeSelector : MonoBehaviour
 	public Image  borderImage;
 
 	private RectTransform holderRectTransform;
-	private bool          isPlayPressed;
+	private bool          isButtonPressed;
 	private float         movePosition;
 	public  Color         color;
 	private Color         borderColor;
@@ -70,17 +70,17 @@ public class LevelTypeSelector : MonoBehaviour
 
 	private void ButtonAction()
 	{
-		// isPlayPressed blocks new presses until the slide finishes.
-		if (!isPlayPressed)
+		// isButtonPressed blocks new presses until the slide finishes.
+		if (!isButtonPressed)
 		{
-			isPlayPressed             = true;
+			isButtonPressed            = true;
 			currentFocusedSelectorType = levelSelectorType;
 
 			borderImage.DOColor(color, 0.2f);
 			SoundManager.PlayButtonSound();
 			holderRectTransform.DOLocalMoveX(movePosition, 0.5f)
 			                   .SetEase(Ease.OutExpo)
-			                   .OnComplete(delegate { isPlayPressed = false; });
+			                   .OnComplete(delegate { isButtonPressed = false; });
 
 			this.SaveCurrentEasyMediumHardSelector();
 			// Tells every enabled selector to tint its border if it is the focused one and to clear
