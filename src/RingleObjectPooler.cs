@@ -17,12 +17,12 @@ public static class RingleObjectPooler
 	static GameObject CreateObject (GameObject prefabGameObject, Transform parent, List<GameObject> list)
 	{
 		// Copies keep the prefab name and start inactive, so a fresh object is immediately free.
-		GameObject tempObj = (GameObject)GameObject.Instantiate (prefabGameObject);
-		tempObj.name = prefabGameObject.name;
-		tempObj.transform.parent = parent;
-		tempObj.SetActive (false);
-		list.Add (tempObj);
-		return tempObj;
+		GameObject pooledObject = GameObject.Instantiate (prefabGameObject);
+		pooledObject.name = prefabGameObject.name;
+		pooledObject.transform.parent = parent;
+		pooledObject.SetActive (false);
+		list.Add (pooledObject);
+		return pooledObject;
 	}
 
 	/// <summary>
