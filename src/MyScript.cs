@@ -87,17 +87,17 @@ public class MyScript : MonoBehaviour
             else
             {
                 object itemToRemove = null;
-                foreach (var dataVar in leaders)
+                foreach (var leader in leaders)
                 {
-                    if (dataVar is Dictionary<string, object>)
+                    if (leader is Dictionary<string, object>)
                     {
-                        string leaderEmail = (string)((Dictionary<string, object>)dataVar)["email"];
+                        string leaderEmail = (string)((Dictionary<string, object>)leader)["email"];
                         // The entry with this email is removed before re-adding, so each email
                         // keeps one entry.
                         if (leaderEmail == email)
                         {
                             MonoBehaviour.print("MAC found");
-                            itemToRemove = dataVar;
+                            itemToRemove = leader;
                         }
                         MonoBehaviour.print("Data :" + leaderEmail);
                     }
