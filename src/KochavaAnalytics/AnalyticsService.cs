@@ -119,8 +119,8 @@ namespace KochavaAnalytics
             // The dictionary lives only in memory and starts empty on every launch.
             if (gameModeDictionary.ContainsKey(gameMode))
             {
-                int t = gameModeDictionary[gameMode];
-                gameModeDictionary[gameMode] = ++t;
+                int gamesStarted = gameModeDictionary[gameMode];
+                gameModeDictionary[gameMode] = ++gamesStarted;
             }
             else
                 gameModeDictionary.Add(gameMode, 1);
