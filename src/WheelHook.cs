@@ -26,7 +26,7 @@ public class WheelHook : MonoBehaviour
             if (FortuneWheel.Instance.isStartedRotating && FortuneWheel.Instance.lastCollidedPart != colliderInfo.gameObject)
             {
                 FortuneWheel.Instance.lastCollidedPart = colliderInfo.gameObject;
-                FortuneWheel.Instance.hook.transform.DORotate(new Vector3(0, 0, 10), 0.1f, RotateMode.Fast);
+                FortuneWheel.Instance.hook.transform.DORotate(PV.V_0_0_10, 0.1f, RotateMode.Fast);
                 SoundManager.PlaySound(SoundManager.Instance.sound_spin_tick);
             }
         } 
