@@ -5,10 +5,10 @@ public class NailItAudio3DEffect : MonoBehaviour {
 	public static float volume = 0.3f;
 	public AudioSource asource;
 	bool seen;
-	SpriteRenderer sr;
+	SpriteRenderer spriteRenderer;
     void Start()
     {
-		sr = GetComponent<SpriteRenderer>();
+		spriteRenderer = GetComponent<SpriteRenderer>();
     }
 	/// <summary>
 	/// Tracks whether the sprite is currently seen by any camera, including the scene view in the
@@ -16,11 +16,11 @@ public class NailItAudio3DEffect : MonoBehaviour {
 	/// </summary>
 	void Update () 
 	{
-		if(!seen&&sr.isVisible)
+		if(!seen&&spriteRenderer.isVisible)
 		{
 			seen = true;
 		}
-		if(seen&&!sr.isVisible)
+		if(seen&&!spriteRenderer.isVisible)
 		{
 			seen = false;
 		}

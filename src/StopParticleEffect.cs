@@ -7,17 +7,17 @@ public class StopParticleEffect : MonoBehaviour
 {
 	private void Start()
 	{
-		this.ps = base.GetComponent<ParticleSystem>();
+		this.particles = base.GetComponent<ParticleSystem>();
 	}
 
 	private void Update()
 	{
 		// Needs a ParticleSystem on the same object; it is polled every frame.
-		if (this.ps.isStopped)
+		if (this.particles.isStopped)
 		{
 			base.gameObject.SetActive(false);
 		}
 	}
 
-	private ParticleSystem ps;
+	private ParticleSystem particles;
 }
