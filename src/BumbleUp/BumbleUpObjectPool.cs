@@ -122,26 +122,26 @@ namespace BumbleUp
         /// <returns>GameObject , Instantiated just now.</returns>
         private GameObject Create(GameObject prefab)
         {
-            GameObject instance1 = (GameObject)Instantiate(prefab);
+            GameObject instance = Instantiate(prefab);
 
 
 
             // Instantiate adds "(Clone)" to the name, and Pool compares names, so the prefab name
             // is copied back.
-            instance1.name = prefab.name;
+            instance.name = prefab.name;
 
-            instance1.transform.parent = parent;
+            instance.transform.parent = parent;
 
             // New instances start out free.
-            SetActiveInScope(instance1, false);
+            SetActiveInScope(instance, false);
 
-            list.Add(instance1);
+            list.Add(instance);
 
             // The loops run to count rather than list.Count, so count must be refreshed after
             // every list change.
             count = list.Count;
 
-            return instance1;
+            return instance;
 
 
         }

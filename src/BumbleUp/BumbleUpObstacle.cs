@@ -173,8 +173,8 @@ namespace BumbleUp
         {
             // Only falling below the bottom edge (screen y < 0) recycles an obstacle. Above or
             // beside the screen it is kept.
-            Vector3 pos = BumbleUpCamera.Instance.mainCamera.WorldToScreenPoint(mesh.position);
-            if (pos.y < 0)
+            Vector3 screenPosition = BumbleUpCamera.Instance.mainCamera.WorldToScreenPoint(mesh.position);
+            if (screenPosition.y < 0)
             {
                 return true;
             }
