@@ -13,14 +13,14 @@ namespace BumbleUp
         public Transform bladeMoveTransform;
 
         /// <summary>
-        /// current x position of blade
+        /// x of the sweep : maxX toward the right, -maxX toward the left
         /// </summary>
-        float currentX;
+        float sweepX;
 
         /// <summary>
-        /// Next position to attain
+        /// The sweep, covered in moveDuration seconds
         /// </summary>
-        Vector3 current;
+        Vector3 sweep;
 
         /// <summary>
         /// Which axis the blade mesh has to retate
@@ -70,8 +70,8 @@ namespace BumbleUp
         {
             // Begins by moving toward +maxX. Start runs only once, so a reused blade continues
             // from where it was.
-            currentX = maxX;
-            current = PV.V_0_0_0;
+            sweepX = maxX;
+            sweep = PV.V_0_0_0;
         }
 
         /// <summary>
@@ -79,21 +79,21 @@ namespace BumbleUp
         /// </summary>
         void Update()
         {
-            current.x = currentX;
+            sweep.x = sweepX;
             // Moves at maxX / moveDuration units per second, i.e. 2 units/s, which is 2 s per
             // sweep from -2 to 2.
-            bladeMoveTransform.localPosition += current * (Time.deltaTime / moveDuration);
+            bladeMoveTransform.localPosition += sweep * (Time.deltaTime / moveDuration);
             Vector3 position = bladeMoveTransform.localPosition;
             // Direction flips only after the edge is crossed. Position is not clamped, so it can
             // overshoot by one frame's step.
             if (position.x >= maxX)
             {
-                currentX = -maxX;
+                sweepX = -maxX;
             }
 
             if (bladeMoveTransform.localPosition.x <= -maxX)
             {
-                currentX = maxX;
+                sweepX = maxX;
             }
 
             // 600 per second, scaled by frame time.

@@ -20,12 +20,12 @@ namespace BumbleUp
         /// <summary>
         /// The count
         /// </summary>
-        static int count;
+        static int platformsSinceHazard;
 
         /// <summary>
         /// The minimum
         /// </summary>
-        static int min = 5;
+        static int minHazardGap = 5;
 
         /// <summary>
         /// The platform mesh filter to update different mesh
@@ -108,24 +108,24 @@ namespace BumbleUp
                 }
                 else if (IsToShowBlade())
                 {
-                    // Hazards need count > min before the check. Since count is 1 right after a
-                    // hazard, at least five hazard-free platforms (with min 5) separate two
-                    // hazards.
-                    count = 0;
+                    // Hazards need platformsSinceHazard > minHazardGap before the check. Since
+                    // platformsSinceHazard is 1 right after a hazard, at least five hazard-free
+                    // platforms (with minHazardGap 5) separate two hazards.
+                    platformsSinceHazard = 0;
                     bladeObject.SetActive(true);
                 }
                 else if (IsToShowLaser())
                 {
-                    count = 0;
+                    platformsSinceHazard = 0;
                     laserObject.SetActive(true);
                 }
                 else if (IsToShowSpike())
                 {
-                    count = 0;
+                    platformsSinceHazard = 0;
                     spikeObject.SetActive(true);
                 }
 
-                count++;
+                platformsSinceHazard++;
 
             }
             // Start runs only once, so the mesh is reapplied here to follow an environment change
@@ -212,7 +212,7 @@ namespace BumbleUp
         {
             // Blade, laser and spike are each 1 in 9, but they are tried in this order and none is
             // tried during power mode.
-            if (bladeObject && count > min && !BumbleUpPlayer.Instance.isInPowerMode && Random.Range(0, 9) == 0 && !BumbleUpPlayer.Instance.isInPowerMode)
+            if (bladeObject && platformsSinceHazard > minHazardGap && !BumbleUpPlayer.Instance.isInPowerMode && Random.Range(0, 9) == 0 && !BumbleUpPlayer.Instance.isInPowerMode)
             {
                 return true;
             }
@@ -225,7 +225,7 @@ namespace BumbleUp
         /// <returns></returns>
         bool IsToShowLaser()
         {
-            if (laserObject && count > min && !BumbleUpPlayer.Instance.isInPowerMode && Random.Range(0, 9) == 0)
+            if (laserObject && platformsSinceHazard > minHazardGap && !BumbleUpPlayer.Instance.isInPowerMode && Random.Range(0, 9) == 0)
             {
                 return true;
             }
@@ -238,7 +238,7 @@ namespace BumbleUp
         /// <returns></returns>
         bool IsToShowSpike()
         {
-            if (spikeObject && count > min && Random.Range(0, 9) == 0 && !BumbleUpPlayer.Instance.isInPowerMode)
+            if (spikeObject && platformsSinceHazard > minHazardGap && Random.Range(0, 9) == 0 && !BumbleUpPlayer.Instance.isInPowerMode)
             {
                 return true;
             }
