@@ -121,9 +121,9 @@ namespace Dotzy
         {
             while(dotzys.Count>0)
             {
-                GameObject day = dotzys[0];
+                GameObject target = dotzys[0];
                 dotzys.RemoveAt(0);
-                Destroy(day);
+                Destroy(target);
             }
         }
 
@@ -167,17 +167,17 @@ namespace Dotzy
             }
             // Half the running level, truncated and capped at 8, is added to the drain period.
             // This makes later levels drain more slowly per frame.
-            var sustract = (int)(DotzyLevelManager.Instance.CalculateRunningLevel() * 0.5f);
-                if (sustract > 8)
+            var extraDrainSeconds = (int)(DotzyLevelManager.Instance.CalculateRunningLevel() * 0.5f);
+                if (extraDrainSeconds > 8)
                 {
-                    sustract = 8;
+                    extraDrainSeconds = 8;
                 }
             if(!GlobalData.isInTutorial&&firstTap)
             {
                 // Drains the whole bar in 16 seconds at the start, and up to 8 seconds slower
-                // later. For example, a running level of 10 gives a subtract of 5, so the drain
+                // later. For example, a running level of 10 gives 5 extra seconds, so the drain
                 // takes 21 seconds.
-                timer.fillAmount -= Time.deltaTime * (1f/(16+sustract));
+                timer.fillAmount -= Time.deltaTime * (1f/(16+extraDrainSeconds));
                 fan.Rotate(Vector3.forward * 1f);
                 // Keeps the particle on the bar's leading edge. The fill from 0 to 1 maps to an x
                 // from -92 to +92, so the bar is taken to be 184 units wide and centred on its
@@ -420,21 +420,21 @@ namespace Dotzy
             shieldFound = false;
             shield1.SetActive(false);
             shield2.SetActive(false);
-            int number = 1 + (int)(PlayerPrefs.GetInt("CurrentLevelNumber") * 0.35f);
+            int targetCount = 1 + (int)(PlayerPrefs.GetInt("CurrentLevelNumber") * 0.35f);
             if (PlayerPrefs.GetInt("CurrentLevelNumber") >= 30 && PlayerPrefs.GetInt("CurrentLevelNumber") <= 40)
             {
-                number = (int)(number * 0.6f);
+                targetCount = (int)(targetCount * 0.6f);
             }
             
-            if (number > 10)
+            if (targetCount > 10)
             {
-                number = 10;
+                targetCount = 10;
             }
             // On a revival, only the targets still missing are spawned. If none remain, the count
             // falls back to the full formula and cap.
             if (GlobalData.isInRevival)
             {
-                number = number -  targetCollect;
+                targetCount = targetCount -  targetCollect;
                 targetCollect = 0;
                 targetPresent = 0;
             }
@@ -442,22 +442,22 @@ namespace Dotzy
             {
                 targetCollect = 0;
             }
-            if (number <= 0)
+            if (targetCount <= 0)
             {
-                number = 1 + (int)(PlayerPrefs.GetInt("CurrentLevelNumber") * 0.35f);
+                targetCount = 1 + (int)(PlayerPrefs.GetInt("CurrentLevelNumber") * 0.35f);
                 if (PlayerPrefs.GetInt("CurrentLevelNumber") >= 30 && PlayerPrefs.GetInt("CurrentLevelNumber") <= 40)
                 {
-                    number = (int)(number * 0.6);
+                    targetCount = (int)(targetCount * 0.6);
                 }
             }
-            if (number > 10)
+            if (targetCount > 10)
             {
-                number = 10;
+                targetCount = 10;
             }
             // The tutorial spawns no clones and shows the prefab itself as its single target.
             if (GlobalData.isInTutorial)
             {
-                number = 0;
+                targetCount = 0;
                 prefabObject.SetActive(true);
             }
             // Puts circle2 back under circle1 before the rig is moved, because a spike death
@@ -467,14 +467,14 @@ namespace Dotzy
             transform.GetChild(0).localEulerAngles = Vector3.zero;
             // Set before the in-play check so that a call made outside gameplay still reports the
             // planned count.
-            targetPresent = number;
+            targetPresent = targetCount;
             if (!GlobalData.isInGamePlay)
             {
                 return;
             }
 
             noOfDots = 0;
-            for (int i = 0; i < number; i++)
+            for (int i = 0; i < targetCount; i++)
             {
                 noOfDots++;
                 GameObject clone = Instantiate(prefabObject,prefabObject.transform.parent);
@@ -490,9 +490,9 @@ namespace Dotzy
                 clone.transform.GetChild(0).GetComponent<SpriteRenderer>().color =barColor[levelNo];
                 clone.transform.GetChild(0).GetChild(0).GetComponent<SpriteRenderer>().color =barColor[levelNo];
                 clone.transform.GetChild(0).GetChild(1).GetComponent<SpriteRenderer>().color =barColor[levelNo];
-                Vector2 randomChi = Random.insideUnitCircle * 0.25f;
+                Vector2 jitter = Random.insideUnitCircle * 0.25f;
                 // The jitter is up to 0.25 units, biased by +0.12 on each axis.
-                clone.transform.GetChild(0).transform.localPosition = DotzyLevelManager.Instance.level.RandomTargetPosition()-new Vector3(randomChi.x-0.12f,randomChi.y-0.12f,0);
+                clone.transform.GetChild(0).transform.localPosition = DotzyLevelManager.Instance.level.RandomTargetPosition()-new Vector3(jitter.x-0.12f,jitter.y-0.12f,0);
                 // Random.Range with ints excludes the top value, so the angle is a multiple of 4
                 // from 0 to 356.
                 clone.transform.transform.GetChild(0).localEulerAngles = new Vector3(0,0,Random.Range(0,90)*4);
@@ -510,9 +510,9 @@ namespace Dotzy
                 int starNo = Random.Range(1,4);
                 for (int i = 0; i < starNo; i++)
                 {
-                    Vector2 randomChi = Random.insideUnitCircle;
-                    Vector3 destination = DotzyLevelManager.Instance.level.RandomStarPosition() + new Vector3(randomChi.x - (Random.insideUnitCircle.x*0.5f-0.25f),
-                                              randomChi.y-(Random.insideUnitCircle.y*0.5f-0.25f),0);
+                    Vector2 jitter = Random.insideUnitCircle;
+                    Vector3 destination = DotzyLevelManager.Instance.level.RandomStarPosition() + new Vector3(jitter.x - (Random.insideUnitCircle.x*0.5f-0.25f),
+                                              jitter.y-(Random.insideUnitCircle.y*0.5f-0.25f),0);
                     GameObject clone = Instantiate(star,star.transform.parent);
                     clone.transform.localScale = star.transform.localScale;
                     starParent.Add(clone);
@@ -525,10 +525,10 @@ namespace Dotzy
                     int clockNo = Random.Range(1, 3);
                     for (int i = 0; i < clockNo; i++)
                     {
-                        Vector2 randomChi = Random.insideUnitCircle;
+                        Vector2 jitter = Random.insideUnitCircle;
                         Vector3 destination = DotzyLevelManager.Instance.level.RandomStarPosition() +
-                                              new Vector3(randomChi.x - (Random.insideUnitCircle.x * 0.5f - 0.25f),
-                                                  randomChi.y - (Random.insideUnitCircle.y * 0.5f - 0.25f), 0);
+                                              new Vector3(jitter.x - (Random.insideUnitCircle.x * 0.5f - 0.25f),
+                                                  jitter.y - (Random.insideUnitCircle.y * 0.5f - 0.25f), 0);
                         GameObject clone = Instantiate(clock, clock.transform.parent);
                         clone.transform.localScale = clock.transform.localScale;
                         starParent.Add(clone);
@@ -541,7 +541,7 @@ namespace Dotzy
                 //SHIELD
                 if (!GlobalData.isInTutorial && DotzyLevelManager.Instance.level.hasShield() )
                 {
-                    Vector2 randomChi = Random.insideUnitCircle;
+                    Vector2 jitter = Random.insideUnitCircle;
                     Vector3 destination = DotzyLevelManager.Instance.level.RandomShieldPosition();
                     GameObject clone = Instantiate(shieldUI,shieldUI.transform.parent);
                     clone.transform.localScale = shieldUI.transform.localScale;
@@ -557,13 +557,13 @@ namespace Dotzy
             // fail, the spike keeps its previous position.
             for (int i = 0; i < 1000; i++)//Spike Randomization
             {
-                Vector3 v = (Vector3)Random.insideUnitCircle * 3.5f;
+                Vector3 spikePosition = Random.insideUnitCircle * 3.5f;
                 // The world position is assigned as a local position, so this holds only while
                 // obs1's parent has no offset from the world.
-                v = transform.GetChild(0).position+v;
-                if (Vector3.Distance(transform.GetChild(0).position, v)>2.5f)
+                spikePosition = transform.GetChild(0).position+spikePosition;
+                if (Vector3.Distance(transform.GetChild(0).position, spikePosition)>2.5f)
                 {
-                    obs1.transform.localPosition = v;
+                    obs1.transform.localPosition = spikePosition;
                     
                     break;
                 }
@@ -598,13 +598,13 @@ namespace Dotzy
         }
         private void OnTriggerEnter2D(Collider2D col)
         {
-            DotzyTagManager t = col.GetComponent<DotzyTagManager>();
-            if (t == null)
+            DotzyTagManager tagManager = col.GetComponent<DotzyTagManager>();
+            if (tagManager == null)
             {
                 return;
             }
 
-            if (t.tagType == Tags.Circle_1_Shadow)
+            if (tagManager.tagType == Tags.Circle_1_Shadow)
             {
                 foundOne = true;
                 GameObject masterParent = null;
@@ -632,7 +632,7 @@ namespace Dotzy
                     currentShadow = masterParent.GetComponent<ShadowCircle>();
                 }
             }
-            else if (t.tagType == Tags.Circle_2_Shadow)
+            else if (tagManager.tagType == Tags.Circle_2_Shadow)
             {
                 foundOne = true;
                 GameObject masterParent = null;
@@ -656,7 +656,7 @@ namespace Dotzy
                     currentShadow = masterParent.GetComponent<ShadowCircle>();
                 }
             }
-            if (t.tagType == Tags.Star)
+            if (tagManager.tagType == Tags.Star)
             {
                 col.enabled = false;
                 // The fly time grows with distance: at 100 units it is 0.4 × 100 / 50, or 0.8
@@ -671,7 +671,7 @@ namespace Dotzy
                 ManagerDotzy.Instance.RubyScoreIncrease();
             }
 
-            if (t.tagType == Tags.Shield)
+            if (tagManager.tagType == Tags.Shield)
             {
                 SoundManager.PlaySound(DotzySoundClips.Instance.shieldCollect);
                 Destroy(col.gameObject);
@@ -679,7 +679,7 @@ namespace Dotzy
                 shield2.SetActive(true);
                 shieldFound = true;
             }
-            if (t.tagType == Tags.Clock)
+            if (tagManager.tagType == Tags.Clock)
             {
                 timerParticleRev.SetActive(false);
                 timerParticleRev.SetActive(true);
@@ -701,7 +701,7 @@ namespace Dotzy
                 col.transform.DOScale(new Vector3(0,0,0),time).SetDelay(time*0.25f);
                 
             }
-            if (t.tagType == Tags.Border)
+            if (tagManager.tagType == Tags.Border)
             {
                 // Skips wall hits within 0.1 seconds of the previous one, so a collider that keeps
                 // overlapping cannot bounce the balls back and forth.
@@ -712,7 +712,7 @@ namespace Dotzy
                     HitWall();
                 }
             }
-            if (t.tagType == Tags.Spike)
+            if (tagManager.tagType == Tags.Spike)
             {
                 // Only one death can happen, because after the first hit one ball is inactive.
                 if (circle1.gameObject.activeInHierarchy&&circle2.gameObject.activeInHierarchy)
@@ -766,7 +766,7 @@ namespace Dotzy
                 }
                 
             }
-            if (t.tagType == Tags.Tutorial)
+            if (tagManager.tagType == Tags.Tutorial)
             {
                 if (col.gameObject.name == "tut-4")
                 {
@@ -850,12 +850,12 @@ namespace Dotzy
         
         void OnCollisionEnter2D(Collision2D col)
         {
-            DotzyTagManager t = col.collider.GetComponent<DotzyTagManager>();
-            if (t == null)
+            DotzyTagManager tagManager = col.collider.GetComponent<DotzyTagManager>();
+            if (tagManager == null)
             {
                 return;
             }
-            if (t.tagType == Tags.Border)
+            if (tagManager.tagType == Tags.Border)
             {
                 
                 // A physical collision only reverses the spin. The trigger path adds the sound,
@@ -872,12 +872,12 @@ namespace Dotzy
         
         private void OnTriggerExit2D(Collider2D col)
         {
-            DotzyTagManager t = col.GetComponent<DotzyTagManager>();
-            if (t == null)
+            DotzyTagManager tagManager = col.GetComponent<DotzyTagManager>();
+            if (tagManager == null)
             {
                 return;
             }
-            if (t.tagType == Tags.Circle_1_Shadow)
+            if (tagManager.tagType == Tags.Circle_1_Shadow)
             {
                 GameObject masterParent = null;
                 if (col.transform.parent.name.Contains("twocircleshadow"))
@@ -900,7 +900,7 @@ namespace Dotzy
                 }
                 
                
-            }  else if (t.tagType == Tags.Circle_2_Shadow)
+            }  else if (tagManager.tagType == Tags.Circle_2_Shadow)
             {
                 GameObject masterParent = null;
                 if (col.transform.parent.name.Contains("twocircleshadow"))
