@@ -22,7 +22,7 @@ namespace Dotzy
             {
                 // With a screen z of 0 the world point lies on the camera's near plane, not on the
                 // object's current depth.
-                Vector3 position = Camera.main.ScreenToWorldPoint(new Vector3(0f, (float)Screen.height * 0.5f, 0f));
+                Vector3 position = Camera.main.ScreenToWorldPoint(new Vector3(0f, Screen.height * 0.5f, 0f));
                 position.y = base.transform.position.y;
                 base.transform.position = position;
             }
@@ -30,17 +30,17 @@ namespace Dotzy
             {
                 // Screen.width is the right edge, so the point sits on the boundary rather than
                 // one pixel inside it.
-                Vector3 position2 = Camera.main.ScreenToWorldPoint(new Vector3((float)Screen.width, (float)Screen.height * 0.5f, 0f));
-                position2.y = base.transform.position.y;
-                base.transform.position = position2;
+                Vector3 position = Camera.main.ScreenToWorldPoint(new Vector3(Screen.width, Screen.height * 0.5f, 0f));
+                position.y = base.transform.position.y;
+                base.transform.position = position;
             }
             else if (se == ScreenEdge.Bottom)
             {
-                base.transform.position = Camera.main.ScreenToWorldPoint(new Vector3((float)Screen.width * 0.5f, 0f, 0f));
+                base.transform.position = Camera.main.ScreenToWorldPoint(new Vector3(Screen.width * 0.5f, 0f, 0f));
             }
             else if (se == ScreenEdge.Top)
             {
-                base.transform.position = Camera.main.ScreenToWorldPoint(new Vector3((float)Screen.width * 0.5f, (float)Screen.height, 0f));
+                base.transform.position = Camera.main.ScreenToWorldPoint(new Vector3(Screen.width * 0.5f, Screen.height, 0f));
             }
         }
     }
