@@ -23,24 +23,24 @@ namespace Dropple
         private void Spawn()
         {
             DroppleItemInfo purchasable = PurchaseManager.GetSelectedItem().GetComponent<DroppleItemInfo>();
-            int balLLength = DroppleBallManager.Instance.balls.Length;
-            for (int k = 0; k < balLLength; k++)
+            int ballCount = DroppleBallManager.Instance.balls.Length;
+            for (int k = 0; k < ballCount; k++)
             {
                 // The old meshes are destroyed first; Destroy is deferred until the end of the
                 // frame, so both loops can run in the same frame.
                 Destroy(DroppleBallManager.Instance.balls[k].ballMesh);
             }
-            for (int k = 0; k < balLLength; k++)
+            for (int k = 0; k < ballCount; k++)
             {
-                GameObject gameObject = Object.Instantiate(purchasable.character);
-                Transform transform = gameObject.transform;
-                transform.SetParent(DroppleBallManager.Instance.balls[k].boxCollider.transform);
-                transform.localPosition = PV.V_0_0_0;
-                transform.localScale = PV.V_1_1_1;
+                GameObject ballMesh = Object.Instantiate(purchasable.character);
+                Transform meshTransform = ballMesh.transform;
+                meshTransform.SetParent(DroppleBallManager.Instance.balls[k].boxCollider.transform);
+                meshTransform.localPosition = PV.V_0_0_0;
+                meshTransform.localScale = PV.V_1_1_1;
                 // Every ball is moved to one shared spawn point; the z offset is applied later, in
                 // the jump.
                 DroppleBallManager.Instance.balls[k].ballTransform.position = CHARECTER_SPAWN_POSITION;
-                DroppleBallManager.Instance.balls[k].ballMesh = gameObject;
+                DroppleBallManager.Instance.balls[k].ballMesh = ballMesh;
             }
 
             DroppleSoundClips.Instance.fallSound = purchasable.gameOverSound;
@@ -54,8 +54,8 @@ namespace Dropple
             }
             if (purchasable.destroyEffect != null)
             {
-                GameObject gameObject = Object.Instantiate(purchasable.destroyEffect, DroppleEffectManager.Instance.transform);
-                DroppleEffectManager.Instance.destroyEffect = gameObject.GetComponent<ParticleSystem>();
+                GameObject effect = Object.Instantiate(purchasable.destroyEffect, DroppleEffectManager.Instance.transform);
+                DroppleEffectManager.Instance.destroyEffect = effect.GetComponent<ParticleSystem>();
             }
         }
     }

@@ -68,12 +68,12 @@ namespace Dropple
                 // space, to tell a right-side-up stair from a flipped one.
                 if (DroppleGameModeManager.DROPPLE_GAME_MODE == DroppleGameMode.FLIP)
                 {
-                    Vector3 charUp = hit.collider.gameObject.transform.up;
+                    Vector3 stairUp = hit.collider.gameObject.transform.up;
                     Vector3 normalUp = hit.normal;
     
                     // This is an exact Vector3 comparison, so a tiny rotation error counts as
                     // flipped.
-                    if (normalUp == charUp)
+                    if (normalUp == stairUp)
                     {
                         if (isFallen == false)
                         {
@@ -160,7 +160,7 @@ namespace Dropple
                     deadBySpike = true;
     
                     // A single spike hit removes every ball, not just the one that touched it.
-                    for (int i = DroppleBallManager.Instance.balls.Length, k = 0; k < i; k++)
+                    for (int ballCount = DroppleBallManager.Instance.balls.Length, k = 0; k < ballCount; k++)
                     {
                         DroppleBallManager.Instance.balls[k].gameObject.SetActive(false);
                         DroppleEffectManager.Instance.Play(DroppleEffectManager.Instance.destroyEffect,

@@ -97,12 +97,12 @@ namespace Dropple
 
                 // Every ball copies the camera rotation, so with several balls they all face the
                 // same way.
-                int ballCont = DroppleBallManager.Instance.balls.Length;
+                int ballCount = DroppleBallManager.Instance.balls.Length;
 
-                for (int i = 0; i < ballCont; i++)
+                for (int i = 0; i < ballCount; i++)
                 {
-                    Transform trans = DroppleBallManager.Instance.balls[i].ballMesh.transform;
-                    Transform CamRot = DroppleCameraFollow.Instance._transform;
+                    Transform meshTransform = DroppleBallManager.Instance.balls[i].ballMesh.transform;
+                    Transform cameraTransform = DroppleCameraFollow.Instance._transform;
 
                     switch (DroppleGameModeManager.DROPPLE_GAME_MODE)
                     {
@@ -117,13 +117,13 @@ namespace Dropple
                         case DroppleGameMode.SPIN:
                         case DroppleGameMode.COLOR:
                         case DroppleGameMode.RANDOM:
-                            trans.localRotation = CamRot.rotation;
+                            meshTransform.localRotation = cameraTransform.rotation;
                             break;
                         case DroppleGameMode.REVERSE:
                             // In REVERSE the ball turns to face away from the camera, and only
                             // while a jump is in progress; otherwise it keeps its last rotation.
                             if (DroppleBallManager.Instance.isJumped)
-                                trans.localRotation = Quaternion.Slerp(trans.localRotation, CamRot.rotation * Quaternion.Euler(PV.V_0_180_0), deltaTime * 10.0f);
+                                meshTransform.localRotation = Quaternion.Slerp(meshTransform.localRotation, cameraTransform.rotation * Quaternion.Euler(PV.V_0_180_0), deltaTime * 10.0f);
                             break;
                         case DroppleGameMode.FLAT:
                             // In FLAT the facing alternates by stair box: even numbers face the
@@ -133,17 +133,17 @@ namespace Dropple
                             {
                                 if (currentNode.stair.stairBox.stairBoxNumber % 2 == 0)
                                 {
-                                    trans.localRotation = Quaternion.Slerp(trans.localRotation, CamRot.rotation, deltaTime * 10.0f);
+                                    meshTransform.localRotation = Quaternion.Slerp(meshTransform.localRotation, cameraTransform.rotation, deltaTime * 10.0f);
                                 }
                                 else
                                 {
-                                    trans.localRotation = Quaternion.Slerp(trans.localRotation, CamRot.rotation * Quaternion.Euler(PV.V_0_M90_0),
+                                    meshTransform.localRotation = Quaternion.Slerp(meshTransform.localRotation, cameraTransform.rotation * Quaternion.Euler(PV.V_0_M90_0),
                                     deltaTime * 10.0f);
                                 }
                             }
                             else
                             {
-                                trans.localRotation = CamRot.rotation;
+                                meshTransform.localRotation = cameraTransform.rotation;
                             }
                             break;
 
@@ -226,13 +226,13 @@ namespace Dropple
         {
             bool _isOutOfScreen = false;
 
-            int ballCont = DroppleBallManager.Instance.balls.Length;
+            int ballCount = DroppleBallManager.Instance.balls.Length;
 
-            for (int i = 0; i < ballCont; i++)
+            for (int i = 0; i < ballCount; i++)
             {
-                Transform trans = DroppleBallManager.Instance.balls[i].ballTransform;
+                Transform ballTransform = DroppleBallManager.Instance.balls[i].ballTransform;
 
-                if (DroppleCameraFollow.Instance.mainCam.WorldToScreenPoint(trans.position).y < 0 && totalBall <= 0)
+                if (DroppleCameraFollow.Instance.mainCam.WorldToScreenPoint(ballTransform.position).y < 0 && totalBall <= 0)
                 {
                     _isOutOfScreen = true;
                 }
@@ -333,9 +333,9 @@ namespace Dropple
                 return;                                                                                                    // for level tutorial with character manage 
             }
 
-            int ballCont = DroppleBallManager.Instance.balls.Length;
+            int ballCount = DroppleBallManager.Instance.balls.Length;
 
-            for (int i = 0; i < ballCont; i++)
+            for (int i = 0; i < ballCount; i++)
             {
                 DroppleBall ball = DroppleBallManager.Instance.balls[i];
 
@@ -402,7 +402,7 @@ namespace Dropple
             {
                 // Once a stair has fallen, every ball still up drops and the round ends, even if
                 // some balls had landed.
-                for (int i = 0; i < ballCont; i++)
+                for (int i = 0; i < ballCount; i++)
                 {
                     DroppleBall ball = DroppleBallManager.Instance.balls[i];
 
