@@ -69,7 +69,7 @@ namespace Dropple
         public bool _rightFractionColor;
         float colorChangingDuration;
         float colorStayDuration;
-        WaitForSeconds _w;
+        WaitForSeconds colorStayWait;
         Coroutine colorLerp;
 
         public DroppleStair()
@@ -104,7 +104,7 @@ namespace Dropple
                 {
                     colorChangingDuration = Random.Range(0.3f, 0.4f);
                     colorStayDuration = Random.Range(0.05f, .25f);
-                    _w = new WaitForSeconds(colorStayDuration);
+                    colorStayWait = new WaitForSeconds(colorStayDuration);
                     colorLerp = null;
                     match = false;
                     lerpColor = true;
@@ -187,8 +187,8 @@ namespace Dropple
                 }
                 if (DroppleGameModeManager.DROPPLE_GAME_MODE == DroppleGameMode.VANISH)
                 {
-                    Color temp = meshRenderer.material.color;
-                    meshRenderer.material.color = new Color(temp.r, temp.g, temp.b, 0.8f);
+                    Color color = meshRenderer.material.color;
+                    meshRenderer.material.color = new Color(color.r, color.g, color.b, 0.8f);
                 }
                 if (DroppleGameModeManager.DROPPLE_GAME_MODE == DroppleGameMode.FLIP)
                 {
@@ -477,44 +477,44 @@ namespace Dropple
             else
             if (DroppleGameModeManager.DROPPLE_GAME_MODE == DroppleGameMode.FLIP)
             {
-                float zColor = Body.transform.localEulerAngles.z;
+                float zAngle = Body.transform.localEulerAngles.z;
 
                 // Euler z reads in 0 to 360, so 315 through 45 is a 90 degree window around level
                 // that counts as a match. Within 5 degrees gives a bonus and a level snap;
                 // otherwise the stair snaps to a fixed tilt on the same side.
-                if (zColor <= 45f || zColor >= 315f)
+                if (zAngle <= 45f || zAngle >= 315f)
                 {
                     match = true;
-                    if (zColor >= 355f || zColor <= 5f)
+                    if (zAngle >= 355f || zAngle <= 5f)
                     {
                         DroppleBonusScoreHandler.Instance.ShowBonusEffect();
                         Body.transform.localEulerAngles = PV.V_0_0_0;
                     }
                     else
-                    if (zColor <= 45f)
+                    if (zAngle <= 45f)
                     {
                         Body.transform.localEulerAngles = PV.V_0_0_10;
                     }
                     else
-                    if (zColor >= 315f)
+                    if (zAngle >= 315f)
                     {
                         Body.transform.localEulerAngles = PV.V_0_0_M10;
                     }
                 }
                 else
-                if (zColor >= 46 && zColor <= 135f)
+                if (zAngle >= 46 && zAngle <= 135f)
                 {
                     match = false;
                     DroppleBallManager.isFastFallBall = true;
                 }
                 else
-                if (zColor >= 136f && zColor <= 225f)
+                if (zAngle >= 136f && zAngle <= 225f)
                 {
                     match = false;
                     DroppleBallManager.isFastFallBall = true;
                 }
                 else
-                if (zColor >= 226f && zColor <= 314f)
+                if (zAngle >= 226f && zAngle <= 314f)
                 {
                     match = false;
                     Body.transform.localEulerAngles = PV.V_0_0_270;
@@ -524,7 +524,7 @@ namespace Dropple
             else
             if (DroppleGameModeManager.DROPPLE_GAME_MODE == DroppleGameMode.WAVE)
             {
-                Vector3 temp = node.transform.localPosition;
+                Vector3 nextNodePosition = node.transform.localPosition;
                 float rot = Body.transform.localEulerAngles.x;
                 DroppleNode nextNode = DroppleStairManager.Instance.lastActiveStair.node.nextNode;
 
@@ -541,39 +541,39 @@ namespace Dropple
                     match = true;
                     // A near miss shifts the next node by 0.25 toward the tilt; a full miss shifts
                     // it by 0.4 and drops the ball.
-                    temp.z = 0.25f;
+                    nextNodePosition.z = 0.25f;
                     if (nextNode != null && !isRoot)
                     {
-                        nextNode.transform.localPosition = temp;
+                        nextNode.transform.localPosition = nextNodePosition;
                     }
 
                 }
                 else if ((int)rot >= 335 && (int)rot <= 354)
                 {
                     match = true;
-                    temp.z = -0.25f;
+                    nextNodePosition.z = -0.25f;
                     if (nextNode != null && !isRoot)
                     {
-                        nextNode.transform.localPosition = temp;
+                        nextNode.transform.localPosition = nextNodePosition;
                     }
                 }
                 else if ((int)rot >= 26 && (int)rot <= 90)
                 {
                     match = false;
-                    temp.z = 0.4f;
+                    nextNodePosition.z = 0.4f;
                     if (nextNode != null && !isRoot)
                     {
-                        nextNode.transform.localPosition = temp;
+                        nextNode.transform.localPosition = nextNodePosition;
                     }
                     DroppleBallManager.isFastFallBall = true;
                 }
                 else if ((int)rot >= 270 && (int)rot <= 339)
                 {
                     match = false;
-                    temp.z = -0.4f;
+                    nextNodePosition.z = -0.4f;
                     if (nextNode != null && !isRoot)
                     {
-                        nextNode.transform.localPosition = temp;
+                        nextNode.transform.localPosition = nextNodePosition;
                     }
                     DroppleBallManager.isFastFallBall = true;
                 }
@@ -750,11 +750,11 @@ namespace Dropple
 
         void FadeEffect(float finalValue)
         {
-            Color temp = meshRenderer.material.color;
+            Color color = meshRenderer.material.color;
             float alpha = meshRenderer.material.color.a;
             // Closes a fraction of 15 × deltaTime of the remaining gap each frame, about 25
             // percent at 60 fps. Lerp clamps, so a long frame lands exactly on the target.
-            meshRenderer.material.color = new Color(temp.r, temp.g, temp.b, Mathf.Lerp(alpha, finalValue, Time.deltaTime * 15f));
+            meshRenderer.material.color = new Color(color.r, color.g, color.b, Mathf.Lerp(alpha, finalValue, Time.deltaTime * 15f));
         }
 
         void DeactiveSpike()
@@ -786,7 +786,7 @@ namespace Dropple
                 fullStairMovementColor = true;
                 fullFixedColor = false;
                 _rightFractionColor = false;
-                yield return _w;
+                yield return colorStayWait;
                 fullStairMovementColor = false;
                 fullFixedColor = false;
                 _rightFractionColor = false;
@@ -810,7 +810,7 @@ namespace Dropple
                 fullStairMovementColor = false;
                 fullFixedColor = true;
                 _rightFractionColor = false;
-                yield return _w;
+                yield return colorStayWait;
                 fullStairMovementColor = false;
                 fullFixedColor = false;
                 _rightFractionColor = false;
