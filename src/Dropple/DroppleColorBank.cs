@@ -39,12 +39,12 @@ namespace Dropple
             if (DroppleGameModeManager.DROPPLE_GAME_MODE == DroppleGameMode.COLOR)
             {
                 //first color in color mode
-                index = ((int)Random.Range(0, stairFixedColor.Length) % 10) * 10;
+                index = (Random.Range(0, stairFixedColor.Length) % 10) * 10;
             }
             else
             {
                 //first color in other mode
-                index = (int)indexes[Random.Range(0, indexes.Length)];
+                index = indexes[Random.Range(0, indexes.Length)];
             }
 
         }
