@@ -323,7 +323,7 @@ namespace Dropple
 
                     if (stairBounds.y > BOUNDS_SIZE)
                     {
-                        stairBounds.y = 1f;
+                        stairBounds.y = BOUNDS_SIZE;
                     }
 
                     float centreOffset = lastStairBody.localPosition.z + stairBody.localPosition.z / 2f;
