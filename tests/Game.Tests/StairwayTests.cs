@@ -8,7 +8,7 @@ using Xunit;
 namespace Game.Tests
 {
 	/// <summary>
-	/// Stairway jobs through its scene builder: a run starts from the Play button, taps turn the
+	/// Stairway through its scene builder: a run starts from the Play button, taps turn the
 	/// ball at the corners of the stair boxes the stair manager lays.
 	/// </summary>
 	public class StairwayTests : GameTest
@@ -73,7 +73,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void S1_PlayDressesTheBallInTheSelectedCharacter()
+		public void PlayDressesTheBallInTheSelectedCharacter()
 		{
 			Load();
 			PurchaseManager.SelectItem(Characters.Items(GameMode.STAIRWAY)[5]);
@@ -87,7 +87,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void S2_TapsTurnAtTheCornersAndScoreOncePerBox()
+		public void TapsTurnAtTheCornersAndScoreOncePerBox()
 		{
 			Play();
 			Tap();
@@ -104,7 +104,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void S2_ABoxTurnedAboutReadsItsHeadingForTheTap()
+		public void ABoxTurnedAboutReadsItsHeadingForTheTap()
 		{
 			Load();
 			// A yaw of -180 reads back as 179.99998.
@@ -117,7 +117,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void S3_TheEndlessPathChainsDecoratesAndRecyclesBoxes()
+		public void TheEndlessPathChainsDecoratesAndRecyclesBoxes()
 		{
 			Play();
 			StairwayStairManager manager = StairwayStairManager.Instance;
@@ -141,7 +141,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void S3_SpikesKeepOffTheRubyLane()
+		public void SpikesKeepOffTheRubyLane()
 		{
 			Play();
 			StairwayStairBox box = Box(1);
@@ -159,7 +159,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void S3_EveryStartLeavesTheFirstBoxPassableAndDecoratesTheNext()
+		public void EveryStartLeavesTheFirstBoxPassableAndDecoratesTheNext()
 		{
 			int rubies = 0;
 			for (int i = 0; i < 10; i++)
@@ -173,7 +173,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void S4_ARubyOnTheLaneIsCollectedAndPaidAtTheEnd()
+		public void ARubyOnTheLaneIsCollectedAndPaidAtTheEnd()
 		{
 			Play();
 			StairwayStair stair = Box(0).stairs[1];
@@ -191,7 +191,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void S5_AShieldTakesOneSpikeInsteadOfTheRun()
+		public void AShieldTakesOneSpikeInsteadOfTheRun()
 		{
 			Play();
 			Box(0).stairs.Last().shield.shields[1].SetActive(true);
@@ -209,7 +209,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void S5_AShieldedBallMissingTheTurnIsTurnedByTheRailing()
+		public void AShieldedBallMissingTheTurnIsTurnedByTheRailing()
 		{
 			Play();
 			// A jump box laid again from the pool: its OnEnable turns its faded stairs back on.
@@ -239,7 +239,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void S6_ASlowdownSlowsTheNextTurn()
+		public void ASlowdownSlowsTheNextTurn()
 		{
 			Play();
 			StairwayStair last = Box(0).stairs.Last();
@@ -260,7 +260,7 @@ namespace Game.Tests
 		[Theory]
 		[InlineData(true)]
 		[InlineData(false)]
-		public void S7_AJumpPadCarriesTheBallOverTheGap(bool withPad)
+		public void AJumpPadCarriesTheBallOverTheGap(bool withPad)
 		{
 			Play();
 			Box(0).gameObject.SetActive(false);
@@ -286,7 +286,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void S8_MissingATurnEndsTheRunAndSavesTheScore()
+		public void MissingATurnEndsTheRunAndSavesTheScore()
 		{
 			Play();
 			Tap();
@@ -300,7 +300,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void S9_ALevelIsBuiltWhereTheBallStandsWithACountdown()
+		public void ALevelIsBuiltWhereTheBallStandsWithACountdown()
 		{
 			PlayLevel();
 			StairwayStairManager manager = StairwayStairManager.Instance;
@@ -314,7 +314,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void S10_ReachingTheGoalCompletesTheLevel()
+		public void ReachingTheGoalCompletesTheLevel()
 		{
 			PlayLevel();
 			Tap();
@@ -329,7 +329,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void S11_FallingOffFailsTheLevel()
+		public void FallingOffFailsTheLevel()
 		{
 			PlayLevel();
 			Tap();
@@ -341,7 +341,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void S12_TheTutorialStopsAtEachCornerForATap()
+		public void TheTutorialStopsAtEachCornerForATap()
 		{
 			Play(true);
 			GameObject hand = InternalViewManager.Instance.tutorialView.tutorialHandRect.gameObject;
