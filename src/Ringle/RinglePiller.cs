@@ -33,38 +33,38 @@ namespace Ringle
 		/// <summary>
 		/// Moves a slice to the top of the column, one sliceToSliceDistance above the current top.
 		/// </summary>
-		public void RecycleSlice (GameObject obj, Transform t)
+		public void RecycleSlice (GameObject slice, Transform sliceTransform)
 		{
-			obj.SetActive (false);
+			slice.SetActive (false);
 			Vector3 finalPos;
-			finalPos.x = t.localPosition.x;
+			finalPos.x = sliceTransform.localPosition.x;
 			finalPos.y = lastSliceY + sliceToSliceDistance;
-			finalPos.z = t.localPosition.z;
+			finalPos.z = sliceTransform.localPosition.z;
 
 			// Starts 4 units lower and 15 further out on z, then slides to finalPos, so the slice
 			// visibly drops into place.
-			Vector3 temp = finalPos;
-			temp.y -= 4.0f;
-			temp.z += 15f;
-			t.localPosition = temp;
+			Vector3 startPos = finalPos;
+			startPos.y -= 4.0f;
+			startPos.z += 15f;
+			sliceTransform.localPosition = startPos;
 
-			obj.SetActive (true);
+			slice.SetActive (true);
 			// lastSliceY must advance after use so the next recycled slice stacks above this one.
 			lastSliceY += sliceToSliceDistance;
 
-			DownAnim (t, finalPos);
+			DownAnim (sliceTransform, finalPos);
 		}
 
-		void DownAnim (Transform _t, Vector3 target)
+		void DownAnim (Transform sliceTransform, Vector3 target)
 		{
 			if (GameManager.GamePlayType == GAMEPLAY_TYPE.LEVEL) {
 				// Once the finish platform is shown in a level, recycled slices get no slide tween
 				// and stay at the offset start position.
 				if (!RingleLevelManger.instance.isLevelFinishLevelPlatformEnable) {
-					_t.DOLocalMove (target, 0.4f);
+					sliceTransform.DOLocalMove (target, 0.4f);
 				}
 			} else {
-				_t.DOLocalMove (target, 0.4f);
+				sliceTransform.DOLocalMove (target, 0.4f);
 			}
 		}
 

@@ -115,23 +115,23 @@ namespace Ringle
 				// Only replaced when a character is already assigned; a null character is never
 				// created here.
 				DestroyImmediate (character.gameObject);
-				GameObject bb = null;
+				GameObject newCharacter = null;
 				RingleItemInfo itemInfo = PurchaseManager.GetSelectedItem ().GetComponent<RingleItemInfo> ();
 				switch (ballNumber) {
 				case BallNumber.FirstBall:
-					bb = Instantiate (itemInfo.firstCharacter, _transform) as GameObject;
+					newCharacter = Instantiate (itemInfo.firstCharacter, _transform) as GameObject;
 					break;
 				case BallNumber.SecondBall:
-					bb = Instantiate (itemInfo.secondCharacter, _transform) as GameObject;
+					newCharacter = Instantiate (itemInfo.secondCharacter, _transform) as GameObject;
 					break;
 				case BallNumber.ThirdBall:
-					bb = Instantiate (itemInfo.thirdCharacter, _transform) as GameObject;
+					newCharacter = Instantiate (itemInfo.thirdCharacter, _transform) as GameObject;
 					break;
 				}
 				// Renamed so the Find below locates the new copy.
-				bb.name = "Character";
-				bb.transform.localPosition = Vectors.v3_zero;
-				bb.transform.localRotation = Quaternion.identity;
+				newCharacter.name = "Character";
+				newCharacter.transform.localPosition = Vectors.v3_zero;
+				newCharacter.transform.localRotation = Quaternion.identity;
 				character = _transform.Find ("Character").GetComponent<RinglePlayerParts> ();
 			}
 		}
@@ -360,9 +360,9 @@ namespace Ringle
 			Physics.Raycast (_transform.position, PV.DOWN, out hit, 0.5f, (int)sliceLayerMask);
 			if (hit.collider != null) {
 				if (hit.collider.gameObject.layer == RingleLayers.SLICE) {
-					RingleSliceCollider sCol = hit.collider.gameObject.GetComponent<RingleSliceCollider> ();
-					if (!sCol.slice.isToRotateAndFall) {
-						sCol.slice.Bounce ();
+					RingleSliceCollider sliceCollider = hit.collider.gameObject.GetComponent<RingleSliceCollider> ();
+					if (!sliceCollider.slice.isToRotateAndFall) {
+						sliceCollider.slice.Bounce ();
 						DoJump ();
 					}
 				}

@@ -14,7 +14,7 @@ namespace Ringle
         /// Counts the boosts used in a level run. After five, the threshold is set to MAX_LIMIT and
         /// no more boosts drop.
         /// </summary>
-        int pos = 0;
+        int boostSlot = 0;
 
         private void Awake()
         {
@@ -40,14 +40,14 @@ namespace Ringle
         {
             if (GameManager.GamePlayType == GAMEPLAY_TYPE.LEVEL)
             {
-                if (pos < 5)
+                if (boostSlot < 5)
                 {
                     int level = CalculateRunningLevel();
                     // The range comes from per-level tables indexed by [running level, boost
                     // slot]. Random.Range with ints never returns the upper bound.
-                    nextPowerupAtScore = Random.Range(RingleLevel.boosterAppearanceStartingScore[level, pos],
-                                                        RingleLevel.boosterAppearanceEndingScore[level, pos]);
-                    pos++;
+                    nextPowerupAtScore = Random.Range(RingleLevel.boosterAppearanceStartingScore[level, boostSlot],
+                                                        RingleLevel.boosterAppearanceEndingScore[level, boostSlot]);
+                    boostSlot++;
                 }
                 else
                 {

@@ -83,12 +83,12 @@ namespace Ringle
         void DropRuby()
         {
             // Values 0 to 99 split 33/33/34 across the left, middle and right columns.
-            int r = Random.Range(0, 100);
-            if (r < 33)
+            int random = Random.Range(0, 100);
+            if (random < 33)
             {
                 ruby.transform.position = leftRubyPos;
             }
-            else if (r >= 33 && r < 66)
+            else if (random >= 33 && random < 66)
             {
                 ruby.transform.position = middleRubyPos;
             }

@@ -48,8 +48,8 @@ namespace Ringle
             // before the new one goes out.
             if ((previousSlices.Count > RingleDifficulty.instance.numberOfActivePlayers - 1))
             {
-                RingleSlice slice_ = previousSlices.Dequeue();
-                slice_.SlideIn();
+                RingleSlice oldestSlice = previousSlices.Dequeue();
+                oldestSlice.SlideIn();
             }
 
             slice.SlideOut();
