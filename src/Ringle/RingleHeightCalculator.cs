@@ -31,8 +31,7 @@ namespace Ringle
         {
             if (GlobalData.isInRevival == true)
             {
-                var currentPos = _transform.position;
-                return (int)currentPos.y - 4 + Stats.GetLastGamePlayScore();
+                return (int)_transform.position.y - 4 + Stats.GetLastGamePlayScore();
             }
             return (int)_transform.position.y - 4;
         }

@@ -119,13 +119,13 @@ namespace Ringle
 				RingleItemInfo itemInfo = PurchaseManager.GetSelectedItem ().GetComponent<RingleItemInfo> ();
 				switch (ballNumber) {
 				case BallNumber.FirstBall:
-					newCharacter = Instantiate (itemInfo.firstCharacter, _transform) as GameObject;
+					newCharacter = Instantiate (itemInfo.firstCharacter, _transform);
 					break;
 				case BallNumber.SecondBall:
-					newCharacter = Instantiate (itemInfo.secondCharacter, _transform) as GameObject;
+					newCharacter = Instantiate (itemInfo.secondCharacter, _transform);
 					break;
 				case BallNumber.ThirdBall:
-					newCharacter = Instantiate (itemInfo.thirdCharacter, _transform) as GameObject;
+					newCharacter = Instantiate (itemInfo.thirdCharacter, _transform);
 					break;
 				}
 				// Renamed so the Find below locates the new copy.
@@ -357,7 +357,7 @@ namespace Ringle
 		void CheckForFalling ()
 		{
 			// Casts 0.5 units down; a bounce only happens on slices that are not rotating away.
-			Physics.Raycast (_transform.position, PV.DOWN, out hit, 0.5f, (int)sliceLayerMask);
+			Physics.Raycast (_transform.position, PV.DOWN, out hit, 0.5f, sliceLayerMask);
 			if (hit.collider != null) {
 				if (hit.collider.gameObject.layer == RingleLayers.SLICE) {
 					RingleSliceCollider sliceCollider = hit.collider.gameObject.GetComponent<RingleSliceCollider> ();
@@ -370,7 +370,7 @@ namespace Ringle
 
 			// Landing on the finish platform (not rising through it) marks the level won and starts
 			// one last jump.
-			Physics.Raycast (_transform.position, PV.DOWN, out hit, 0.5f, (int)finshLevelPlatformLayerMask);
+			Physics.Raycast (_transform.position, PV.DOWN, out hit, 0.5f, finshLevelPlatformLayerMask);
 			if (hit.collider != null && !isJumpingUp) {
 				if (hit.collider.gameObject.layer == RingleLayers.FINISH_LEVEL_PlATFORM) {
 					isLevelFinished = true;
