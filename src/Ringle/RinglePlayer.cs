@@ -413,7 +413,7 @@ namespace Ringle
 		IEnumerator DoingBoost ()
 		{
 			// Takes about 2 seconds; the end position is set afterward because t stops below 1.
-			for (float t = 0f; t < 1f; t += Time.deltaTime / 2f) {
+			for (float t = 0f; t < 1f; t += Time.deltaTime / RingleBoostManager.boostTime) {
 				_transform.localPosition = Vector3.Lerp (boostStartPos, boostTargetPos, t);
 				character.Boosting (t);
 				yield return null;
@@ -429,8 +429,8 @@ namespace Ringle
 			isToFreeFallAfterBoost = true;
 			HighLight (false);
 			// Lowering distanceTravelled makes the next difficulty lookups use a smaller distance.
-			distanceTravelled -= 20;
-			spwanedAtDistance += 20;
+			distanceTravelled -= RingleBoostManager.boostAmount;
+			spwanedAtDistance += RingleBoostManager.boostAmount;
 			character.BoostEnd ();
 		}
 

@@ -111,7 +111,7 @@ namespace Ringle
 
             isBoosting = true;
             // The camera and all characters aim 20 units above the highest jumped character.
-            float targetY = MaxHeightInActiveBalls() + 20;
+            float targetY = MaxHeightInActiveBalls() + RingleBoostManager.boostAmount;
 
             if (playerObjects[0].activeInHierarchy)
                 playerScripts[0].StartBoost(targetY, BallPosition.Left);

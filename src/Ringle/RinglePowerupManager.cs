@@ -8,7 +8,7 @@ namespace Ringle
         /// Static, so the threshold carries over between scenes. 99999 keeps boosts from dropping
         /// until OnGamePlay sets a real value.
         /// </summary>
-        private static int nextPowerupAtScore = 99999;
+        private static int nextPowerupAtScore = RingleLevel.MAX_LIMIT;
         public static RinglePowerupManager instance;
         /// <summary>
         /// Counts the boosts used in a level run. After five, the threshold is set to MAX_LIMIT and
