@@ -269,11 +269,11 @@ namespace Stairway
         //Check ball if has fallen
         void CheckBallFalling()
         {
-            var ballPosition = StairwayCameraFollow.Instance.mainCamera.WorldToScreenPoint(_transform.position);
+            var ballScreenPosition = StairwayCameraFollow.Instance.mainCamera.WorldToScreenPoint(_transform.position);
 
             // The ball counts as fallen when it is lower on screen than the checkFalling marker;
             // recalculated each frame, so it can clear again.
-            if (StairwayCameraFollow.Instance.mainCamera.WorldToScreenPoint(checkFalling.position).y > ballPosition.y)
+            if (StairwayCameraFollow.Instance.mainCamera.WorldToScreenPoint(checkFalling.position).y > ballScreenPosition.y)
             {
                 hasFallen = true;
             }

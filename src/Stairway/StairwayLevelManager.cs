@@ -89,26 +89,26 @@ namespace Stairway
 
         void PlayLevel(LevelType levelType, int levelNumber)
         {
-            int levelStairNo = 0;
+            int stairBoxCount = 0;
 
             if (levelType == LevelType.Easy)
             {
-                levelStairNo = stairwayEasyLevels[levelNumber].stairBoxInfos.Length;
+                stairBoxCount = stairwayEasyLevels[levelNumber].stairBoxInfos.Length;
             }
             else if (levelType == LevelType.Medium)
             {
-                levelStairNo = stairwayMediumLevels[levelNumber].stairBoxInfos.Length;
+                stairBoxCount = stairwayMediumLevels[levelNumber].stairBoxInfos.Length;
             }
             else if (levelType == LevelType.Hard)
             {
-                levelStairNo = stairwayHardLevels[levelNumber].stairBoxInfos.Length;
+                stairBoxCount = stairwayHardLevels[levelNumber].stairBoxInfos.Length;
             }
 
             // The target is one higher than the box count. For example, 5 boxes make the countdown
             // start at 6, which presumably covers the level-complete box added after them.
-            currentLevelTargetScore = levelStairNo + 1;
+            currentLevelTargetScore = stairBoxCount + 1;
 
-            for (int i = 0; i < levelStairNo; i++)
+            for (int i = 0; i < stairBoxCount; i++)
             {
                 StairwayLevel.StairBoxInfo stairBoxInfo = null;
 
@@ -129,17 +129,17 @@ namespace Stairway
 
                 // Each box is spawned before the next, because its placement reads
                 // lastSpawnedStairBox.
-                GameObject stairBoxPrefab = SpawnStairBoxPrefab(levelStairBoxPrefabs[stairBoxIndex]);
+                GameObject stairBox = SpawnStairBoxPrefab(levelStairBoxPrefabs[stairBoxIndex]);
 
-                EnableSpawnedStairBox(stairBoxPrefab);
+                EnableSpawnedStairBox(stairBox);
 
-                int boxCount = stairBoxInfo.stairInfos.Length;
+                int stairCount = stairBoxInfo.stairInfos.Length;
 
-                for (int j = 0; j < boxCount; j++)
+                for (int j = 0; j < stairCount; j++)
                 {
                     StairwayLevel.StairInfo stairInfo = stairBoxInfo.stairInfos[j];
                     // Stair j of the box is matched by position with stairInfos[j].
-                    StairwayStair stair = stairBoxPrefab.GetComponent<StairwayStairBox>().stairs[j];
+                    StairwayStair stair = stairBox.GetComponent<StairwayStairBox>().stairs[j];
 
                     SetStairElements(stairInfo, stair);
                 }

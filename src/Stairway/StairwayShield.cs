@@ -53,8 +53,8 @@ namespace Stairway
         /// </summary>
         private void ActivateShieldOrSlowdown(GameObject shield, GameObject slowdown)
         {
-            int w = Random.Range(0, 2);
-            if (w == 0)
+            int shieldOrSlowdown = Random.Range(0, 2);
+            if (shieldOrSlowdown == 0)
             {
                 shield.SetActive(true);
             }

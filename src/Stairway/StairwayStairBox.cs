@@ -102,8 +102,8 @@ namespace Stairway
         /// </summary>
         public void SetDiamondStatus()
         {
-            int w = Random.Range(0, MAX_FREQUENCY_TO_SHOW_DIAMOND);
-            if (w == 0)
+            int diamondRoll = Random.Range(0, MAX_FREQUENCY_TO_SHOW_DIAMOND);
+            if (diamondRoll == 0)
             {
                 isToShowDiamond = true;
                 ShowRuby();
@@ -122,10 +122,10 @@ namespace Stairway
         /// </summary>
         public void SetShieldStatus()
         {
-            int w = Random.Range(0, MAX_FREQUENCY_TO_SHOW_SHIELD);
+            int shieldRoll = Random.Range(0, MAX_FREQUENCY_TO_SHOW_SHIELD);
             if (!StairwayBall.Instance.isShieldActive)
             {
-                if (w == 0)
+                if (shieldRoll == 0)
                 {
                     isToShowShield = true;
                     ShowShield();
