@@ -160,9 +160,7 @@ namespace Stairway
 
             if (GameManager.GamePlayType == GAMEPLAY_TYPE.LEVEL)
             {
-                int noOfObstaclesToShow = NO_OF_OBSTACLE_SET_TO_SHOW;
-
-                switch (noOfObstaclesToShow)
+                switch (NO_OF_OBSTACLE_SET_TO_SHOW)
                 {
                     case 0:
                         break;
@@ -190,9 +188,7 @@ namespace Stairway
             {
                 if (isShowingRuby == true)
                 {
-                    int rubyPosition = RUBY_COLUMN_INDEX;
-
-                    switch (rubyPosition)
+                    switch (RUBY_COLUMN_INDEX)
                     {
                         // When a ruby is shown, the spikes avoid its column: a ruby in the middle
                         // gets the side spikes, and a ruby on a side gets the middle spike.
@@ -209,9 +205,7 @@ namespace Stairway
                 }
                 else if (isShowingRuby == false && NO_OF_OBSTACLE_SET_TO_SHOW != 0)
                 {
-                    int noOfObstaclesToShow = NO_OF_OBSTACLE_SET_TO_SHOW;
-
-                    switch (noOfObstaclesToShow)
+                    switch (NO_OF_OBSTACLE_SET_TO_SHOW)
                     {
                         case 0:
                             ShowSpikeSet(SPIKE_SET_1);

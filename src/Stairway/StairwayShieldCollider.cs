@@ -49,8 +49,7 @@ namespace Stairway
                 meshRenderer.material.color = Color.Lerp(meshRenderer.material.color, fadeOutColor, Time.deltaTime / 0.3f);
                 meshRenderer.gameObject.transform.parent.gameObject.transform.Translate(Vector3.up * Time.deltaTime / 1.0f, Space.World);
 
-                Color col = meshRenderer.material.color;
-                if (col.a <= 0)
+                if (meshRenderer.material.color.a <= 0)
                 {
                     gameObject.SetActive(false);
                 }
