@@ -17,7 +17,7 @@ namespace Stairway
         void Awake()
         {
             // Turns off collisions between objects on layer 8, the same for every instance.
-            Physics.IgnoreLayerCollision(8, 8);
+            Physics.IgnoreLayerCollision(StairwayLayers.STAIR_COLLIDER, StairwayLayers.STAIR_COLLIDER);
         }
 
         #endregion
