@@ -115,23 +115,23 @@ namespace Ringle
 				// Only replaced when a character is already assigned; a null character is never
 				// created here.
 				DestroyImmediate (character.gameObject);
-				GameObject bb = null;
+				GameObject newCharacter = null;
 				RingleItemInfo itemInfo = PurchaseManager.GetSelectedItem ().GetComponent<RingleItemInfo> ();
 				switch (ballNumber) {
 				case BallNumber.FirstBall:
-					bb = Instantiate (itemInfo.firstCharacter, _transform) as GameObject;
+					newCharacter = Instantiate (itemInfo.firstCharacter, _transform);
 					break;
 				case BallNumber.SecondBall:
-					bb = Instantiate (itemInfo.secondCharacter, _transform) as GameObject;
+					newCharacter = Instantiate (itemInfo.secondCharacter, _transform);
 					break;
 				case BallNumber.ThirdBall:
-					bb = Instantiate (itemInfo.thirdCharacter, _transform) as GameObject;
+					newCharacter = Instantiate (itemInfo.thirdCharacter, _transform);
 					break;
 				}
 				// Renamed so the Find below locates the new copy.
-				bb.name = "Character";
-				bb.transform.localPosition = Vectors.v3_zero;
-				bb.transform.localRotation = Quaternion.identity;
+				newCharacter.name = "Character";
+				newCharacter.transform.localPosition = Vectors.v3_zero;
+				newCharacter.transform.localRotation = Quaternion.identity;
 				character = _transform.Find ("Character").GetComponent<RinglePlayerParts> ();
 			}
 		}
@@ -357,12 +357,12 @@ namespace Ringle
 		void CheckForFalling ()
 		{
 			// Casts 0.5 units down; a bounce only happens on slices that are not rotating away.
-			Physics.Raycast (_transform.position, PV.DOWN, out hit, 0.5f, (int)sliceLayerMask);
+			Physics.Raycast (_transform.position, PV.DOWN, out hit, 0.5f, sliceLayerMask);
 			if (hit.collider != null) {
 				if (hit.collider.gameObject.layer == RingleLayers.SLICE) {
-					RingleSliceCollider sCol = hit.collider.gameObject.GetComponent<RingleSliceCollider> ();
-					if (!sCol.slice.isToRotateAndFall) {
-						sCol.slice.Bounce ();
+					RingleSliceCollider sliceCollider = hit.collider.gameObject.GetComponent<RingleSliceCollider> ();
+					if (!sliceCollider.slice.isToRotateAndFall) {
+						sliceCollider.slice.Bounce ();
 						DoJump ();
 					}
 				}
@@ -370,7 +370,7 @@ namespace Ringle
 
 			// Landing on the finish platform (not rising through it) marks the level won and starts
 			// one last jump.
-			Physics.Raycast (_transform.position, PV.DOWN, out hit, 0.5f, (int)finshLevelPlatformLayerMask);
+			Physics.Raycast (_transform.position, PV.DOWN, out hit, 0.5f, finshLevelPlatformLayerMask);
 			if (hit.collider != null && !isJumpingUp) {
 				if (hit.collider.gameObject.layer == RingleLayers.FINISH_LEVEL_PlATFORM) {
 					isLevelFinished = true;
@@ -413,7 +413,7 @@ namespace Ringle
 		IEnumerator DoingBoost ()
 		{
 			// Takes about 2 seconds; the end position is set afterward because t stops below 1.
-			for (float t = 0f; t < 1f; t += Time.deltaTime / 2f) {
+			for (float t = 0f; t < 1f; t += Time.deltaTime / RingleBoostManager.boostTime) {
 				_transform.localPosition = Vector3.Lerp (boostStartPos, boostTargetPos, t);
 				character.Boosting (t);
 				yield return null;
@@ -429,8 +429,8 @@ namespace Ringle
 			isToFreeFallAfterBoost = true;
 			HighLight (false);
 			// Lowering distanceTravelled makes the next difficulty lookups use a smaller distance.
-			distanceTravelled -= 20;
-			spwanedAtDistance += 20;
+			distanceTravelled -= RingleBoostManager.boostAmount;
+			spwanedAtDistance += RingleBoostManager.boostAmount;
 			character.BoostEnd ();
 		}
 

@@ -8,13 +8,13 @@ namespace Ringle
         /// Static, so the threshold carries over between scenes. 99999 keeps boosts from dropping
         /// until OnGamePlay sets a real value.
         /// </summary>
-        private static int nextPowerupAtScore = 99999;
+        private static int nextPowerupAtScore = RingleLevel.MAX_LIMIT;
         public static RinglePowerupManager instance;
         /// <summary>
         /// Counts the boosts used in a level run. After five, the threshold is set to MAX_LIMIT and
         /// no more boosts drop.
         /// </summary>
-        int pos = 0;
+        int boostSlot = 0;
 
         private void Awake()
         {
@@ -40,14 +40,14 @@ namespace Ringle
         {
             if (GameManager.GamePlayType == GAMEPLAY_TYPE.LEVEL)
             {
-                if (pos < 5)
+                if (boostSlot < 5)
                 {
                     int level = CalculateRunningLevel();
                     // The range comes from per-level tables indexed by [running level, boost
                     // slot]. Random.Range with ints never returns the upper bound.
-                    nextPowerupAtScore = Random.Range(RingleLevel.boosterAppearanceStartingScore[level, pos],
-                                                        RingleLevel.boosterAppearanceEndingScore[level, pos]);
-                    pos++;
+                    nextPowerupAtScore = Random.Range(RingleLevel.boosterAppearanceStartingScore[level, boostSlot],
+                                                        RingleLevel.boosterAppearanceEndingScore[level, boostSlot]);
+                    boostSlot++;
                 }
                 else
                 {
