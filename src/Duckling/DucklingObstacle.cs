@@ -167,16 +167,16 @@ namespace Duckling
                 }
                 else if (!DucklingPlayerMovement.Instance.gotShield)
                 {
-                    int oprtr = Random.Range(0, 50);
-                    // A shield needs oprtr 41..49, which is 9 in 50. The score must also pass the
+                    int pickupRoll = Random.Range(0, 50);
+                    // A shield needs pickupRoll 41..49, which is 9 in 50. The score must also pass the
                     // next multiple of 30 above the last shield score. With a last score of 45,
                     // that means the score must be above 45 + (1+1)*30 = 105.
-                    if (!LevelManager.IsInLevel && (oprtr > 40 && ScoreManager.Score > (DucklingPlayerMovement.Instance.lastScoreForShield + ((DucklingPlayerMovement.Instance.lastScoreForShield / 30) + 1) * 30) && !DucklingPlayerMovement.Instance.gotShield))
+                    if (!LevelManager.IsInLevel && (pickupRoll > 40 && ScoreManager.Score > (DucklingPlayerMovement.Instance.lastScoreForShield + ((DucklingPlayerMovement.Instance.lastScoreForShield / 30) + 1) * 30) && !DucklingPlayerMovement.Instance.gotShield))
                     {
                         shield.SetActive(true);
                         DucklingPlayerMovement.Instance.lastScoreForShield = ScoreManager.Score;
                     }
-                    else if (oprtr > 20 && !GlobalData.isInTutorial)
+                    else if (pickupRoll > 20 && !GlobalData.isInTutorial)
                     {
                         star.SetActive(true);
                     }

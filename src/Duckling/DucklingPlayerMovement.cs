@@ -24,7 +24,7 @@ namespace Duckling
 		private Rigidbody2D rb2d;
 		private int lastType;
 		private bool lastChange;
-		private int ran;
+		private int rolledType;
 		private float bulletTimer;
 		public bool gotBullet;
 		public int bulletNo;
@@ -73,14 +73,14 @@ namespace Duckling
 			// A sprite narrower than its texture is packed in an atlas, so its pixels are copied
 			// to a new texture; otherwise the shared texture itself is returned.
 			if(sprite.rect.width != sprite.texture.width){
-				Texture2D newText = new Texture2D((int)sprite.rect.width,(int)sprite.rect.height);
+				Texture2D newTexture = new Texture2D((int)sprite.rect.width,(int)sprite.rect.height);
 				Color[] newColors = sprite.texture.GetPixels((int)sprite.textureRect.x, 
 														(int)sprite.textureRect.y, 
 														(int)sprite.textureRect.width, 
 														(int)sprite.textureRect.height );
-				newText.SetPixels(newColors);
-				newText.Apply();
-				return newText; 
+				newTexture.SetPixels(newColors);
+				newTexture.Apply();
+				return newTexture; 
 			}else
 				return sprite.texture;
 		}
@@ -228,16 +228,16 @@ namespace Duckling
 				{
 					nextCounter = UnityEngine.Random.Range(5,10);
 					if(lastChange == false)
-						ran = UnityEngine.Random.Range(0, 3);
+						rolledType = UnityEngine.Random.Range(0, 3);
 
 					// On a pattern change the spawn is skipped once and the timer restarts at a
 					// quarter of the delay, leaving a short gap between waves; the next pass keeps
-					// ran and clears lastChange.
-					if(lastType != ran || lastChange)
+					// rolledType and clears lastChange.
+					if(lastType != rolledType || lastChange)
 					{
 						if(!lastChange)
 						{
-							lastType = ran;
+							lastType = rolledType;
 							lastChange = true;
 							spawnTimer = spawnDelay * 0.25f;
 							return;
@@ -245,7 +245,7 @@ namespace Duckling
 						else
 						{
 							lastChange = false;
-							lastType = ran;
+							lastType = rolledType;
 						}
 					}
 					// Difficulty modes cycle in order through the three values, not at random.
@@ -329,12 +329,12 @@ namespace Duckling
 				if(gotBullet)
 				{
 					bulletTimer = 0f;
-					GameObject t =  Instantiate(bullet, bullet.transform.parent);
-					t.SetActive(true);
-					t.transform.position = transform.position;
+					GameObject firedBullet =  Instantiate(bullet, bullet.transform.parent);
+					firedBullet.SetActive(true);
+					firedBullet.transform.position = transform.position;
 					// The bullet is a fresh instance, fired straight up and destroyed after 0.7 s.
-					t.GetComponent<Rigidbody2D>().velocity = new Vector2(0f, 14f);
-					Destroy(t, 0.7f);
+					firedBullet.GetComponent<Rigidbody2D>().velocity = new Vector2(0f, 14f);
+					Destroy(firedBullet, 0.7f);
 					SoundManager.PlaySound(DucklingSoundClips.Instance.bullet);
 				}
 			}
