@@ -278,7 +278,7 @@ namespace Duckling
             // Gap shift per barrier is 5 plus a random float below min(Score*0.5, 20), signed by
             // dir. At Score 10 that is 5 to just under 10 units, and each unit moves the gap 0.1
             // in local x.
-            DucklingPlayerMovement.Instance.counter += (5 + Random.Range(0, Mathf.Min(ScoreManager.Score * 0.5f, (int)20))) * DucklingPlayerMovement.Instance.dir;
+            DucklingPlayerMovement.Instance.counter += (5 + Random.Range(0, Mathf.Min(ScoreManager.Score * 0.5f, 20))) * DucklingPlayerMovement.Instance.dir;
 
             // There are two clamp bands with equal odds. Here the counter is held to about
             // ±(13..19) and the drift direction is re-rolled whenever it is clamped.

@@ -182,7 +182,6 @@ namespace Duckling
 			if(animTimer > animDuration)
 			{
 				animTimer = 0f;
-				int count = DucklingStoreSprites.Instance.animations[animIndex].sprites.Length;
 				transform.GetChild(0).GetComponent<SpriteRenderer>().sprite = DucklingStoreSprites.Instance.animations[animIndex].GetCurrentFrame();
 				transform.GetChild(1).GetComponent<SpriteRenderer>().sprite = DucklingStoreSprites.Instance.animations[animIndex].GetCurrentFrame();
 				DucklingStoreSprites.Instance.animations[animIndex].PlayNextFrame();
@@ -341,10 +340,9 @@ namespace Duckling
 			if(Input.GetMouseButton(0))
 			{
 				Vector3 mousePosition = Camera.main.ScreenToWorldPoint(Input.mousePosition);
-				var tempPos = transform.localPosition;
+				var target = transform.localPosition;
 				// Drag is relative: the world-space finger delta since last frame, scaled by 1.1.
-				tempPos.x -= (oldMousePosition.x - mousePosition.x) * 1.1f;
-				var target = tempPos;
+				target.x -= (oldMousePosition.x - mousePosition.x) * 1.1f;
 				if(DucklingTutorial.Instance)
 				{
 					DucklingTutorial.Instance.ring.transform.localPosition = new Vector3(Mathf.Clamp(DucklingTutorial.Instance.ring.transform.localPosition.x - (oldMousePosition.x - mousePosition.x) * 100.1f, -225f, 225f), DucklingTutorial.Instance.ring.transform.localPosition.y, DucklingTutorial.Instance.ring.transform.localPosition.z);
