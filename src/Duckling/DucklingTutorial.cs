@@ -28,9 +28,9 @@ namespace Duckling
             // tween.
             hand.transform.DOLocalMoveY(0, .4f).SetEase(Ease.InOutSine).OnComplete(() =>
             {
-                touch.color = new Color(1, 1, 1, 1);
+                touch.color = PV.COLOR_1_1_1_1;
             });
-            touch.color = new Color(1, 1, 1, 1);
+            touch.color = PV.COLOR_1_1_1_1;
             float ratio = 0.3f;
             float offsetX = 100;
 
