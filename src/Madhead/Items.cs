@@ -135,19 +135,19 @@ public class Items : MonoBehaviour
     {
         Debug.Log("Triger Name : " + col.name);
 
-        MadHeadTagManager obj = col.GetComponent<MadHeadTagManager>();
+        MadHeadTagManager tagData = col.GetComponent<MadHeadTagManager>();
 
         if (col.name == "Letter")
         {
-            string s = PlayerPrefs.GetString("Collect");
+            string lettersLeft = PlayerPrefs.GetString("Collect");
             // Removes one matching character from the stored letters to collect; when none remain,
             // the goal flag is saved.
-            s = s.Remove(s.IndexOf(col.transform.GetChild(0).GetComponent<Text>().text), 1);
+            lettersLeft = lettersLeft.Remove(lettersLeft.IndexOf(col.transform.GetChild(0).GetComponent<Text>().text), 1);
 
-            if (s == string.Empty)
+            if (lettersLeft == string.Empty)
                 PlayerPrefs.SetInt("GOAL_FOUND", 1);
 
-            PlayerPrefs.SetString("Collect", s);
+            PlayerPrefs.SetString("Collect", lettersLeft);
             // Only the first character of the pickup's label is appended.
             ObjectManager.collected += col.transform.GetChild(0).GetComponent<Text>().text[0];
 
@@ -159,7 +159,7 @@ public class Items : MonoBehaviour
             col.gameObject.SetActive(false);
         }
 
-        else if (obj != null && obj.tagType == Tags.Helmet && PlayerController.Instance.isHelmetOn == false)
+        else if (tagData != null && tagData.tagType == Tags.Helmet && PlayerController.Instance.isHelmetOn == false)
         {
             col.gameObject.SetActive(false);
             PlayerController.Instance.GotHelmet();
@@ -241,7 +241,7 @@ public class Items : MonoBehaviour
             col.GetComponent<ZoomInOut>().SetDisable();
         }
 
-        else if (obj != null && obj.tagType == Tags.ScoreBall)
+        else if (tagData != null && tagData.tagType == Tags.ScoreBall)
         {
             col.GetComponent<CircleCollider2D>().enabled = false;
             ScoreSuccessful();

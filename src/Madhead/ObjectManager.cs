@@ -80,7 +80,7 @@ namespace Madhead
 
         #endregion
 
-        GameObject temp;
+        GameObject spawnedItem;
         int levelScore;
         int levelBoom;
         int levelShiled;
@@ -294,16 +294,16 @@ namespace Madhead
                     print("spawn type :" + SpawnType);
                     if (SpawnType == BOOM)
                     {
-                        temp = Instantiate(bomb, bomb.transform.position, bomb.transform.rotation);
-                        temp.GetComponent<Items>().isBomb = true;
-                        temp.GetComponent<CircleCollider2D>().isTrigger = true;
+                        spawnedItem = Instantiate(bomb, bomb.transform.position, bomb.transform.rotation);
+                        spawnedItem.GetComponent<Items>().isBomb = true;
+                        spawnedItem.GetComponent<CircleCollider2D>().isTrigger = true;
                         print("boom");
                     }
                     else
                     {
-                        temp = Instantiate(item1, item1.transform.position, item1.transform.rotation);
-                        temp.GetComponent<Items>().isBomb = false;
-                        temp.GetComponent<CircleCollider2D>().isTrigger = false;
+                        spawnedItem = Instantiate(item1, item1.transform.position, item1.transform.rotation);
+                        spawnedItem.GetComponent<Items>().isBomb = false;
+                        spawnedItem.GetComponent<CircleCollider2D>().isTrigger = false;
                         wasLastBomb = false;
                     }
                     tempEstimatePoint = 0;
@@ -311,24 +311,24 @@ namespace Madhead
                 else
                 {
                     SpawnType = 0;
-                    temp = Instantiate(item1, item1.transform.position, item1.transform.rotation);
-                    temp.GetComponent<Items>().isBomb = false;
-                    temp.GetComponent<CircleCollider2D>().isTrigger = false;
+                    spawnedItem = Instantiate(item1, item1.transform.position, item1.transform.rotation);
+                    spawnedItem.GetComponent<Items>().isBomb = false;
+                    spawnedItem.GetComponent<CircleCollider2D>().isTrigger = false;
                 }
                 tempEstimatePoint++;
             }
             else if (randomBomb < 0 || randomBomb > 20 || wasLastBomb || gameMode == GameMode.Bonus)
             {
-                temp = Instantiate(item1, item1.transform.position, item1.transform.rotation);
-                temp.GetComponent<Items>().isBomb = false;
-                temp.GetComponent<CircleCollider2D>().isTrigger = false;
+                spawnedItem = Instantiate(item1, item1.transform.position, item1.transform.rotation);
+                spawnedItem.GetComponent<Items>().isBomb = false;
+                spawnedItem.GetComponent<CircleCollider2D>().isTrigger = false;
                 wasLastBomb = false;
             }
             else
             {
-                temp = Instantiate(bomb, bomb.transform.position, bomb.transform.rotation);
-                temp.GetComponent<Items>().isBomb = true;
-                temp.GetComponent<CircleCollider2D>().isTrigger = true;
+                spawnedItem = Instantiate(bomb, bomb.transform.position, bomb.transform.rotation);
+                spawnedItem.GetComponent<Items>().isBomb = true;
+                spawnedItem.GetComponent<CircleCollider2D>().isTrigger = true;
                 if (ScoreManager.Score < 40)
                 {
                     wasLastBomb = true;
@@ -337,40 +337,40 @@ namespace Madhead
 
             }
 
-            temp.transform.localPosition = initPos;
-            temp.GetComponent<Items>().canHit = false;
+            spawnedItem.transform.localPosition = initPos;
+            spawnedItem.GetComponent<Items>().canHit = false;
 
-            // x1 grows with score and caps at 0.40 to 0.70. Score 0 gives 0.35 for both bounds.
+            // scoreBoost grows with score and caps at 0.40 to 0.70. Score 0 gives 0.35 for both bounds.
             // Score 30 gives a range of 40 to 56, so 0.40 to 0.56. At score 50 or more the range
             // is 0.40 to 0.70, so gravityScale is 1.4 to 1.7.
-            float x1 = Random.Range(Mathf.Min((ScoreManager.Score + 50) * .7f, 40), Mathf.Min((ScoreManager.Score + 50) * .7f, 70));
-            x1 = x1 / 100;
+            float scoreBoost = Random.Range(Mathf.Min((ScoreManager.Score + 50) * .7f, 40), Mathf.Min((ScoreManager.Score + 50) * .7f, 70));
+            scoreBoost = scoreBoost / 100;
 
             float extra = 0;
 
-            if (temp.GetComponent<Items>().isBomb)
+            if (spawnedItem.GetComponent<Items>().isBomb)
             {
                 extra = 0;
                 // Bombs ignore the score curve, so they fly with gravity 1 and base force 50.
-                x1 = 0;
+                scoreBoost = 0;
             }
 
-            temp.GetComponent<Rigidbody2D>().gravityScale = 1f + x1;
-            temp.GetComponent<Rigidbody2D>().mass = 1;
-            temp.GetComponent<Rigidbody2D>().velocity = Vector2.zero;
+            spawnedItem.GetComponent<Rigidbody2D>().gravityScale = 1f + scoreBoost;
+            spawnedItem.GetComponent<Rigidbody2D>().mass = 1;
+            spawnedItem.GetComponent<Rigidbody2D>().velocity = Vector2.zero;
             // The body goes kinematic and back before launch, so it carries no velocity from the
             // template. It is dynamic again before AddForce is applied. The spin sign follows the
             // side given by ballPoint's x scale.
-            temp.GetComponent<Rigidbody2D>().isKinematic = true;
-            temp.GetComponent<Rigidbody2D>().angularVelocity =
+            spawnedItem.GetComponent<Rigidbody2D>().isKinematic = true;
+            spawnedItem.GetComponent<Rigidbody2D>().angularVelocity =
                 (Random.Range(400, 500) * ballPoint.transform.localScale.x) * -1;
-            temp.GetComponent<Rigidbody2D>().isKinematic = false;
+            spawnedItem.GetComponent<Rigidbody2D>().isKinematic = false;
 
 
-            currentObject = temp.transform;
-            temp.GetComponent<Items>().perfecthead = false;
+            currentObject = spawnedItem.transform;
+            spawnedItem.GetComponent<Items>().perfecthead = false;
 
-            if (!temp.GetComponent<Items>().isBomb)
+            if (!spawnedItem.GetComponent<Items>().isBomb)
             {
                 if (LevelManager.IsInLevel)
                 {
@@ -379,52 +379,52 @@ namespace Madhead
                         // Blink and slow balls use half gravity with a base force of 30, so they
                         // float slower on a similar arc. Blink also loops a fade on the first
                         // child's sprite.
-                        temp.GetComponent<Rigidbody2D>().gravityScale = 0.5f;
-                        temp.GetComponent<Rigidbody2D>().AddForce(new Vector2(endPoint.transform.position.x - initPos.x,
-                            endPoint.transform.position.y - initPos.y) * (30f + (x1 * 19) + extra));
-                        temp.transform.GetChild(0).GetComponent<SpriteRenderer>().DOFade(0.0f, 0.45f).SetDelay(0.1f).SetLoops(-1, LoopType.Yoyo);
+                        spawnedItem.GetComponent<Rigidbody2D>().gravityScale = 0.5f;
+                        spawnedItem.GetComponent<Rigidbody2D>().AddForce(new Vector2(endPoint.transform.position.x - initPos.x,
+                            endPoint.transform.position.y - initPos.y) * (30f + (scoreBoost * 19) + extra));
+                        spawnedItem.transform.GetChild(0).GetComponent<SpriteRenderer>().DOFade(0.0f, 0.45f).SetDelay(0.1f).SetLoops(-1, LoopType.Yoyo);
                         print("blink");
                         
                     }
                     else if(SpawnType == SLOW)
                     {
-                        temp.GetComponent<Rigidbody2D>().gravityScale = 0.5f;
-                        temp.GetComponent<Rigidbody2D>().AddForce(new Vector2(endPoint.transform.position.x - initPos.x,
-                           endPoint.transform.position.y - initPos.y) * (30f + (x1 * 19) + extra));
+                        spawnedItem.GetComponent<Rigidbody2D>().gravityScale = 0.5f;
+                        spawnedItem.GetComponent<Rigidbody2D>().AddForce(new Vector2(endPoint.transform.position.x - initPos.x,
+                           endPoint.transform.position.y - initPos.y) * (30f + (scoreBoost * 19) + extra));
                         print("slow");
                     }
                     else
                     {
                         // The force points from the launch point toward endPoint and scales with
-                        // x1. For example, x1 0.5 gives 50 + 9.5 = 59.5.
-                        temp.GetComponent<Rigidbody2D>().AddForce(new Vector2(endPoint.transform.position.x - initPos.x,
-                       endPoint.transform.position.y - initPos.y) * (50f + (x1 * 19) + extra));
+                        // scoreBoost. For example, scoreBoost 0.5 gives 50 + 9.5 = 59.5.
+                        spawnedItem.GetComponent<Rigidbody2D>().AddForce(new Vector2(endPoint.transform.position.x - initPos.x,
+                       endPoint.transform.position.y - initPos.y) * (50f + (scoreBoost * 19) + extra));
                     }
                    
                 }
                 else if (UnityEngine.Random.Range(1, 9) > 7)
                 {
-                    temp.GetComponent<Rigidbody2D>().gravityScale = 0.5f;
-                    temp.GetComponent<Rigidbody2D>().AddForce(new Vector2(endPoint.transform.position.x - initPos.x,
-                        endPoint.transform.position.y - initPos.y) * (30f + (x1 * 19) + extra));
+                    spawnedItem.GetComponent<Rigidbody2D>().gravityScale = 0.5f;
+                    spawnedItem.GetComponent<Rigidbody2D>().AddForce(new Vector2(endPoint.transform.position.x - initPos.x,
+                        endPoint.transform.position.y - initPos.y) * (30f + (scoreBoost * 19) + extra));
                 }
                 else if (UnityEngine.Random.Range(1, 9) < 2)
                 {
-                    temp.GetComponent<Rigidbody2D>().gravityScale = 0.5f;
-                    temp.GetComponent<Rigidbody2D>().AddForce(new Vector2(endPoint.transform.position.x - initPos.x,
-                        endPoint.transform.position.y - initPos.y) * (30f + (x1 * 19) + extra));
-                    temp.transform.GetChild(0).GetComponent<SpriteRenderer>().DOFade(0.0f, 0.45f).SetDelay(0.1f).SetLoops(-1, LoopType.Yoyo);
+                    spawnedItem.GetComponent<Rigidbody2D>().gravityScale = 0.5f;
+                    spawnedItem.GetComponent<Rigidbody2D>().AddForce(new Vector2(endPoint.transform.position.x - initPos.x,
+                        endPoint.transform.position.y - initPos.y) * (30f + (scoreBoost * 19) + extra));
+                    spawnedItem.transform.GetChild(0).GetComponent<SpriteRenderer>().DOFade(0.0f, 0.45f).SetDelay(0.1f).SetLoops(-1, LoopType.Yoyo);
                 }
                 else
                 {
-                    temp.GetComponent<Rigidbody2D>().AddForce(new Vector2(endPoint.transform.position.x - initPos.x,
-                    endPoint.transform.position.y - initPos.y) * (50f + (x1 * 19) + extra));
+                    spawnedItem.GetComponent<Rigidbody2D>().AddForce(new Vector2(endPoint.transform.position.x - initPos.x,
+                    endPoint.transform.position.y - initPos.y) * (50f + (scoreBoost * 19) + extra));
                 }
             }
             else
             {
-                temp.GetComponent<Rigidbody2D>().AddForce(new Vector2(endPoint.transform.position.x - initPos.x,
-                        endPoint.transform.position.y - initPos.y) * (50f + (x1 * 19) + extra));
+                spawnedItem.GetComponent<Rigidbody2D>().AddForce(new Vector2(endPoint.transform.position.x - initPos.x,
+                        endPoint.transform.position.y - initPos.y) * (50f + (scoreBoost * 19) + extra));
             }
 
 
@@ -439,10 +439,10 @@ namespace Madhead
             // becomes solid in normal mode, and the opposite border is disabled.
             if (ballPoint.transform.localScale.x < 0)
             {
-                temp.GetComponent<Items>().isLeft = -1;
+                spawnedItem.GetComponent<Items>().isLeft = -1;
                 if ((int)gameMode == 0)
                 {
-                    if (!GlobalData.isInTutorial && !temp.GetComponent<Items>().isBomb)
+                    if (!GlobalData.isInTutorial && !spawnedItem.GetComponent<Items>().isBomb)
                     {
                         if (LevelManager.IsInLevel)
                         {
@@ -511,10 +511,10 @@ namespace Madhead
             }
             else
             {
-                temp.GetComponent<Items>().isLeft = 1;
+                spawnedItem.GetComponent<Items>().isLeft = 1;
                 if ((int)gameMode == 0)
                 {
-                    if (!GlobalData.isInTutorial && !temp.GetComponent<Items>().isBomb)
+                    if (!GlobalData.isInTutorial && !spawnedItem.GetComponent<Items>().isBomb)
                     {
                         if (LevelManager.IsInLevel && SpawnType == SHIELD)
                         {
@@ -563,7 +563,7 @@ namespace Madhead
                 leftSideBorder.GetComponent<BoxCollider2D>().enabled = false;
             }
             // The template mirrors the side, so later reads of item1 see the current throw.
-            item1.GetComponent<Items>().isLeft = temp.GetComponent<Items>().isLeft;
+            item1.GetComponent<Items>().isLeft = spawnedItem.GetComponent<Items>().isLeft;
             // && binds tighter than ||. At score 2 or below the side always flips, so early throws
             // alternate. After that it flips half the time, and only if isRandom is set.
             if (UnityEngine.Random.Range(0, 20) < 10 && isRandom || (ScoreManager.Score <= 2))
@@ -638,12 +638,12 @@ namespace Madhead
 
 
 
-        public void RandomizeSEPoints(int random)
+        public void RandomizeSEPoints(int randomBomb)
         {
             int point = Random.Range(0, 7);
             // Bomb rolls always use launch point 3. The flight path is kept the same whether or
             // not a bomb is actually spawned.
-            if(random <= 20 && random >= 0)
+            if(randomBomb <= 20 && randomBomb >= 0)
             {
                 point = 3;
             }
