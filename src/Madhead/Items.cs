@@ -207,7 +207,7 @@ public class Items : MonoBehaviour
 
                     // A loose copy of the helmet is flung left or right as a physics body and
                     // removed after 2 seconds.
-                    GameObject duplicate = Instantiate(PlayerController.Instance.helmet) as GameObject;
+                    GameObject duplicate = Instantiate(PlayerController.Instance.helmet);
                     duplicate.SetActive(true);
                     duplicate.transform.SetParent(null);
 
@@ -472,7 +472,7 @@ public class Items : MonoBehaviour
 
                     Camera.main.GetComponent<CameraShake>().ShakeCamera(0.4f, 0.1f, 0.004f);
 
-                    PlayerController.Instance.head.transform.localEulerAngles = new Vector3(0, 0, 0);
+                    PlayerController.Instance.head.transform.localEulerAngles = PV.V_0_0_0;
                     PlayerController.Instance.head.GetComponent<Animator>().Rebind();
                     PlayerController.Instance.head.GetComponent<Animator>().SetTrigger("side-angry-anim");
 

@@ -272,8 +272,7 @@ namespace Madhead
                 randomBomb = UnityEngine.Random.Range(0, 3) * 31;
             }
 
-            int random = randomBomb;
-            RandomizeSEPoints(random);
+            RandomizeSEPoints(randomBomb);
 
             yield return new WaitForSeconds(delay * 0.5f);
 
@@ -440,7 +439,7 @@ namespace Madhead
             if (ballPoint.transform.localScale.x < 0)
             {
                 spawnedItem.GetComponent<Items>().isLeft = -1;
-                if ((int)gameMode == 0)
+                if (gameMode == GameMode.Normal)
                 {
                     if (!GlobalData.isInTutorial && !spawnedItem.GetComponent<Items>().isBomb)
                     {
@@ -512,7 +511,7 @@ namespace Madhead
             else
             {
                 spawnedItem.GetComponent<Items>().isLeft = 1;
-                if ((int)gameMode == 0)
+                if (gameMode == GameMode.Normal)
                 {
                     if (!GlobalData.isInTutorial && !spawnedItem.GetComponent<Items>().isBomb)
                     {
