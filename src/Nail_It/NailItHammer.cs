@@ -175,23 +175,23 @@ namespace Nail_It
             {
                 // The collider is disabled on first contact, so one item can score at most once.
                 info.GetComponent<Collider>().enabled = false;
-                GameObject temp = info.gameObject;
+                GameObject struckItem = info.gameObject;
                 if (tagManager.tagType == Tags.Pin)
                 {
 
-                    Vector3 hitPos = temp.transform.position;
+                    Vector3 hitPos = struckItem.transform.position;
                     if (NailItPinManager.gPlayMode == FinalGameMode.TIMER)
                     {
 
                         if (NailItGameModeManager.GetFinalMode() == FinalGameMode.COLOR && info.gameObject.name == NailItPinManager.Instance.colorPin.ToString())
                         {
                             hitPos.y = -0.7f;
-                            temp.transform.DOMoveY(-Random.Range(0.65f, 0.72f), 0.08f);
+                            struckItem.transform.DOMoveY(-Random.Range(0.65f, 0.72f), 0.08f);
                         }
                         else if (NailItGameModeManager.GetFinalMode() != FinalGameMode.COLOR)
                         {
                             hitPos.y = -0.7f;
-                            temp.transform.DOMoveY(-Random.Range(0.65f, 0.72f), 0.08f);
+                            struckItem.transform.DOMoveY(-Random.Range(0.65f, 0.72f), 0.08f);
                         }
                         if (info.transform.childCount > 0)
                         {
@@ -210,7 +210,7 @@ namespace Nail_It
                     else if(NailItGameModeManager.IsFinalMode (FinalGameMode.SHUFFLE)){
                         hitPos.y = -0.7f;
                         info.transform.parent.parent.GetComponent<NailItHorizontalItemList>().PinHit();
-                        temp.transform.DOLocalMoveY( -Random.Range(0.44f, 0.52f), 0.08f);
+                        struckItem.transform.DOLocalMoveY( -Random.Range(0.44f, 0.52f), 0.08f);
                     }
                     if (NailItGameModeManager.GetFinalMode() == FinalGameMode.COLOR && info.gameObject.name == NailItPinManager.Instance.colorPin.ToString())
                     {
