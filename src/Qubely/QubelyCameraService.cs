@@ -64,11 +64,11 @@ namespace Qubely
 				}
 				else
 				{
-					Vector3 localPosition2 = cameraTransform.localPosition;
-					localPosition2.x = 4.252517f;
-					localPosition2.y = 3.69f;
+					Vector3 menuPosition = cameraTransform.localPosition;
+					menuPosition.x = 4.252517f;
+					menuPosition.y = 3.69f;
 					mainCamera.orthographicSize = Mathf.Lerp(mainCamera.orthographicSize, 8.5f, deltaTime / 0.3f);
-					cameraTransform.localPosition = Vector3.Lerp(cameraTransform.localPosition, localPosition2, deltaTime / 0.3f);
+					cameraTransform.localPosition = Vector3.Lerp(cameraTransform.localPosition, menuPosition, deltaTime / 0.3f);
 					cameraTransform.localRotation = Quaternion.Slerp(cameraTransform.localRotation, initialRotation, deltaTime / 0.2f);
 				}
 			}

@@ -9,10 +9,10 @@ namespace Qubely
 
 		private void Start()
 		{
-			int num = UnityEngine.Random.Range(0, this.combinations.Length);
+			int combinationIndex = UnityEngine.Random.Range(0, this.combinations.Length);
 			// Picks one combination at random per scene load; combinations must not be empty or
 			// the index throws.
-			QubelyPlatformManager.Instance.touchedMaterial = this.combinations[num].touchedMaterial;
+			QubelyPlatformManager.Instance.touchedMaterial = this.combinations[combinationIndex].touchedMaterial;
 		}
 	}
 	[Serializable]

@@ -261,20 +261,20 @@ namespace Qubely
         /// </summary>
         public void CheckToActive()
         {
-            Vector3 temp = QubelyCameraService.Instance.mainCamera.WorldToScreenPoint(gameObject.transform.position);
+            Vector3 screenPosition = QubelyCameraService.Instance.mainCamera.WorldToScreenPoint(gameObject.transform.position);
 
-            int val = 80;
+            int topMargin = 80;
 
             if (GlobalData.isInGamePlay)
             {
-                val = 50;
+                topMargin = 50;
             }
             else
             {
-                val = 90;
+                topMargin = 90;
             }
 
-            if (temp.y > Screen.height - val)
+            if (screenPosition.y > Screen.height - topMargin)
             {
                 gameObject.SetActive(false);
             }

@@ -44,7 +44,7 @@ namespace Qubely
 			QubelyPlatform qubelyPlatform = platforms[index];
 			GameObject[] rubies = qubelyPlatform.rubies;
 			int i = 0;
-			for (int num = rubies.Length; i < num; i++)
+			for (int count = rubies.Length; i < count; i++)
 			{
                 // Each ruby is reset first, so a reused set never keeps gems from its previous
                 // pass.
@@ -81,15 +81,15 @@ namespace Qubely
 		/// </summary>
 		public void CheckToDeactiveSet()
 		{
-			bool flag = true;
+			bool allInactive = true;
 			for (int i = 0; i < platformLenght; i++)
 			{
 				if (platformObjects[i].activeSelf)
 				{
-					flag = false;
+					allInactive = false;
 				}
 			}
-			if (flag)
+			if (allInactive)
 			{
 				Deactive();
 			}

@@ -177,7 +177,7 @@ namespace Qubely
 			playerTransform.Translate((float)moveSide * PV.RIGHT * moveSpeed * deltaTime, Space.Self);
 		}
 
-		private bool f_this_var;
+		private bool isFirstTurnDone;
 
 		private bool die_b;
 
@@ -189,9 +189,9 @@ namespace Qubely
 			nonCharactertargetRotation = Quaternion.AngleAxis(90f, PV.RIGHT) * nonCharactertargetRotation;
 			// The character's initial quarter turn toward its move side is applied only once per
 			// player.
-			if (isCharacter && !f_this_var)
+			if (isCharacter && !isFirstTurnDone)
 			{
-				f_this_var = true;
+				isFirstTurnDone = true;
 				charactertargetRotation = Quaternion.AngleAxis((float)(-90 * moveSide), PV.UP) * charactertargetRotation;
 			}
 			while (t < 1f)
@@ -232,11 +232,11 @@ namespace Qubely
 			{
                 if (hit.collider != null)
                 {
-                    GameObject gameObject = hit.collider.gameObject;
+                    GameObject hitObject = hit.collider.gameObject;
                     // Acts only when landing on a new platform, so each row scores once.
-                    if (lastPlatform != gameObject)
+                    if (lastPlatform != hitObject)
                     {
-                        lastPlatform = gameObject;
+                        lastPlatform = hitObject;
                         if (lastPlatform != null)
                         {
                             if (lastPlatform != QubelyPlatformManager.Instance.initialPlatform)
@@ -248,8 +248,8 @@ namespace Qubely
                                     UpdateQubelyLevelScore();
 
                                     Vector3 complPos = lastPlatform.transform.GetChild(1).position;
-                                    QubelyLevelCompleteSprite level = lastPlatform.GetComponent<QubelyLevelCompleteSprite>();
-                                    level.PlayLevelCompleteParticle();
+                                    QubelyLevelCompleteSprite levelCompleteSprite = lastPlatform.GetComponent<QubelyLevelCompleteSprite>();
+                                    levelCompleteSprite.PlayLevelCompleteParticle();
                                     playerTransform.DOLocalJump(complPos, 4f, 3, 3f, false);
                                     meshHolderTransform.DOLocalRotate(new Vector3(0, 180, 0), 3, RotateMode.Fast);
 
@@ -297,8 +297,8 @@ namespace Qubely
 			{
 				// Remaining rows shown in level mode; for example 40 total layers minus score 12
 				// gives 28.
-				int num = QubelyPlatformManager.Instance.totalLayerInLevel - ScoreManager.Score;
-				InternalViewManager.Instance.gameView.gameScoreInfoRect.GetComponent<Transform>().GetChild(0).GetComponent<Text>().text = num.ToString();
+				int rowsLeft = QubelyPlatformManager.Instance.totalLayerInLevel - ScoreManager.Score;
+				InternalViewManager.Instance.gameView.gameScoreInfoRect.GetComponent<Transform>().GetChild(0).GetComponent<Text>().text = rowsLeft.ToString();
 			}
 		}
 
@@ -306,10 +306,10 @@ namespace Qubely
 
 		private void CheckGround()
 		{
-			QubelyPlatform component = lastPlatform.GetComponent<QubelyPlatform>();
-			QubelyBoostPlayer qubelyBoostPlayer = component.CheckPlayerDrop();
-			QubelyPlayerDirectionChanger qubelyPlayerDirectionChanger = component.CheckPlayerDirection();
-			component.isStep = true;
+			QubelyPlatform platform = lastPlatform.GetComponent<QubelyPlatform>();
+			QubelyBoostPlayer qubelyBoostPlayer = platform.CheckPlayerDrop();
+			QubelyPlayerDirectionChanger qubelyPlayerDirectionChanger = platform.CheckPlayerDirection();
+			platform.isStep = true;
 			// isBoosting and isDirectionChange guard against the pad or arrow firing every frame
 			// while the player stands on it.
 			if (qubelyBoostPlayer != null && !qubelyBoostPlayer.isBoosting)
@@ -406,15 +406,15 @@ namespace Qubely
 		{
 			// The selected shop item is unpacked: its mesh and trail are reparented onto the
 			// player, and the old ones are destroyed.
-			QubelyItemInfo component = PurchaseManager.GetSelectedItem().GetComponent<QubelyItemInfo>();
-			isCharacter = component.isCharacter;
+			QubelyItemInfo itemInfo = PurchaseManager.GetSelectedItem().GetComponent<QubelyItemInfo>();
+			isCharacter = itemInfo.isCharacter;
 			ParticleSystem.MainModule main = destroyEffect.main;
-			main.startColor = component.destroyColor;
+			main.startColor = itemInfo.destroyColor;
 			if (meshObject != null)
 			{
 				Destroy(meshObject);
 			}
-			meshObject = component.itemMeshHolder;
+			meshObject = itemInfo.itemMeshHolder;
 			meshObject.transform.SetParent(meshHolderTransform);
 			meshObject.transform.localRotation = PV.QUATERNION_IDENTITY;
 			meshObject.transform.localPosition = PV.V_0_0_0;
@@ -426,7 +426,7 @@ namespace Qubely
 			{
 				Destroy(trailRenderer);
 			}
-			trailRenderer = component.trailRenderer;
+			trailRenderer = itemInfo.trailRenderer;
 			isPlayerSet = true;
 			isToMove = true;
 			currentJumpHeight = jumpHeight;
@@ -434,7 +434,7 @@ namespace Qubely
 			// Jump targets are based on the spawn point; x is taken at each tap.
 			targetPosition.y = playerTransform.position.y;
 			targetPosition.z = playerTransform.position.z;
-			Destroy(component.gameObject);
+			Destroy(itemInfo.gameObject);
 		}
 	}
 }
