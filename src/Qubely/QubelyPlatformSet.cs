@@ -70,8 +70,7 @@ namespace Qubely
 			}
 			for (int i = 0; i < platformLenght; i++)
 			{
-				QubelyPlatform qubelyPlatform = platforms[i];
-				qubelyPlatform.UpdatePlatform();
+				platforms[i].UpdatePlatform();
 			}
 		}
 

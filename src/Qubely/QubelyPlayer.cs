@@ -174,7 +174,7 @@ namespace Qubely
 
 		private void Move()
 		{
-			playerTransform.Translate((float)moveSide * PV.RIGHT * moveSpeed * deltaTime, Space.Self);
+			playerTransform.Translate(moveSide * PV.RIGHT * moveSpeed * deltaTime, Space.Self);
 		}
 
 		private bool isFirstTurnDone;
@@ -192,7 +192,7 @@ namespace Qubely
 			if (isCharacter && !isFirstTurnDone)
 			{
 				isFirstTurnDone = true;
-				charactertargetRotation = Quaternion.AngleAxis((float)(-90 * moveSide), PV.UP) * charactertargetRotation;
+				charactertargetRotation = Quaternion.AngleAxis(-90 * moveSide, PV.UP) * charactertargetRotation;
 			}
 			while (t < 1f)
 			{
@@ -216,7 +216,7 @@ namespace Qubely
 			ToggleSide();
 			if (isCharacter)
 			{
-				charactertargetRotation = Quaternion.AngleAxis((float)(180 * moveSide), PV.UP) * charactertargetRotation;
+				charactertargetRotation = Quaternion.AngleAxis(180 * moveSide, PV.UP) * charactertargetRotation;
 				meshHolderTransform.rotation = charactertargetRotation;
 			}
 		}
@@ -320,8 +320,8 @@ namespace Qubely
 				currentJumpDuration = boostJumpDuration;
 				targetPosition.x = qubelyBoostPlayer.nextPlatform.position.x;
 				// A boost jumps several rows at once: 3 platforms adds 4.5 to y and z.
-				targetPosition.y += 1.5f * (float)qubelyBoostPlayer.totalPlatformToJump;
-				targetPosition.z += 1.5f * (float)qubelyBoostPlayer.totalPlatformToJump;
+				targetPosition.y += 1.5f * qubelyBoostPlayer.totalPlatformToJump;
+				targetPosition.z += 1.5f * qubelyBoostPlayer.totalPlatformToJump;
 				StopAllCoroutines();
 				StartCoroutine(JumpTo(targetPosition));
 			}
