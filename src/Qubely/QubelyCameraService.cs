@@ -50,25 +50,25 @@ namespace Qubely
 				Vector3 position = target.position;
 				// X is zeroed so the rig follows only height and depth, not the sideways sway.
 				position.x = 0f;
-				// Eases toward the target at a rate of deltaTime / 0.3; at 60 fps that closes
+				// Eases toward the target at a rate of deltaTime / moveSpeed (0.3); at 60 fps that closes
 				// about 5.5% of the gap each frame.
-				_transform.position = Vector3.Lerp(_transform.position, position, deltaTime / 0.3f);
+				_transform.position = Vector3.Lerp(_transform.position, position, deltaTime / moveSpeed);
 				if (GlobalData.isInGamePlay)
 				{
 					Vector3 localPosition = cameraTransform.localPosition;
 					localPosition.y = 9.5f;
 					// During play the view widens to size 11; outside play it eases back to 8.5
 					// with a fixed menu offset and rotation.
-					mainCamera.orthographicSize = Mathf.Lerp(mainCamera.orthographicSize, 11f, deltaTime / 0.3f);
-					cameraTransform.localPosition = Vector3.Lerp(cameraTransform.localPosition, localPosition, deltaTime / 0.3f);
+					mainCamera.orthographicSize = Mathf.Lerp(mainCamera.orthographicSize, 11f, deltaTime / moveSpeed);
+					cameraTransform.localPosition = Vector3.Lerp(cameraTransform.localPosition, localPosition, deltaTime / moveSpeed);
 				}
 				else
 				{
 					Vector3 menuPosition = cameraTransform.localPosition;
 					menuPosition.x = 4.252517f;
 					menuPosition.y = 3.69f;
-					mainCamera.orthographicSize = Mathf.Lerp(mainCamera.orthographicSize, 8.5f, deltaTime / 0.3f);
-					cameraTransform.localPosition = Vector3.Lerp(cameraTransform.localPosition, menuPosition, deltaTime / 0.3f);
+					mainCamera.orthographicSize = Mathf.Lerp(mainCamera.orthographicSize, 8.5f, deltaTime / moveSpeed);
+					cameraTransform.localPosition = Vector3.Lerp(cameraTransform.localPosition, menuPosition, deltaTime / moveSpeed);
 					cameraTransform.localRotation = Quaternion.Slerp(cameraTransform.localRotation, initialRotation, deltaTime / 0.2f);
 				}
 			}
