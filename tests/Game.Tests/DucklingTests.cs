@@ -7,7 +7,7 @@ using Xunit;
 namespace Game.Tests
 {
 	/// <summary>
-	/// The Duckling jobs through the scene builder and the frame loop: a run starts from the in-game
+	/// The Duckling game through the scene builder and the frame loop: a run starts from the in-game
 	/// Play button, a drag steers the duck, and the duck is put where a barrier's part, gap or
 	/// pick-up is (the orbit brings them across the duck).
 	/// </summary>

@@ -8,7 +8,7 @@ using Xunit;
 namespace Game.Tests
 {
 	/// <summary>
-	/// The MadHead jobs through the scene builder and the frame loop: a round starts from the
+	/// The MadHead game through the scene builder and the frame loop: a round starts from the
 	/// in-game Play button, taps jump, and the ball meets what it touches through the physics step.
 	/// </summary>
 	public class MadHeadTests : GameTest

@@ -7,7 +7,7 @@ using Xunit;
 namespace Game.Tests
 {
 	/// <summary>
-	/// The Nail It jobs through the scene builder and the frame loop: a run starts from the in-game
+	/// The Nail It game through the scene builder and the frame loop: a run starts from the in-game
 	/// Play button, a tap swings the hammer (its clip brings the head down and calls CheckHit), and
 	/// items are put under the hammer where the board would bring them.
 	/// </summary>

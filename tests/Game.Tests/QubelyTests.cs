@@ -8,7 +8,7 @@ using Xunit;
 namespace Game.Tests
 {
 	/// <summary>
-	/// Qubely jobs through its scene builder: a run starts from the Play button and taps hop the
+	/// The Qubely game through its scene builder: a run starts from the Play button and taps hop the
 	/// player up the rows the platform manager lays.
 	/// </summary>
 	public class QubelyTests : GameTest
@@ -65,7 +65,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void Q1_PlayDressesThePlayerInTheSelectedCharacter()
+		public void PlayDressesThePlayerInTheSelectedCharacter()
 		{
 			Load();
 			PurchaseManager.SelectItem(Characters.Items(GameMode.QUBELY)[5]);
@@ -78,7 +78,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void Q2_ATapHopsOneRowAndScores()
+		public void ATapHopsOneRowAndScores()
 		{
 			Play();
 			int side = Player.moveSide;
@@ -92,7 +92,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void Q3_SetsAreChainedAndRecycled()
+		public void SetsAreChainedAndRecycled()
 		{
 			Play();
 			QubelyPlatformSet first = Row(1).platformSet;
@@ -109,7 +109,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void Q4_ARubyIsCollectedAndPaidAtTheEnd()
+		public void ARubyIsCollectedAndPaidAtTheEnd()
 		{
 			Play();
 			GameObject ruby = Row(1).rubies[3];
@@ -124,7 +124,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void Q5_ABoostCellJumpsTwoMoreRowsHigh()
+		public void ABoostCellJumpsTwoMoreRowsHigh()
 		{
 			Play(4, -1f);
 			Tap(0.1f);
@@ -142,7 +142,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void Q6_ADirectionCellTurnsThePlayerOnceMore()
+		public void ADirectionCellTurnsThePlayerOnceMore()
 		{
 			Play(3, -1f);
 			int side = Player.moveSide;
@@ -157,7 +157,7 @@ namespace Game.Tests
 		[InlineData(1, -1f, 2, 1)]
 		[InlineData(5, -5.2f, 2, 2)]
 		[InlineData(6, -1f, 2, 2)]
-		public void Q7_EdgesGapsSpikesAndBombsEndTheRunOnce(int set, float x, int taps, int score)
+		public void EdgesGapsSpikesAndBombsEndTheRunOnce(int set, float x, int taps, int score)
 		{
 			Play(set, x);
 			Player.moveSide = 1;
@@ -177,7 +177,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void Q8_TheLevelEndsOnItsCompletePlatform()
+		public void TheLevelEndsOnItsCompletePlatform()
 		{
 			Load();
 			GameFlowTests.Click("LevelSelect");
@@ -198,7 +198,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void Q9_TheCameraWidensInPlayAndFollowsTheRows()
+		public void TheCameraWidensInPlayAndFollowsTheRows()
 		{
 			Load();
 			Camera camera = QubelyCameraService.Instance.mainCamera;
@@ -212,7 +212,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void Q10_TheTutorialWaitsAtEachMarkForATap()
+		public void TheTutorialWaitsAtEachMarkForATap()
 		{
 			Play(tutorial: true);
 			Tap(1.5f);
