@@ -79,8 +79,8 @@ namespace Duckling
             // from a known spot.
             if (rot == OBS_ROT.ACW || rot == OBS_ROT.CW)
             {
-                Vector3 pos = transform.position;
-                if (pos.y < -8f)
+                Vector3 worldPosition = transform.position;
+                if (worldPosition.y < -8f)
                 {
                     transform.localPosition = new Vector3(1000, 1000, 0);
                     gameObject.SetActive(false);
@@ -233,8 +233,8 @@ namespace Duckling
             // Random.Range(1, 2) with int bounds always returns 1, so this body runs exactly once.
             for (int j = 0; j < Random.Range(1, 2); j++)
             {
-                int pos = 0;
-                pos = Random.Range(0, 5);
+                int slot = 0;
+                slot = Random.Range(0, 5);
                 if (DucklingPlayerMovement.lastPos != -1)
                 {
                     // This picks a slot within two of the previous one that differs from
@@ -249,30 +249,30 @@ namespace Duckling
                         // The int Random.Range upper bound is exclusive, so max 5 still only
                         // yields 0..4.
                         max = Mathf.Min(5, max);
-                        pos = Random.Range(min, max);
-                        if (DucklingPlayerMovement.lastRange[0] == pos)
+                        slot = Random.Range(min, max);
+                        if (DucklingPlayerMovement.lastRange[0] == slot)
                             continue;
                         else
                         {
-                            DucklingPlayerMovement.lastRange[0] = pos;
+                            DucklingPlayerMovement.lastRange[0] = slot;
                             break;
                         }
                     }
-                    DucklingPlayerMovement.lastPos = pos;
+                    DucklingPlayerMovement.lastPos = slot;
                 }
                 else
                 {
-                    DucklingPlayerMovement.lastPos = pos;
+                    DucklingPlayerMovement.lastPos = slot;
                 }
 
                 // Slots are mirrored for every rotation except CW, so index 1 becomes 3.
                 if (rot != OBS_ROT.CW)
                 {
-                    pos = (4 - pos);
+                    slot = (4 - slot);
                 }
-                if (posArray[pos] == 1)
+                if (posArray[slot] == 1)
                 {
-                    posArray[pos] = 0;
+                    posArray[slot] = 0;
                 }
             }
             // Gap shift per barrier is 5 plus a random float below min(Score*0.5, 20), signed by
