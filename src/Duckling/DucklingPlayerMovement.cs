@@ -24,7 +24,7 @@ namespace Duckling
 		private Rigidbody2D rb2d;
 		private int lastType;
 		private bool lastChange;
-		private int ran;
+		private int rolledType;
 		private float bulletTimer;
 		public bool gotBullet;
 		public int bulletNo;
@@ -73,14 +73,14 @@ namespace Duckling
 			// A sprite narrower than its texture is packed in an atlas, so its pixels are copied
 			// to a new texture; otherwise the shared texture itself is returned.
 			if(sprite.rect.width != sprite.texture.width){
-				Texture2D newText = new Texture2D((int)sprite.rect.width,(int)sprite.rect.height);
+				Texture2D newTexture = new Texture2D((int)sprite.rect.width,(int)sprite.rect.height);
 				Color[] newColors = sprite.texture.GetPixels((int)sprite.textureRect.x, 
 														(int)sprite.textureRect.y, 
 														(int)sprite.textureRect.width, 
 														(int)sprite.textureRect.height );
-				newText.SetPixels(newColors);
-				newText.Apply();
-				return newText; 
+				newTexture.SetPixels(newColors);
+				newTexture.Apply();
+				return newTexture; 
 			}else
 				return sprite.texture;
 		}
@@ -182,7 +182,6 @@ namespace Duckling
 			if(animTimer > animDuration)
 			{
 				animTimer = 0f;
-				int count = DucklingStoreSprites.Instance.animations[animIndex].sprites.Length;
 				transform.GetChild(0).GetComponent<SpriteRenderer>().sprite = DucklingStoreSprites.Instance.animations[animIndex].GetCurrentFrame();
 				transform.GetChild(1).GetComponent<SpriteRenderer>().sprite = DucklingStoreSprites.Instance.animations[animIndex].GetCurrentFrame();
 				DucklingStoreSprites.Instance.animations[animIndex].PlayNextFrame();
@@ -228,16 +227,16 @@ namespace Duckling
 				{
 					nextCounter = UnityEngine.Random.Range(5,10);
 					if(lastChange == false)
-						ran = UnityEngine.Random.Range(0, 3);
+						rolledType = UnityEngine.Random.Range(0, 3);
 
 					// On a pattern change the spawn is skipped once and the timer restarts at a
 					// quarter of the delay, leaving a short gap between waves; the next pass keeps
-					// ran and clears lastChange.
-					if(lastType != ran || lastChange)
+					// rolledType and clears lastChange.
+					if(lastType != rolledType || lastChange)
 					{
 						if(!lastChange)
 						{
-							lastType = ran;
+							lastType = rolledType;
 							lastChange = true;
 							spawnTimer = spawnDelay * 0.25f;
 							return;
@@ -245,7 +244,7 @@ namespace Duckling
 						else
 						{
 							lastChange = false;
-							lastType = ran;
+							lastType = rolledType;
 						}
 					}
 					// Difficulty modes cycle in order through the three values, not at random.
@@ -329,22 +328,21 @@ namespace Duckling
 				if(gotBullet)
 				{
 					bulletTimer = 0f;
-					GameObject t =  Instantiate(bullet, bullet.transform.parent);
-					t.SetActive(true);
-					t.transform.position = transform.position;
+					GameObject firedBullet =  Instantiate(bullet, bullet.transform.parent);
+					firedBullet.SetActive(true);
+					firedBullet.transform.position = transform.position;
 					// The bullet is a fresh instance, fired straight up and destroyed after 0.7 s.
-					t.GetComponent<Rigidbody2D>().velocity = new Vector2(0f, 14f);
-					Destroy(t, 0.7f);
+					firedBullet.GetComponent<Rigidbody2D>().velocity = new Vector2(0f, 14f);
+					Destroy(firedBullet, 0.7f);
 					SoundManager.PlaySound(DucklingSoundClips.Instance.bullet);
 				}
 			}
 			if(Input.GetMouseButton(0))
 			{
 				Vector3 mousePosition = Camera.main.ScreenToWorldPoint(Input.mousePosition);
-				var tempPos = transform.localPosition;
+				var target = transform.localPosition;
 				// Drag is relative: the world-space finger delta since last frame, scaled by 1.1.
-				tempPos.x -= (oldMousePosition.x - mousePosition.x) * 1.1f;
-				var target = tempPos;
+				target.x -= (oldMousePosition.x - mousePosition.x) * 1.1f;
 				if(DucklingTutorial.Instance)
 				{
 					DucklingTutorial.Instance.ring.transform.localPosition = new Vector3(Mathf.Clamp(DucklingTutorial.Instance.ring.transform.localPosition.x - (oldMousePosition.x - mousePosition.x) * 100.1f, -225f, 225f), DucklingTutorial.Instance.ring.transform.localPosition.y, DucklingTutorial.Instance.ring.transform.localPosition.z);

@@ -135,19 +135,19 @@ public class Items : MonoBehaviour
     {
         Debug.Log("Triger Name : " + col.name);
 
-        MadHeadTagManager obj = col.GetComponent<MadHeadTagManager>();
+        MadHeadTagManager tagData = col.GetComponent<MadHeadTagManager>();
 
         if (col.name == "Letter")
         {
-            string s = PlayerPrefs.GetString("Collect");
+            string lettersLeft = PlayerPrefs.GetString("Collect");
             // Removes one matching character from the stored letters to collect; when none remain,
             // the goal flag is saved.
-            s = s.Remove(s.IndexOf(col.transform.GetChild(0).GetComponent<Text>().text), 1);
+            lettersLeft = lettersLeft.Remove(lettersLeft.IndexOf(col.transform.GetChild(0).GetComponent<Text>().text), 1);
 
-            if (s == string.Empty)
+            if (lettersLeft == string.Empty)
                 PlayerPrefs.SetInt("GOAL_FOUND", 1);
 
-            PlayerPrefs.SetString("Collect", s);
+            PlayerPrefs.SetString("Collect", lettersLeft);
             // Only the first character of the pickup's label is appended.
             ObjectManager.collected += col.transform.GetChild(0).GetComponent<Text>().text[0];
 
@@ -159,7 +159,7 @@ public class Items : MonoBehaviour
             col.gameObject.SetActive(false);
         }
 
-        else if (obj != null && obj.tagType == Tags.Helmet && PlayerController.Instance.isHelmetOn == false)
+        else if (tagData != null && tagData.tagType == Tags.Helmet && PlayerController.Instance.isHelmetOn == false)
         {
             col.gameObject.SetActive(false);
             PlayerController.Instance.GotHelmet();
@@ -207,7 +207,7 @@ public class Items : MonoBehaviour
 
                     // A loose copy of the helmet is flung left or right as a physics body and
                     // removed after 2 seconds.
-                    GameObject duplicate = Instantiate(PlayerController.Instance.helmet) as GameObject;
+                    GameObject duplicate = Instantiate(PlayerController.Instance.helmet);
                     duplicate.SetActive(true);
                     duplicate.transform.SetParent(null);
 
@@ -241,7 +241,7 @@ public class Items : MonoBehaviour
             col.GetComponent<ZoomInOut>().SetDisable();
         }
 
-        else if (obj != null && obj.tagType == Tags.ScoreBall)
+        else if (tagData != null && tagData.tagType == Tags.ScoreBall)
         {
             col.GetComponent<CircleCollider2D>().enabled = false;
             ScoreSuccessful();
@@ -472,7 +472,7 @@ public class Items : MonoBehaviour
 
                     Camera.main.GetComponent<CameraShake>().ShakeCamera(0.4f, 0.1f, 0.004f);
 
-                    PlayerController.Instance.head.transform.localEulerAngles = new Vector3(0, 0, 0);
+                    PlayerController.Instance.head.transform.localEulerAngles = PV.V_0_0_0;
                     PlayerController.Instance.head.GetComponent<Animator>().Rebind();
                     PlayerController.Instance.head.GetComponent<Animator>().SetTrigger("side-angry-anim");
 
