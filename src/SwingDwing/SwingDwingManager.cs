@@ -529,7 +529,7 @@ namespace SwingDwing
 		//
 		// Methods
 		//
-		public void PlayerDied(Transform playerPos)
+		public void PlayerDied(Transform playerTransform)
 		{
 			// Builds the death effect from the three children of deadSprite. It needs at least
 			// three children with SpriteRenderers, and the character must have at least three skin
@@ -558,7 +558,7 @@ namespace SwingDwing
 			deadSprite.transform.GetChild(2).localEulerAngles = new UnityEngine.Vector3(0f, 0f, UnityEngine.Random.Range(0, 180));
 			// The parent is moved after the children get their local offsets, so the pieces appear
 			// around the player's world position.
-			deadSprite.transform.position = playerPos.position;
+			deadSprite.transform.position = playerTransform.position;
 			// The pieces fall at staggered times. For example, piece 0 starts at 0.5 s and reaches
 			// local y -1 at 4.1 s, and piece 2 starts at 1.1 s and reaches it at 7.1 s.
 			deadSprite.transform.GetChild(0).DOLocalMoveY(-1f, 3.6f).SetDelay(0.5f);
