@@ -151,9 +151,9 @@ namespace ThreeSixty {
 			yield return null;
 		}
 
-		public void GetShieldSpace(GameObject spikeCell, GameObject secondCell)
+		public void GetShieldSpace(GameObject cell, GameObject secondCell)
 		{
-			StartCoroutine (ShowShield (spikeCell, secondCell));
+			StartCoroutine (ShowShield (cell, secondCell));
 		}
 
 		IEnumerator ShowShield(GameObject spike, GameObject secondCell) {
