@@ -24,25 +24,25 @@ namespace TickyTap
             GetComponent<BoxCollider2D>().enabled = false;
             GetComponent<SpriteRenderer>().enabled = false;
             
-            GameObject newObject = Instantiate(gameObject);
+            GameObject clone = Instantiate(gameObject);
             // The clone's OnEnable has started its own pop to full size, which would outlast the
             // shrink below and leave the copy showing.
-            newObject.transform.DOKill();
-            newObject.transform.position = gameObject.transform.position;
+            clone.transform.DOKill();
+            clone.transform.position = gameObject.transform.position;
             // The clone keeps no script or collider, so it cannot be tapped or respawn itself.
-            newObject.GetComponent<TickyTapZoomInOut>().enabled = false;
-            newObject.GetComponent<BoxCollider2D>().enabled = false;
-            newObject.GetComponent<SpriteRenderer>().enabled = true;
-            newObject.SetActive(true);
+            clone.GetComponent<TickyTapZoomInOut>().enabled = false;
+            clone.GetComponent<BoxCollider2D>().enabled = false;
+            clone.GetComponent<SpriteRenderer>().enabled = true;
+            clone.SetActive(true);
             // Parks the original far off-screen until it is spawned again.
             transform.position = new Vector3(-1000, -1000, 1f);
             
-            newObject.transform.DOScale(new Vector3(transform.localScale.x*2f, transform.localScale.y*2f, 1f), 0.1f)
+            clone.transform.DOScale(new Vector3(transform.localScale.x*2f, transform.localScale.y*2f, 1f), 0.1f)
                 .SetEase(Ease.InOutSine);
             // The delay starts the shrink after the 0.1 s grow has finished.
-            newObject.transform.DOScale(new Vector3(0.01f, 0.01f, 1f), 0.3f).SetDelay(0.15f).OnComplete(() =>
+            clone.transform.DOScale(new Vector3(0.01f, 0.01f, 1f), 0.3f).SetDelay(0.15f).OnComplete(() =>
             {
-                Destroy(newObject);
+                Destroy(clone);
             });
         }
 
