@@ -90,7 +90,7 @@ public class Timer : MonoBehaviour
     {
         totalSessionTime = PlayerPrefs.GetFloat(KEY_TOTAL_SESSION_TIME);
         totalGamePlayTime = PlayerPrefs.GetFloat(KEY_TOTAL_GAMEPLAY_TIME);
-        InvokeRepeating("SaveTimes", 0, 1);
+        InvokeRepeating("SaveTimes", 0, INTERVAL_TO_SAVE_TIME);
     }
 
     void Update()
