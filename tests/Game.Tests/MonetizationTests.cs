@@ -416,7 +416,7 @@ namespace Game.Tests
 
 		static int[] Balances()
 		{
-			return new[] { Balance((VirtualCurrencyType)1), Balance((VirtualCurrencyType)2), Balance((VirtualCurrencyType)3), Balance((VirtualCurrencyType)4) };
+			return new[] { Balance(VirtualCurrencyType.Ruby), Balance(VirtualCurrencyType.SpinToken), Balance(VirtualCurrencyType.CharacterUnlockToken), Balance(VirtualCurrencyType.LevelUnlockToken) };
 		}
 
 		/// <summary>
