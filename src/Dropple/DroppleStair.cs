@@ -213,12 +213,12 @@ namespace Dropple
             {
                 // Width is random in 0.35 to 1. The ruby's z is divided by the same factor, so 0.5
                 // doubles it.
-                float factor = Random.Range(0.35f, 1f);
+                float widthFactor = Random.Range(0.35f, 1f);
 
-                Body.transform.localScale = new Vector3(Body.transform.localScale.x, Body.transform.localScale.y, factor);
+                Body.transform.localScale = new Vector3(Body.transform.localScale.x, Body.transform.localScale.y, widthFactor);
                 
                 ruby.transform.localScale = 
-                    new Vector3(ruby.transform.localScale.x, ruby.transform.localScale.y, ruby.transform.localScale.z / factor);
+                    new Vector3(ruby.transform.localScale.x, ruby.transform.localScale.y, ruby.transform.localScale.z / widthFactor);
             }
         }
 
@@ -385,8 +385,8 @@ namespace Dropple
 
                     // The integer Random.Range excludes the max, so a ruby shows with a 1 in 4
                     // chance. In SPIKE the obstacles follow the same roll.
-                    int skip = Random.Range(0, 4);
-                    if (skip == 0)
+                    int rubyRoll = Random.Range(0, 4);
+                    if (rubyRoll == 0)
                     {
                         ruby.gameObject.SetActive(true);
                         isToShowDiamond = true;
@@ -743,8 +743,8 @@ namespace Dropple
             else if (DroppleGameModeManager.DROPPLE_GAME_MODE == DroppleGameMode.SPIN)
             {
                 // Spin speed wobbles by up to 25 percent, with a new factor every frame.
-                float factor = Random.Range(0.75f, 1.25f);
-                Body.transform.localEulerAngles += new Vector3(0, moveRotation * rotation * Time.deltaTime * factor);
+                float spinFactor = Random.Range(0.75f, 1.25f);
+                Body.transform.localEulerAngles += new Vector3(0, moveRotation * rotation * Time.deltaTime * spinFactor);
             }
         }
 
