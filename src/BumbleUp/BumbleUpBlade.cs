@@ -83,10 +83,9 @@ namespace BumbleUp
             // Moves at maxX / moveDuration units per second, i.e. 2 units/s, which is 2 s per
             // sweep from -2 to 2.
             bladeMoveTransform.localPosition += sweep * (Time.deltaTime / moveDuration);
-            Vector3 position = bladeMoveTransform.localPosition;
             // Direction flips only after the edge is crossed. Position is not clamped, so it can
             // overshoot by one frame's step.
-            if (position.x >= maxX)
+            if (bladeMoveTransform.localPosition.x >= maxX)
             {
                 sweepX = -maxX;
             }
