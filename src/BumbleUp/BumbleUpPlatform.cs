@@ -18,12 +18,12 @@ namespace BumbleUp
         public static int powerCount;
 
         /// <summary>
-        /// The count
+        /// Platforms since the last hazard, counted once Score passes 2
         /// </summary>
         static int platformsSinceHazard;
 
         /// <summary>
-        /// The minimum
+        /// A hazard needs more than this many platforms since the last one
         /// </summary>
         static int minHazardGap = 5;
 
