@@ -89,7 +89,7 @@ namespace BumbleUp
         {
             // Matching is by name, so it depends on Create restoring the prefab name. The first
             // free match wins, and it is returned still hidden, so the caller must call
-            // SetActiveInScope(g, true).
+            // SetActiveInScope(pooledObject, true).
             for (int i = 0; i < count; i++)
             {
 
@@ -147,9 +147,9 @@ namespace BumbleUp
         }
 
         /// <summary>Sets whether gameObject can be interacted.</summary>
-        /// <param name="g">The gameObject.</param>
+        /// <param name="pooledObject">The gameObject.</param>
         /// <param name="isToActive">If set to <c>true</c> [is to active].</param>
-        public void SetActiveInScope(GameObject g, bool isToActive)
+        public void SetActiveInScope(GameObject pooledObject, bool isToActive)
         {
             if (!isToActive)
             {
@@ -159,13 +159,13 @@ namespace BumbleUp
                     // In dontDisable mode the object stays active and is parked out of view. The
                     // Disable message lets its components stop their own work, and there is no
                     // error if nothing receives it.
-                    g.SetActive(true);
-                    g.transform.position = hidePosition;
-                    g.SendMessage("Disable", SendMessageOptions.DontRequireReceiver);
+                    pooledObject.SetActive(true);
+                    pooledObject.transform.position = hidePosition;
+                    pooledObject.SendMessage("Disable", SendMessageOptions.DontRequireReceiver);
                 }
                 else
                 {
-                    g.SetActive(false);
+                    pooledObject.SetActive(false);
                 }
 
 
@@ -178,12 +178,12 @@ namespace BumbleUp
                 {
                     // The object is not moved here. It keeps reading as free until something moves
                     // it away from hidePosition.
-                    g.SendMessage("Enable", SendMessageOptions.DontRequireReceiver);
+                    pooledObject.SendMessage("Enable", SendMessageOptions.DontRequireReceiver);
 
                 }
                 else
                 {
-                    g.SetActive(true);
+                    pooledObject.SetActive(true);
                 }
 
             }
@@ -191,23 +191,23 @@ namespace BumbleUp
         }
 
         /// <summary>Checks whether gameObject can be interacted or not.</summary>
-        /// <param name="g">The gameObject.</param>
+        /// <param name="pooledObject">The gameObject.</param>
         /// <returns>bool , Unity active self value else checks based on position.</returns>
-        public bool ActiveSelfInScope(GameObject g)
+        public bool ActiveSelfInScope(GameObject pooledObject)
         {
             // Unity's Vector3 != is approximate, so anything within a tiny distance of
             // hidePosition counts as parked.
-            return g.transform.position != hidePosition;
+            return pooledObject.transform.position != hidePosition;
         }
 
         /// <summary>Removes element from list and destroy it.</summary>
-        /// <param name="obj">The gameObject.</param>
-        public void DestroyObject(GameObject obj)
+        /// <param name="pooledObject">The gameObject.</param>
+        public void DestroyObject(GameObject pooledObject)
         {
             // Removed from the list first so count matches it before the deferred Destroy.
-            list.Remove(obj);
+            list.Remove(pooledObject);
             count = list.Count;
-            Destroy(obj);
+            Destroy(pooledObject);
         }
 
         /// <summary>Destroys the complete pool.</summary>
