@@ -381,24 +381,24 @@ namespace Ringle
 		}
 
 		/// <summary>
-		/// Cuts any jump short and flies the ball to height in the lane bp, which also becomes the
+		/// Cuts any jump short and flies the ball to height in the given lane, which also becomes the
 		/// current lane.
 		/// </summary>
-		public void StartBoost (float height, BallPosition bp)
+		public void StartBoost (float height, BallPosition lane)
 		{
 			StopJump ();
 			boostStartPos = _transform.localPosition;
 
-			if (bp == BallPosition.Left) {
+			if (lane == BallPosition.Left) {
 				ballPosition = BallPosition.Left;
 				boostTargetPos.x = leftTargetPos.x;
-			} else if (bp == BallPosition.Middle_Left) {
+			} else if (lane == BallPosition.Middle_Left) {
 				ballPosition = BallPosition.Middle_Left;
 				boostTargetPos.x = middleTargetPos_Left.x;
-			} else if (bp == BallPosition.Middle_Right) {
+			} else if (lane == BallPosition.Middle_Right) {
 				ballPosition = BallPosition.Middle_Right;
 				boostTargetPos.x = middleTargetPos_Right.x;
-			} else if (bp == BallPosition.Right) {
+			} else if (lane == BallPosition.Right) {
 				ballPosition = BallPosition.Right;
 				boostTargetPos.x = rightTargetPos.x;
 			}

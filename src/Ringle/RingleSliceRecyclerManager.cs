@@ -15,7 +15,7 @@ namespace Ringle
             instance = instance == null ? this : instance;
         }
 
-        public void SetLastPlatform(GameObject piller)
+        public void SetLastPlatform(GameObject slice)
         {
             // The platform is placed only once all three recyclers have used up their budgets and
             // the platform is not yet active; expects exactly three or more recyclers.
@@ -27,7 +27,7 @@ namespace Ringle
                 float yPositionOfLastPlatform = RingleLevel.yPositionofLastPlatform[runningLevel];
 
                 RingleLevelManger.instance.isLevelFinishLevelPlatformEnable = true;
-                // The platform's position comes from the level table, not from the piller
+                // The platform's position comes from the level table, not from the slice
                 // argument.
                 FinishLevelPlatform.transform.position = new Vector3(0, yPositionOfLastPlatform, 0);
 
