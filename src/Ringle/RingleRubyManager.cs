@@ -59,8 +59,8 @@ namespace Ringle
         {
             // Range with int arguments excludes the upper bound, so the gap is 18 to 24. With a
             // score of 40, the next ruby comes after the score passes 58 to 64.
-            int random = UnityEngine.Random.Range(18, 25);
-            nextRubyAtScore = ScoreManager.Score + random;
+            int gap = UnityEngine.Random.Range(18, 25);
+            nextRubyAtScore = ScoreManager.Score + gap;
         }
 
         
