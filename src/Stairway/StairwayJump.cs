@@ -155,11 +155,11 @@ namespace Stairway
         /// <summary>
         /// Every index must be valid for jumps; the arrays above assume at least three entries.
         /// </summary>
-        void ShowJumpSet(int[] jumpSets)
+        void ShowJumpSet(int[] jumpSet)
         {
-            for (int i = 0; i < jumpSets.Length; i++)
+            for (int i = 0; i < jumpSet.Length; i++)
             {
-                jumps[jumpSets[i]].SetActive(true);
+                jumps[jumpSet[i]].SetActive(true);
             }
         }
 

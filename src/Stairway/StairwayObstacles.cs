@@ -221,12 +221,12 @@ namespace Stairway
             }
         }
 
-        void ShowSpikeSet(int[] spikeSets)
+        void ShowSpikeSet(int[] spikeSet)
         {
-            for (int i = 0; i < spikeSets.Length; i++)
+            for (int i = 0; i < spikeSet.Length; i++)
             {
-                GameObject obstacle = obstacles[spikeSets[i]];
-                GameObject obstacleCollider = colliders[spikeSets[i]];
+                GameObject obstacle = obstacles[spikeSet[i]];
+                GameObject obstacleCollider = colliders[spikeSet[i]];
 
                 // The collider is on even while shrinking, and only HideSpikes turns it off.
                 obstacleCollider.SetActive(true);
