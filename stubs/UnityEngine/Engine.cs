@@ -223,7 +223,7 @@ namespace UnityEngine
                     foreach (Component c in g.components.ToArray())
                     {
                         if (c is MonoBehaviour mb && mb.awoken && !mb.destroyed) Call(mb, "OnDestroy");
-                        if (c is MonoBehaviour m2) m2.StopAllCoroutines();
+                        if (c is MonoBehaviour behaviour) behaviour.StopAllCoroutines();
                         c.destroyed = true;
                     }
                     g.destroyed = true;
