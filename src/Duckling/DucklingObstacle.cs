@@ -33,10 +33,10 @@ namespace Duckling
                 mode = DucklingPlayerMovement.Instance.mode;
             if (mode == DifficultyMode.HORIZONTAL)
             {
-                var value = Random.Range(0, 30);
+                var swayRoll = Random.Range(0, 30);
                 // Only HORIZONTAL mode sways, with either direction at equal odds. Other modes
                 // reset offsetX so a reused barrier does not keep an old stretch.
-                offsetDir = value >= 15 ? -1 : 1;
+                offsetDir = swayRoll >= 15 ? -1 : 1;
             }
             else
                 offsetX = 1f;

@@ -365,18 +365,18 @@ namespace Duckling
 		
 		void CollectAnimation(GameObject go)
 		{
-			GameObject temp = Instantiate(go);
+			GameObject copy = Instantiate(go);
 
 			// This retags the player itself, not the copy.
 			GetComponent<DucklingTagManager>().tagType = Tags.Untagged;
-			temp.SetActive(true);
-			temp.transform.localScale = go.transform.localScale;
-			temp.transform.position = go.transform.position;
-			temp.transform.rotation = go.transform.rotation;
-			temp.GetComponent<BoxCollider2D>().enabled = false;
-			temp.transform.DOScale(new Vector3(0.5f, 0.5f, 1f), 0.5f);
-			temp.GetComponent<SpriteRenderer>().DOFade(0f, 0.3f).OnComplete(() => {
-				Destroy(temp);
+			copy.SetActive(true);
+			copy.transform.localScale = go.transform.localScale;
+			copy.transform.position = go.transform.position;
+			copy.transform.rotation = go.transform.rotation;
+			copy.GetComponent<BoxCollider2D>().enabled = false;
+			copy.transform.DOScale(new Vector3(0.5f, 0.5f, 1f), 0.5f);
+			copy.GetComponent<SpriteRenderer>().DOFade(0f, 0.3f).OnComplete(() => {
+				Destroy(copy);
 			});
 		}
 		
@@ -451,19 +451,19 @@ namespace Duckling
                 starCollectParticle.transform.position = col.transform.position;
                 // A non-colliding copy flies to the star counter UI while the real star is hidden,
                 // so it cannot be collected twice.
-                GameObject temp = Instantiate(col.gameObject);
-                temp.GetComponent<DucklingTagManager>().tagType = Tags.Untagged;
-                temp.SetActive(true);
+                GameObject starCopy = Instantiate(col.gameObject);
+                starCopy.GetComponent<DucklingTagManager>().tagType = Tags.Untagged;
+                starCopy.SetActive(true);
                 col.gameObject.SetActive(false);
-                temp.transform.localScale = col.transform.localScale;
-                temp.transform.position = col.transform.position;
-                temp.transform.rotation = col.transform.rotation;
-                temp.GetComponent<BoxCollider2D>().enabled = false;
-                temp.transform.DOScale(new Vector3(0.01f, 0.01f, 1f), 0.5f).SetDelay(0.15f);
-                temp.transform.DOMoveX(starUI.transform.position.x, 0.5f).SetEase(Ease.InOutQuad);
-                temp.transform.DOMoveY(starUI.transform.position.y, 0.5f).SetEase(Ease.OutCubic).OnComplete(() =>
+                starCopy.transform.localScale = col.transform.localScale;
+                starCopy.transform.position = col.transform.position;
+                starCopy.transform.rotation = col.transform.rotation;
+                starCopy.GetComponent<BoxCollider2D>().enabled = false;
+                starCopy.transform.DOScale(new Vector3(0.01f, 0.01f, 1f), 0.5f).SetDelay(0.15f);
+                starCopy.transform.DOMoveX(starUI.transform.position.x, 0.5f).SetEase(Ease.InOutQuad);
+                starCopy.transform.DOMoveY(starUI.transform.position.y, 0.5f).SetEase(Ease.OutCubic).OnComplete(() =>
                 {
-                    Destroy(temp);
+                    Destroy(starCopy);
                     starUI.transform.localScale = new Vector3(1.2f, 1.2f, 1f);
                     starUI.transform.DOScale(new Vector3(1, 1, 1), 0.15f).SetEase(Ease.InOutBounce);
                 });
