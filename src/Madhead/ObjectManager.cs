@@ -94,7 +94,7 @@ namespace Madhead
 
         int totalComponents;
         int estimatePointToSpawnComponent;   
-        int tempEstimatePoint;         
+        int ballsSinceSpecial;         
 
 
         private void OnEnable()
@@ -184,11 +184,11 @@ namespace Madhead
                 for (int i = 0; i < 40; i++)
                 {
 
-                    GameObject temp_star = Instantiate(star.gameObject, star.parent);
-                    temp_star.gameObject.SetActive(true);
-                    temp_star.name = star.name;
-                    temp_star.transform.localScale = new Vector3(0.25f, 0.25f, 1);
-                    temp_star.GetComponent<ZoomInOut>().Spawn(new Vector3(UnityEngine.Random.Range(leftEdge.transform.position.x, rightEdge.transform.position.x), UnityEngine.Random.Range(3.5f, 7.5f), 1), 0.25f);
+                    GameObject spawnedStar = Instantiate(star.gameObject, star.parent);
+                    spawnedStar.gameObject.SetActive(true);
+                    spawnedStar.name = star.name;
+                    spawnedStar.transform.localScale = new Vector3(0.25f, 0.25f, 1);
+                    spawnedStar.GetComponent<ZoomInOut>().Spawn(new Vector3(UnityEngine.Random.Range(leftEdge.transform.position.x, rightEdge.transform.position.x), UnityEngine.Random.Range(3.5f, 7.5f), 1), 0.25f);
 
                 }
 
@@ -285,9 +285,9 @@ namespace Madhead
 
             if (LevelManager.IsInLevel)
             {
-                // tempEstimatePoint counts plain balls since the last special. It is reset to 0 on
+                // ballsSinceSpecial counts plain balls since the last special. It is reset to 0 on
                 // a special and then incremented below, so it restarts at 1.
-                if(tempEstimatePoint == estimatePointToSpawnComponent)
+                if(ballsSinceSpecial == estimatePointToSpawnComponent)
                 {
                     CalculateSpawnType();
                     print("spawn type :" + SpawnType);
@@ -305,7 +305,7 @@ namespace Madhead
                         spawnedItem.GetComponent<CircleCollider2D>().isTrigger = false;
                         wasLastBomb = false;
                     }
-                    tempEstimatePoint = 0;
+                    ballsSinceSpecial = 0;
                 }
                 else
                 {
@@ -314,7 +314,7 @@ namespace Madhead
                     spawnedItem.GetComponent<Items>().isBomb = false;
                     spawnedItem.GetComponent<CircleCollider2D>().isTrigger = false;
                 }
-                tempEstimatePoint++;
+                ballsSinceSpecial++;
             }
             else if (randomBomb < 0 || randomBomb > 20 || wasLastBomb || gameMode == GameMode.Bonus)
             {

@@ -28,32 +28,32 @@ namespace Madhead
         {
             GetComponent<BoxCollider2D>().enabled = false;
             GetComponent<SpriteRenderer>().enabled = false;
-            GameObject temp = Instantiate(gameObject);
-            temp.transform.position = gameObject.transform.position;
+            GameObject copy = Instantiate(gameObject);
+            copy.transform.position = gameObject.transform.position;
             // Disabling the copy's script keeps it from running its own Start or being collected
             // again.
-            temp.GetComponent<ZoomInOut>().enabled = false;
-            temp.GetComponent<BoxCollider2D>().enabled = false;
-            temp.GetComponent<SpriteRenderer>().enabled = true;
-            temp.SetActive(true);
+            copy.GetComponent<ZoomInOut>().enabled = false;
+            copy.GetComponent<BoxCollider2D>().enabled = false;
+            copy.GetComponent<SpriteRenderer>().enabled = true;
+            copy.SetActive(true);
             transform.position = new Vector3(-1000, -1000, 1);
             // Timing: grow to double size in 0.1s, shrink from 0.15s for 0.3s, while moving from
             // 0.15s for 0.4s; the score icon pulses at 0.35s and settles at 0.45s, as the copy
             // arrives.
-            temp.transform.DOScale(new Vector3(transform.localScale.x * 2, transform.localScale.y * 2, 1), 0.1f).SetEase(Ease.InOutSine);
-            temp.transform.DOScale(new Vector3(0.01f, 0.01f, 1), 0.3f).SetDelay(0.15f);
+            copy.transform.DOScale(new Vector3(transform.localScale.x * 2, transform.localScale.y * 2, 1), 0.1f).SetEase(Ease.InOutSine);
+            copy.transform.DOScale(new Vector3(0.01f, 0.01f, 1), 0.3f).SetDelay(0.15f);
             ObjectManager.Instance.starUI.transform.DOScale(new Vector3(1.5f, 1.5f, 1.5f), 0.1f).SetDelay(0.35f);
             ObjectManager.Instance.starUI.transform.DOScale(new Vector3(1f, 1f, 1f), 0.1f).SetDelay(0.45f);
-            temp.transform.DOLocalMoveX(ObjectManager.Instance.starUI.transform.position.x, 0.4f, false)
+            copy.transform.DOLocalMoveX(ObjectManager.Instance.starUI.transform.position.x, 0.4f, false)
                 .SetDelay(0.15f).SetEase(Ease.InOutQuad).OnComplete(() =>
                 {
                     // Only in Bonus mode is the original destroyed; otherwise it stays parked for
                     // a later Spawn.
                     if (ObjectManager.Instance.gameMode == GameMode.Bonus)
                         Destroy(gameObject);
-                    Destroy(temp);
+                    Destroy(copy);
                 });
-            temp.transform.DOLocalMoveY(ObjectManager.Instance.starUI.transform.position.y, 0.4f, false)
+            copy.transform.DOLocalMoveY(ObjectManager.Instance.starUI.transform.position.y, 0.4f, false)
                 .SetDelay(0.15f).SetEase(Ease.OutCubic);
         }
 
