@@ -478,9 +478,9 @@ public class Items : MonoBehaviour
 
 
                     PlayerController.Instance.head.GetComponent<SpriteRenderer>().DOColor(new Color(1f, 0.6f, 0.6f, 1), 0.2f);
-                    PlayerController.Instance.head.GetComponent<SpriteRenderer>().DOColor(new Color(1, 1, 1, 1), 0.2f).SetDelay(0.7f);
+                    PlayerController.Instance.head.GetComponent<SpriteRenderer>().DOColor(PV.COLOR_1_1_1_1, 0.2f).SetDelay(0.7f);
 
-                    PlayerController.Instance.leftEye.transform.DOScale(new Vector3(1, 1, 1), 0.05f).SetDelay(0.6f);
+                    PlayerController.Instance.leftEye.transform.DOScale(PV.V_1_1_1, 0.05f).SetDelay(0.6f);
                     // Eye jumps to 1.6x now and eases back to normal after 0.6 s.
                     PlayerController.Instance.leftEye.transform.localScale = new Vector3(1.6f, 1.6f, 1f);
 
