@@ -119,15 +119,15 @@ namespace Nail_It {
             platforms[0].transform.localPosition = platforms[platforms.Count - 1].transform.localPosition
                 + new Vector3(-1.2f, 0.0f, 2.0f);
 
-            NailItHorizontalItemList tempPlatform = platforms[0];
+            NailItHorizontalItemList oldFrontRow = platforms[0];
 
-            tempPlatform.ResetDir();
+            oldFrontRow.ResetDir();
 
             // Removing index 0 and appending rotates the list; with one row the same row simply
             // becomes prime again.
             platforms.RemoveAt(0);
 
-            platforms.Add(tempPlatform);
+            platforms.Add(oldFrontRow);
 
             platforms[0].isPrime = true;
 
