@@ -24,7 +24,7 @@ namespace Qubely {
         private Vector3 startPosition;
         private Vector3 targetPosition;
 
-        private Vector3 tempPosition;
+        private Vector3 raisedPosition;
 
         private Quaternion targetRotation;
 
@@ -33,10 +33,10 @@ namespace Qubely {
         /// </summary>
         void OnEnable() {
 
-            tempPosition.x = initialPosition.x;
-            tempPosition.y = 25.0f;
-            tempPosition.z = initialPosition.z;
-            gameObject.transform.localPosition = tempPosition;
+            raisedPosition.x = initialPosition.x;
+            raisedPosition.y = 25.0f;
+            raisedPosition.z = initialPosition.z;
+            gameObject.transform.localPosition = raisedPosition;
 
             mesh.transform.localRotation = Quaternion.Euler(PV.V_0_0_0);
 
