@@ -41,8 +41,7 @@ namespace Qubely
 
 		private void CheckToActiveRubies(int index)
 		{
-			QubelyPlatform qubelyPlatform = platforms[index];
-			GameObject[] rubies = qubelyPlatform.rubies;
+			GameObject[] rubies = platforms[index].rubies;
 			int i = 0;
 			for (int count = rubies.Length; i < count; i++)
 			{

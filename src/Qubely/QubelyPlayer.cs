@@ -248,10 +248,9 @@ namespace Qubely
                                     UpdateQubelyLevelScore();
 
                                     Vector3 complPos = lastPlatform.transform.GetChild(1).position;
-                                    QubelyLevelCompleteSprite levelCompleteSprite = lastPlatform.GetComponent<QubelyLevelCompleteSprite>();
-                                    levelCompleteSprite.PlayLevelCompleteParticle();
+                                    lastPlatform.GetComponent<QubelyLevelCompleteSprite>().PlayLevelCompleteParticle();
                                     playerTransform.DOLocalJump(complPos, 4f, 3, 3f, false);
-                                    meshHolderTransform.DOLocalRotate(new Vector3(0, 180, 0), 3, RotateMode.Fast);
+                                    meshHolderTransform.DOLocalRotate(PV.V_0_180_0, 3, RotateMode.Fast);
 
                                     LevelManager.LevelOver(true, 5f);
                                     return;
