@@ -38,13 +38,6 @@ public class FortuneWheelScene : MonoBehaviour
     private void OnDestroy()
     {
         //Let all layers collide again in the scenes that follow
-        for (int i = 0; i <= 31; i++)
-        {
-            for (int j = 0; j <= 31; j++)
-            {
-                Physics.IgnoreLayerCollision(i, j, false);
-                Physics2D.IgnoreLayerCollision(i, j, false);
-            }
-        }
+        Navigation.LetAllLayersCollide();
     }
 }

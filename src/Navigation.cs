@@ -221,6 +221,21 @@ public class Navigation : MonoBehaviour
         return false;
     }
 
+    /// <summary>
+    /// Every pair of layers collides again, so the next scene starts from the default matrix.
+    /// </summary>
+    public static void LetAllLayersCollide()
+    {
+        for (int i = 0; i <= 31; i++)
+        {
+            for (int j = 0; j <= 31; j++)
+            {
+                Physics.IgnoreLayerCollision(i, j, false);
+                Physics2D.IgnoreLayerCollision(i, j, false);
+            }
+        }
+    }
+
     public static void LoadScene(Scenes scene, float loadDelay = 0f)
     {
         // isClicked stays set until the next scene loads, so repeated calls during a transition

@@ -24,14 +24,7 @@ namespace ThreeSixty {
 		}
 
 		void OnDestroy () {
-			// Every pair collides again once this scene is left, so the next scene starts from
-			// the default matrix.
-			for (int i = 0; i <= 31; ++i) {
-				for (int j = 0; j <= 31; ++j) {
-					Physics.IgnoreLayerCollision (i, j, false);
-					Physics2D.IgnoreLayerCollision (i, j, false);
-				}
-			}
+			Navigation.LetAllLayersCollide ();
 		}
 	}
 }
