@@ -83,8 +83,9 @@ namespace Example
 		}
 
 		/// <summary>
-		/// The duck: a kinematic body with a round trigger, its two sprites (children 0, 1), the
-		/// shield (child 2) and the trail particles (child 3).
+		/// The duck: a kinematic body with a round trigger (0.5 across, to pass the 0.6 lane that a
+		/// bullet barrier's whole pieces leave), its two sprites (children 0, 1), the shield (child 2)
+		/// and the trail particles (child 3).
 		/// </summary>
 		static void Player()
 		{
@@ -94,7 +95,7 @@ namespace Example
 			player.GetComponent<Rigidbody2D>().isKinematic = true;
 			CircleCollider2D body = player.GetComponent<CircleCollider2D>();
 			body.isTrigger = true;
-			body.radius = 0.3f;
+			body.radius = 0.25f;
 			player.GetComponent<DucklingTagManager>().tagType = Duckling.Tags.Player;
 			player.origin = new Vector3(9.7f, PlayerY, 0f);
 			Make.Object("Body", player.transform, typeof(SpriteRenderer));
@@ -134,7 +135,8 @@ namespace Example
 		/// The barrier template (inactive, child 0 of the pool holder): the score line along the
 		/// spoke on the root, the halves "1" and "2" (children 0, 1, reaching 9 units out from the
 		/// gap; their shadows as child 0), the unused middle "3" (child 2), the breakable pieces
-		/// "4" and "5" (children 3, 4) and the pick-ups.
+		/// "4" and "5" (children 3, 4, reaching out from their inner edges towards halves "1" and
+		/// "2", so whole pieces leave a 0.6 lane) and the pick-ups.
 		/// </summary>
 		static GameObject Obstacle(Transform pool)
 		{
@@ -147,8 +149,8 @@ namespace Example
 			Part(obs.transform, "1", Duckling.Tags.Obstacle, "6-right", new Vector2(0.5f, 0f), true);
 			Part(obs.transform, "2", Duckling.Tags.Obstacle, "6-left", new Vector2(-0.5f, 0f), true);
 			Part(obs.transform, "3", Duckling.Tags.Obstacle, "6-middle", Vector2.zero, true);
-			Part(obs.transform, "4", Duckling.Tags.BrokenObstacle, "6-piece", Vector2.zero, false);
-			Part(obs.transform, "5", Duckling.Tags.BrokenObstacle, "6-piece", Vector2.zero, true);
+			Part(obs.transform, "4", Duckling.Tags.BrokenObstacle, "6-piece", new Vector2(0.5f, 0f), false);
+			Part(obs.transform, "5", Duckling.Tags.BrokenObstacle, "6-piece", new Vector2(-0.5f, 0f), true);
 			DucklingObstacle obstacle = obs.GetComponent<DucklingObstacle>();
 			obstacle.star = Pickup(obs.transform, "Star", Duckling.Tags.Star);
 			obstacle.ammo = Pickup(obs.transform, "Ammo", Duckling.Tags.Ammo);

@@ -34,6 +34,11 @@ namespace Game.Tests
 		static DucklingObstacle[] Barriers => Player.obs.transform.parent.GetComponentsInChildren<DucklingObstacle>().Where(o => o.gameObject.activeSelf).ToArray();
 
 		/// <summary>
+		/// The next barrier to come down to the duck.
+		/// </summary>
+		static DucklingObstacle Next => Barriers.Where(o => o.angle < 175f).OrderBy(o => o.angle).Last();
+
+		/// <summary>
 		/// Keeps the duck on a point of a barrier (local to target) until done, for at most three
 		/// frames (over a physics step).
 		/// </summary>
@@ -52,7 +57,7 @@ namespace Game.Tests
 		/// </summary>
 		static DucklingObstacle Meet(float dx, System.Func<bool> done)
 		{
-			DucklingObstacle barrier = Barriers.Where(o => o.angle < 175f).OrderBy(o => o.angle).Last();
+			DucklingObstacle barrier = Next;
 			Vector3 gap = (barrier.transform.GetChild(0).localPosition + barrier.transform.GetChild(1).localPosition) / 2f;
 			for (int i = 0; i < 400 && barrier.angle < 190f && !done(); i++)
 			{
@@ -248,19 +253,31 @@ namespace Game.Tests
 			Assert.False(bullet);
 		}
 
+		/// <summary>
+		/// A bullet wave's barriers after the first keep their pieces in the widened gap: the lane
+		/// between the whole pieces is passed, a piece ends the run.
+		/// </summary>
 		[Fact]
 		public void ABarrierTakenInABulletWaveIsABulletBarrier()
 		{
 			Load();
 			Play();
-			Ghost();
 			Player.mode = DifficultyMode.BULLET;
 			Player.bulletNo = 1;
-			DucklingObstacle barrier = Barriers.First();
+			DucklingObstacle barrier = Next;
 			barrier.RandomObs(barrier.transform);
 			Assert.Equal(DifficultyMode.BULLET, barrier.mode);
 			Assert.Equal(2, Player.bulletNo);
 			Assert.True(barrier.transform.GetChild(3).gameObject.activeSelf && barrier.transform.GetChild(4).gameObject.activeSelf);
+			Meet(0f, () => ScoreManager.Score > 0);
+			Assert.Equal(1, ScoreManager.Score);
+			Assert.True(Player.gameObject.activeSelf && barrier.transform.GetChild(3).gameObject.activeSelf && barrier.transform.GetChild(4).gameObject.activeSelf);
+
+			Player.mode = DifficultyMode.BULLET;
+			barrier = Next;
+			barrier.RandomObs(barrier.transform);
+			Meet(0.6f, () => !Player.gameObject.activeSelf);
+			Assert.False(Player.gameObject.activeSelf);
 		}
 
 		[Fact]
